@@ -1,0 +1,125 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace RadioBox
+{
+    public partial class bitrate : Form
+    {
+        private string tracks = string.Empty;
+        private useragent frm6;
+        public bitrate()
+        {
+            InitializeComponent();
+        }
+
+        private void bitrate_Load(object sender, EventArgs e)
+        {
+            //-----Button-Beschriftung anpassen-----
+            btnBack.Text = wizard.Translations["btnBack"];
+            btnCancel.Text = wizard.Translations["btnCancel"];
+            btnNext.Text = wizard.Translations["btnNext"];
+            btnSavepath.Text = "&" + wizard.Translations["lblSavepath"] + " " + wizard.Translations["lblChange"];
+            Select_Bitrate();
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            //-----Bass freigeben-----
+            Un4seen.Bass.Bass.BASS_Free();
+            Close();
+            Application.Exit();
+            Environment.Exit(0);
+        }
+
+        private void btnNext_Click(object sender, EventArgs e)
+        {
+            //-----speichern und zu nächstem Fenster-----
+            save_bitrate();
+        }
+
+        private void save_bitrate()
+        {
+            if (lstBitrate.SelectedIndex == 0) wizard.setini["bit"] = "0"; else wizard.setini["bit"] = lstBitrate.Text;
+            if (chkTracks.Checked) wizard.setini["tracks"] = "yes"; else wizard.setini["tracks"] = "no";
+            try { wizard.setini["savepath"] = txtSavepath.Text.Trim(); }
+            catch { wizard.setini.Add("savepath", txtSavepath.Text.Trim()); }
+            Visible = false;
+            //-----öffnen des nächsten Fensters-----
+            frm6 = new useragent();
+            frm6.btnBack.Click += new EventHandler(useragents_btnBack);
+            frm6.Show();
+        }
+
+        private void Select_Bitrate()
+        {
+            //-----Text via Spracheauswahl anpassen-----
+            pnlBitrate.AccessibleName = wizard.Translations["lblBit"];
+            pnlBitrate.AccessibleDescription = wizard.Translations["msgBit"];
+
+            lblBitrate.Text = wizard.Translations["lblBit"];
+            lstBitrate.AccessibleName = wizard.Translations["lblBit"];
+            lstBitrate.AccessibleDescription = wizard.Translations["msgBit"];
+
+            chkTracks.AccessibleName = wizard.Translations["lblTracks"];
+            chkTracks.AccessibleDescription = wizard.Translations["lblTracks"];
+            lstBitrate.Items.Clear();
+            lstBitrate.Items.Add(wizard.Translations["mnuDirectrec"].Replace("&", ""));
+
+            lblSavepath.Text = wizard.Translations["lblSavepath"];
+            txtSavepath.AccessibleName = wizard.Translations["lblSavepath"];
+            txtSavepath.Text = Application.StartupPath + @"\records";
+            txtSavepath.SelectionStart = 1;
+
+            //-----Liste mit Bitrate füllen (auch alte Sender gehen frei Haus)-----
+            for (int i = 32; i <= 320; i += 16) lstBitrate.Items.Add(i);
+            lstBitrate.SelectedIndex = 0;
+            txtSavepath.Focus();
+        }
+
+        private void btnBack_Click(object sender, EventArgs e)
+        {
+            //-----wieder zu vorherigem Fenster zurück-----
+            Visible = false;
+        }
+
+        private void useragents_btnBack(object sender, EventArgs e)
+        {
+            Visible = true;
+            chkTracks.Focus();
+        }
+
+        private void lstBitrate_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+                save_bitrate();
+        }
+
+        private void chkBitrate_CheckedChanged(object sender, EventArgs e)
+        {
+            if (chkTracks.Checked) tracks = "yes"; else tracks = "no";
+        }
+
+        private void Folder_Browser()
+        {
+            //-----Je nachdem ob es records gibt -> oder eben ohne-----
+            string aPath = Application.StartupPath;
+            FolderBrowserDialog fbd = new FolderBrowserDialog();
+            fbd.Description = wizard.Translations["lblSavepath"];
+            if (System.IO.Directory.Exists("records")) aPath += @"\records";
+            fbd.SelectedPath = aPath;
+            if (fbd.ShowDialog(this) == DialogResult.OK)
+            {
+                wizard.setini["savepath"] = fbd.SelectedPath;
+                txtSavepath.Clear();
+                txtSavepath.Text = fbd.SelectedPath;
+            }
+            else wizard.setini["savepath"] = txtSavepath.Text.Trim();
+        }
+
+        private void btnSavepath_Click(object sender, EventArgs e)
+        {
+            Folder_Browser();
+        }
+    }
+}
