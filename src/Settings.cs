@@ -189,7 +189,7 @@ namespace RadioBox
             {
                 netradio.einstellungen["desk"] = "no";
                 // The deleted file is the shortcut named RadioBox.lnk on the desktop.
-                File.Delete(Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + "\\RadioBox.lnk");
+                File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), "RadioBox.lnk"));
                 netradio.Write_Settings("desk=", "no");
             }
             if (chkSystem.Checked && netradio.einstellungen["autostart"].Equals("no"))
@@ -201,7 +201,7 @@ namespace RadioBox
             else if (!chkSystem.Checked && netradio.einstellungen["autostart"].Equals("yes"))
             {
                 netradio.einstellungen["autostart"] = "no";
-                File.Delete(Environment.GetFolderPath(Environment.SpecialFolder.Startup) + "\\RadioBox.lnk");
+                File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Startup), "RadioBox.lnk"));
                 netradio.Write_Settings("autostart=", "no");
             }
             if (chkTray.Checked)

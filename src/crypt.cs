@@ -15,8 +15,8 @@ namespace RadioBox
 
             DES.IV = new byte[8];
 
-            PasswordDeriveBytes pdb = new PasswordDeriveBytes(password, new byte[0]);
-            DES.Key = pdb.CryptDeriveKey("RC2", "MD5", 128, new byte[8]);
+            // CryptoAPI's RC2/MD5/128 key derivation: the MD5 hash of the password (no salt).
+            DES.Key = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(password));
 
             // convert the encrypted message from base 64 into a byte array:
             byte[] encryptedMessage = Convert.FromBase64String(encryptedBase64);
@@ -43,8 +43,8 @@ namespace RadioBox
 
             DES.IV = new byte[8];
 
-            PasswordDeriveBytes pdb = new PasswordDeriveBytes(password, new byte[0]);
-            DES.Key = pdb.CryptDeriveKey("RC2", "MD5", 128, new byte[8]);
+            // CryptoAPI's RC2/MD5/128 key derivation: the MD5 hash of the password (no salt).
+            DES.Key = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(password));
 
             MemoryStream ms = new MemoryStream(plainMessage.Length * 2);
             CryptoStream encStream = new CryptoStream(ms, DES.CreateEncryptor(), CryptoStreamMode.Write);

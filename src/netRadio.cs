@@ -97,6 +97,7 @@ namespace RadioBox
         /// Default for station list - Location for recieved temporary playlists
         /// </summary>
         private string pfad = "playlist";
+        private string basePath => pfad;
 
         /// <summary>
         /// Lautstärke der Soundkarte
@@ -137,7 +138,7 @@ namespace RadioBox
         public static string idx;
         private static short hotkeyValue = 0;
         private string atomName;
-        public static System.IntPtr hwd;
+        public static System.IntPtr windowHandle;
         /// <summary>
         /// Agent
         /// </summary>
@@ -152,9 +153,8 @@ namespace RadioBox
         #endregion
 
         #region controls
-        private System.ComponentModel.IContainer components = null;
         private TreeView RadioBaum;
-        private System.Windows.Forms.Timer ru101;
+        private System.Windows.Forms.Timer statusTimer;
         private System.Windows.Forms.Timer recTime;
         private ContextMenuStrip kontextMnu;
         private ToolStripMenuItem mnuOpen;
@@ -164,7 +164,7 @@ namespace RadioBox
         private ToolStripMenuItem mnuSet;
         private ToolStripMenuItem mnuExit;
         private NotifyIcon trayIcon;
-        private ContextMenuStrip rbMnu;
+        private ContextMenuStrip radioTreeMenu;
         private ToolStripMenuItem openLabel;
         private ToolStripMenuItem stopLabel;
         private ToolStripMenuItem rectimestopLabel;
@@ -199,7 +199,7 @@ namespace RadioBox
         private ToolStripMenuItem favrenameLabel;
         private ToolStripMenuItem favpublicLabel;
         private ToolStripMenuItem trayLabel;
-        private MainMenu mmnu;
+        private MainMenu mainMenu;
         private MenuItem menuFile;
         private MenuItem menuUrlopen;
         private MenuItem menuOpen;

@@ -7,6 +7,7 @@ using System; using System.IO; using System.Collections.Generic;
 using System.Drawing; using System.Windows.Forms; using System.Net;
 using System.Runtime.InteropServices; using System.Threading; using System.Linq;
 using Un4seen.Bass;
+using static RadioBox.crypt;
  
 namespace RadioBox {
     public partial class netradio : Form {
@@ -346,7 +347,7 @@ namespace RadioBox {
         // Sprache aus der lng.-Datei lesen.
         private void Read_LngFile() {
             string zeile = string.Empty;
-            StreamReader sr1 = new StreamReader("language\\" + einstellungen["lang"] + ".lng");
+            StreamReader sr1 = new StreamReader(Path.Combine("language", einstellungen["lang"] + ".lng"));
             while (!sr1.EndOfStream) {
                     zeile = sr1.ReadLine();
                     // Only keys with the prefixes msg, lbl, mnu or btn are read; a duplicate key

@@ -7,9 +7,9 @@ using System.Linq;
 using System.Diagnostics;
 using System.Security;
 using Un4seen.Bass;
-using Un4seen.BassWma;
 using System.IO.Pipes;
 using System.Media;
+using static RadioBox.crypt;
 
 namespace RadioBox
 {

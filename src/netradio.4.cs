@@ -8,13 +8,10 @@ using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Mail;
 using Un4seen.Bass;
-using Un4seen.BassWasapi;
-using Un4seen.BassAsio;
-using Un4seen.Bass.AddOn.Mix;
-using Un4seen.Bass.AddOn.Fx;
 using Un4seen.Bass.AddOn.Tags;
 using Un4seen.Bass.Misc;
 using Microsoft.Win32;
+using static RadioBox.crypt;
 
 namespace RadioBox
 {
@@ -58,7 +55,7 @@ namespace RadioBox
     {
       string url=station[IndexOfSender(1),1].Trim();
       if(url.Contains("eu7.101.ru")) url=url.Replace("101.ru:8000","101.ru")+"_128?";
-      if(!station[IndexOfSender(1),2].Contains(":\\")||!gekauft.Contains(url))
+      if(!(station[IndexOfSender(1),2].Contains(":\\")||Path.IsPathRooted(station[IndexOfSender(1),2]))||!gekauft.Contains(url))
       {
         if(!urls.Contains(url)&&Convert.ToInt32(code.Substring(code.LastIndexOf("L")+1))!=urls.Count)
         {
@@ -330,7 +327,7 @@ namespace RadioBox
         writer.WriteLine(EncryptMessage("last="+"yes","ohne"));
         writer.WriteLine(EncryptMessage("radio="+"","ohne"));
         writer.WriteLine(EncryptMessage("{Records}","ohne"));
-        writer.WriteLine(EncryptMessage("savepath="+Application.StartupPath+"\\records","ohne"));
+        writer.WriteLine(EncryptMessage("savepath="+Path.Combine(Application.StartupPath,"records"),"ohne"));
         writer.WriteLine(EncryptMessage("tracks="+"yes","ohne"));
         writer.WriteLine(EncryptMessage("bitrate="+128,"ohne"));
         writer.WriteLine(EncryptMessage("bittime="+"0","ohne"));
@@ -377,7 +374,7 @@ namespace RadioBox
     private void help()
     {
       Process P=new Process();
-      P.StartInfo=new ProcessStartInfo("Manual\\readme_"+einstellungen["lang"]+".htm");
+      P.StartInfo=new ProcessStartInfo(Path.Combine("Manual","readme_"+einstellungen["lang"]+".htm"));
       P.Start();
       SetForegroundWindow(P.MainWindowHandle);
     }

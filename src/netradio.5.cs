@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using Un4seen.Bass;
 using Un4seen.Bass.Misc;
 using Un4seen.Bass.AddOn.Tags;
+using static RadioBox.crypt;
 
 namespace RadioBox
 {
@@ -60,7 +61,7 @@ namespace RadioBox
                     // With no input file, the encoder takes its data from the stream channel
                     // passed to it.
                     _EncoderLAME.InputFile = null;
-                    string outputName = (String)einstellungen["savepath"] + "\\" + recFile + ".mp3";
+                    string outputName = Path.Combine((String)einstellungen["savepath"], recFile + ".mp3");
                     // Names longer than 255 characters are cut to 250 and given ".mp3" again, e.g.
                     // 300 characters become 254.
                     _EncoderLAME.OutputFile = (outputName.Length > 255 ? outputName.Substring(0, 250) + ".mp3" : outputName);
@@ -75,13 +76,13 @@ namespace RadioBox
                         // An open raw file stream is reused as it is; a new one opens only when
                         // none exists.
                         if (fileStream == null)
-                            fileStream = File.OpenWrite(einstellungen["savepath"] + "\\" + recFile + "." + fileExtension);
+                            fileStream = File.OpenWrite(Path.Combine(einstellungen["savepath"], recFile + "." + fileExtension));
                     }
                     catch                       // Problem: e.g. write-protected dir, file in use, disk full...
                     {
                         // When the file cannot be opened, the path is shown and the program ends
                         // instead of recording nowhere.
-                        MessageBox.Show(Convert.ToString(einstellungen["savepath"] + "\\" + recFile + "." + fileExtension));
+                        MessageBox.Show(Convert.ToString(Path.Combine(einstellungen["savepath"], recFile + "." + fileExtension)));
                         Application.Exit();
                     }
 		        }
@@ -272,20 +273,6 @@ namespace RadioBox
 		
 		#region Ressourcenfreigabe
 		// Freigabe der Ressourcen
-		/// <summary>
-		/// Releases the resources used by the form.
-		/// </summary>
-		/// <param name="disposing">
-		/// true if managed resources should be disposed; otherwise, false.
-		/// </param>
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && (components != null)) 
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
-		}
 		#endregion
 		
 	}

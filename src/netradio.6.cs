@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using Un4seen.Bass;
 using Un4seen.Bass.AddOn.Tags;
-using Un4seen.Bass.AddOn.Opus;
 
 namespace RadioBox
 {
@@ -14,6 +13,7 @@ namespace RadioBox
         public static string _myUserAgent = string.Empty;
         public static string URL = "http://radio-service.example/";
         public static string ServicePath = "myprogs/radiobox/";
+        private static string _url => ServicePath;
 
         // Radio AST TIME START
         // Русское региональное время

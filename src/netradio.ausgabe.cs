@@ -4,17 +4,7 @@ using System.Linq;
 using System.Net.Mail;
 using System.Windows.Forms;
 using Un4seen.Bass;
-using Un4seen.Bass.AddOn.Aac;
-using Un4seen.Bass.AddOn.Ac3;
-using Un4seen.Bass.AddOn.Cd;
-using Un4seen.Bass.AddOn.Enc;
-using Un4seen.Bass.AddOn.Fx;
-using Un4seen.Bass.AddOn.Mix;
-using Un4seen.Bass.AddOn.Mpc;
 using Un4seen.Bass.AddOn.Tags;
-using Un4seen.Bass.AddOn.Vst;
-using Un4seen.Bass.AddOn.Wv;
-using Un4seen.Bass.AddOn.WaDsp;
 using Message = System.Windows.Forms.Message;
 
 namespace RadioBox

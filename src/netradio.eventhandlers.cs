@@ -10,10 +10,7 @@ using System.Net;
 using System.Diagnostics;
 using Un4seen.Bass;
 using Un4seen.Bass.AddOn.Tags;
-using Un4seen.Bass.AddOn.Mix;
-using Un4seen.Bass.AddOn.Enc;
-using Un4seen.BassWasapi;
-using Un4seen.BassAsio;
+using static RadioBox.crypt;
 
 namespace RadioBox
 {
@@ -60,11 +57,11 @@ namespace RadioBox
 
         private void helpLabel_Click(object sender, EventArgs e)
         {
-            Process.Start("Manual\\readme_" + einstellungen["lang"] + ".htm");
+            Process.Start(Path.Combine("Manual", "readme_" + einstellungen["lang"] + ".htm"));
         }
         private void mnuHelp_Click(object sender, EventArgs e)
         {
-            Process.Start("Manual\\readme_" + einstellungen["lang"] + ".htm");
+            Process.Start(Path.Combine("Manual", "readme_" + einstellungen["lang"] + ".htm"));
         }
         private void helphotkeys_Click(object sender, EventArgs e)
         {
@@ -208,7 +205,7 @@ namespace RadioBox
                 else
                     link = station[search.pos - _pos, 1].Trim();
 
-                if (station[IndexOfSender(1), 2].Contains(":\\") || gekauft.Contains(link))
+                if (station[IndexOfSender(1), 2].Contains(":\\") || Path.IsPathRooted(station[IndexOfSender(1), 2]) || gekauft.Contains(link))
                 {
                     metaText.AccessibleName = "URL:"; 
                     lblText.Text = "URL:";
@@ -738,9 +735,9 @@ namespace RadioBox
             string radio = string.Empty;
             if (!File.Exists("radio.rb"))
             {
-                if (File.Exists("plugins\\radio.dat"))
+                if (File.Exists(Path.Combine("plugins", "radio.dat")))
                 {
-                    StreamReader Lesen = new StreamReader("plugins\\radio.dat");
+                    StreamReader Lesen = new StreamReader(Path.Combine("plugins", "radio.dat"));
                     while (Lesen.EndOfStream == false)
                     {
                         radio = DecryptMessage(Lesen.ReadLine(), kennwort);
@@ -760,7 +757,7 @@ namespace RadioBox
                         Datei.WriteLine(EncryptMessage(Zählen + ". " + station[i, 0], kennwort));
                         Datei.WriteLine(EncryptMessage(station[i, 1], kennwort));
                         Datei.Close();
-                        StreamWriter Datei2 = new StreamWriter("plugins\\radio.dat", true);
+                        StreamWriter Datei2 = new StreamWriter(Path.Combine("plugins", "radio.dat"), true);
                         Datei2.WriteLine(EncryptMessage(station[i, 1].Substring(station[i, 1].IndexOf("://") + 3), kennwort));
                         Datei2.Close();
                     }
