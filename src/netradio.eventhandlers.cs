@@ -778,7 +778,7 @@ namespace RadioBox
             trayIcon = null;
 
             if (setdel)
-                Process.Start(Application.StartupPath + "\\RadioBox.exe");
+                Process.Start(Path.Combine(Application.StartupPath, "RadioBox.exe"));
             Environment.Exit(0);
         }
 
