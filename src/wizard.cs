@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using Un4seen.Bass;
+
+namespace RadioBox
+{
+    public partial class wizard : Form
+    {
+        //-----Sprache der Wizard-Seiten: ein Wörterbuch unter zwei Namen-----
+        public static Dictionary<string, string> Translations = new Dictionary<string, string>();
+        public static Dictionary<string, string> spr = Translations;
+        //-----gesammelte Werte für settings.ini (sort schreibt sie)-----
+        public static Dictionary<string, string> setini = new Dictionary<string, string>();
+        public static bool wzd = false;
+        private volume frm3;
+
+        public wizard()
+        {
+            InitializeComponent();
+        }
+
+        private void wizard_Load(object sender, EventArgs e)
+        {
+            //-----Sprachdateien auflisten, Systemsprache oder Englisch vorwählen-----
+            foreach (string s in Directory.GetFiles("language", "*.lng"))
+                lstLanguage.Items.Add(Path.GetFileNameWithoutExtension(s));
+            int i = lstLanguage.FindStringExact(System.Globalization.CultureInfo.CurrentCulture.TwoLetterISOLanguageName);
+            if (i < 0) i = lstLanguage.FindStringExact("en");
+            lstLanguage.SelectedIndex = i < 0 ? 0 : i;
+            lstLanguage.Focus();
+        }
+
+        private void lstLanguage_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            //-----Sprachdatei lesen (msg, lbl, mnu, btn) wie Read_LngFile-----
+            Translations.Clear();
+            StreamReader sr1 = new StreamReader(Path.Combine("language", lstLanguage.Text + ".lng"));
+            while (!sr1.EndOfStream)
+            {
+                string zeile = sr1.ReadLine();
+                if (zeile.StartsWith("msg") || zeile.StartsWith("lbl") || zeile.StartsWith("mnu") || zeile.StartsWith("btn")) Translations.Add(zeile.Substring(0, zeile.IndexOf("=")), zeile.Substring(zeile.IndexOf("=") + 1));
+            }
+            sr1.Close();
+            lblLanguage.Text = spr["lblLang"];
+            pnlLanguage.AccessibleName = spr["lblLang"];
+            lstLanguage.AccessibleName = spr["lblLang"];
+            btnCancel.Text = spr["btnCancel"];
+            btnNext.Text = spr["btnNext"];
+        }
+
+        private void btnNext_Click(object sender, EventArgs e)
+        {
+            save_language();
+        }
+
+        private void save_language()
+        {
+            setini["lang"] = lstLanguage.Text;
+            //-----Bass initialisieren (Standardgerät) wie Bass_Load-----
+            Bass.BASS_Init(-1, 44100, 0, IntPtr.Zero);
+            Visible = false;
+            //-----öffnen des nächsten Fensters-----
+            frm3 = new volume();
+            frm3.btnBack.Click += new EventHandler(volume_btnBack);
+            frm3.Show();
+        }
+
+        private void volume_btnBack(object sender, EventArgs e)
+        {
+            Visible = true;
+            lstLanguage.Focus();
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            //-----Bass freigeben-----
+            Bass.BASS_Free();
+            Close();
+            Application.Exit();
+            Environment.Exit(0);
+        }
+
+        private void lstLanguage_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return) save_language();
+        }
+    }
+}
