@@ -68,7 +68,7 @@ namespace RadioBox
 
             lblSavepath.Text = wizard.Translations["lblSavepath"];
             txtSavepath.AccessibleName = wizard.Translations["lblSavepath"];
-            txtSavepath.Text = Application.StartupPath + @"\records";
+            txtSavepath.Text = System.IO.Path.Combine(Application.StartupPath, "records");
             txtSavepath.SelectionStart = 1;
 
             //-----Liste mit Bitrate füllen (auch alte Sender gehen frei Haus)-----
@@ -106,7 +106,7 @@ namespace RadioBox
             string aPath = Application.StartupPath;
             FolderBrowserDialog fbd = new FolderBrowserDialog();
             fbd.Description = wizard.Translations["lblSavepath"];
-            if (System.IO.Directory.Exists("records")) aPath += @"\records";
+            if (System.IO.Directory.Exists("records")) aPath = System.IO.Path.Combine(aPath, "records");
             fbd.SelectedPath = aPath;
             if (fbd.ShowDialog(this) == DialogResult.OK)
             {

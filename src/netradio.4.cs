@@ -374,7 +374,7 @@ namespace RadioBox
     private void help()
     {
       Process P=new Process();
-      P.StartInfo=new ProcessStartInfo(Path.Combine("Manual","readme_"+einstellungen["lang"]+".htm"));
+      P.StartInfo=ShellStart(Path.Combine("Manual","readme_"+einstellungen["lang"]+".htm"));
       P.Start();
       SetForegroundWindow(P.MainWindowHandle);
     }
@@ -405,7 +405,7 @@ namespace RadioBox
       try
       {
         Process P=new Process();
-        P.StartInfo=new ProcessStartInfo(url);
+        P.StartInfo=ShellStart(url);
         P.Start();
         SetForegroundWindow(P.MainWindowHandle);
       }

@@ -31,10 +31,9 @@ namespace RadioBox
             }
             Bass.BASS_ChannelSetAttribute(stream, BASSAttribute.BASS_ATTRIB_VOL, savedVolume);
             // Titel folgt dem Track; mit Tracks beginnt eine laufende Aufnahme je Titel eine neue Datei
-            metatags tags = null;
+            metatags tags = meta = new metatags(stream);
             mySync = new SYNCPROC(delegate (int h, int c, int d, IntPtr u)
             {
-                if (tags == null) return;
                 string alt = tags.interpret + tags.title;
                 tags.MetaSync(h, c, d, u);
                 if (Rec && Tracks && !alt.Equals(tags.interpret + tags.title)) BeginInvoke(new Action(delegate
@@ -43,7 +42,7 @@ namespace RadioBox
                 }));
             });
             Bass.BASS_ChannelSetSync(stream, BASSSync.BASS_SYNC_META, 0, mySync, IntPtr.Zero);
-            tags = meta = new metatags(stream);
+            tags.MetaSync(0, stream, 0, IntPtr.Zero);
             Bass.BASS_ChannelPlay(stream, false);
             Menu_Refresh();
             Link = _link = link;
@@ -140,6 +139,7 @@ namespace RadioBox
             isTimedRecording = false;
             recTime.Stop();
             Text = titel;
+            if (meta != null && Bass.BASS_ChannelIsActive(stream) == BASSActive.BASS_ACTIVE_PLAYING) meta.Tags_Reading();
             mnuRectimestop.Visible = false; menuRectimestop.Visible = false;
             Menu_Refresh();
         }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Text;
@@ -44,9 +45,9 @@ namespace RadioBox
         // Eine Zeile der settings.ini (key wie "vol=") neu schreiben, jede Zeile verschlüsselt
         public static void Write_Settings(string key, string value)
         {
-            string[] zeilen = File.ReadAllLines("settings.ini");
-            for (int i = 0; i < zeilen.Length; i++)
-                if (DecryptMessage(zeilen[i], "ohne").StartsWith(key)) zeilen[i] = EncryptMessage(key + value, "ohne");
+            List<string> zeilen = File.ReadAllLines("settings.ini").ToList();
+            int i = zeilen.FindIndex(z => DecryptMessage(z, "ohne").StartsWith(key));
+            if (i < 0) zeilen.Add(EncryptMessage(key + value, "ohne")); else zeilen[i] = EncryptMessage(key + value, "ohne");
             File.WriteAllLines("settings.ini", zeilen);
         }
 

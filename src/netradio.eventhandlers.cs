@@ -55,13 +55,19 @@ namespace RadioBox
             }
         }
 
+        // Datei oder Adresse im Standardprogramm öffnen; Mono unter Linux öffnet sie nur über xdg-open.
+        // Opens a file or address in its default program; Mono on Linux opens them only through xdg-open.
+        internal static ProcessStartInfo ShellStart(string path)
+        {
+            return Environment.OSVersion.Platform == PlatformID.Unix ? new ProcessStartInfo("xdg-open", "\"" + path + "\"") : new ProcessStartInfo(path);
+        }
         private void helpLabel_Click(object sender, EventArgs e)
         {
-            Process.Start(Path.Combine("Manual", "readme_" + einstellungen["lang"] + ".htm"));
+            Process.Start(ShellStart(Path.Combine("Manual", "readme_" + einstellungen["lang"] + ".htm")));
         }
         private void mnuHelp_Click(object sender, EventArgs e)
         {
-            Process.Start(Path.Combine("Manual", "readme_" + einstellungen["lang"] + ".htm"));
+            Process.Start(ShellStart(Path.Combine("Manual", "readme_" + einstellungen["lang"] + ".htm")));
         }
         private void helphotkeys_Click(object sender, EventArgs e)
         {
@@ -524,7 +530,7 @@ namespace RadioBox
         private void noworkurl()
         {
             int p = search.pos - _pos;
-            if (p == -1)
+            if (search.pos == -1)
                 p = IndexOfSender(1);
             else
             {

@@ -22,14 +22,17 @@ namespace RadioBox.Tests
         public static readonly List<string> Messages = new List<string>();
         public static readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
         public static Func<Form, bool> OnDialog;
+        public static readonly List<Exception> Errors = new List<Exception>();
         static readonly Type boxType = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic);
         const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
-        static Ui()
+        static void Start()
         {
+            if (host != null) return;
             var ready = new ManualResetEvent(false);
             var thread = new Thread(() =>
             {
+                Application.ThreadException += (s, e) => Errors.Add(e.Exception);
                 host = new Form { ShowInTaskbar = false };
                 var handle = host.Handle;
                 var timer = new System.Windows.Forms.Timer { Interval = 100 };
@@ -60,6 +63,7 @@ namespace RadioBox.Tests
 
         public static void Run(Action action)
         {
+            Start();
             Exception error = null;
             host.Invoke((MethodInvoker)(() => { try { action(); } catch (Exception e) { error = e; } }));
             if (error != null) throw new Exception(error.ToString(), error);
@@ -198,7 +202,9 @@ namespace RadioBox.Tests
             Ui.Messages.Clear();
             Ui.Answers.Clear();
             Ui.OnDialog = null;
+            Ui.Errors.Clear();
             last = Ui.Run(() => { var p = new netradio(); p.Show(); return p; });
+            if (Ui.Errors.Count > 0) throw Ui.Errors[0];
             return last;
         }
 
