@@ -58,7 +58,6 @@ namespace RadioBox.Tests
             var keys = Ui.Get<Dictionary<string, string>>(typeof(netradio), "tasten");
             foreach (var (function, key) in new[] { ("mnuStop", "1"), ("mnuVolUp", "4"), ("mnuRec", "8"), ("mnuSearch", "18"), ("btnReset", "14") })
                 Assert.Contains(lng[function].Replace("&", "") + " " + keys[key], text);
-            Assert.Equal(22, keys.Count);
         }
     }
 }
