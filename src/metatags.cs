@@ -115,9 +115,9 @@ namespace RadioBox
             string text = string.Empty;
             try
             {
-                // Takes the first open form as the main window. Invoke moves the title change onto
-                // its UI thread. Any failure leaves the window title unchanged.
-                netradio radio = Application.OpenForms[0] as netradio;
+                // Takes the open player window (the hidden wizard pages may come first). Invoke moves
+                // the title change onto its UI thread. Any failure leaves the window title unchanged.
+                netradio radio = Application.OpenForms.OfType<netradio>().First();
 
                 // With no album and no title, the window falls back to the stored program title.
                 if (album.Length + title.Length != 0)
