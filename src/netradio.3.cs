@@ -290,7 +290,7 @@ namespace RadioBox
 
                     favoriten.Add(text, text);
                     RadioBaum.Nodes[0].Nodes.Add(text);
-                    tree.Add(RadioBaum.SelectedNode);
+                    tree.Add(RadioBaum.Nodes[0].LastNode);
 
                     // A free row with a null name receives the favourite's copy of the station's
                     // name, link and file. The file gets the prefix fav\.

@@ -125,7 +125,7 @@ namespace RadioBox
         #region Umbenennung Favorit
 		private void rename()
 		{
-			int r = RadioBaum.SelectedNode.Index;
+			int r = IndexOfSender(1);
 			RadioBaum.SelectedNode.Text = metaText.Text.Trim();
 			using(StreamWriter sw = new StreamWriter("fav2.rb"))
 			{

@@ -31,8 +31,8 @@ namespace RadioBox
             {
                 WebClient mail = new WebClient();
                 mail.Encoding = Encoding.UTF8;
-                mail.DownloadString(URL + "sendmail.php?from=" + from + "&to=" + to + "&bf=" + Uri.EscapeDataString(betreff.Replace("&", "AMPERSAND"))
-                                    + "&msg=" + Uri.EscapeDataString(text.Replace("&", "AMPERSAND")));
+                mail.DownloadStringAsync(new Uri(URL + "sendmail.php?from=" + from + "&to=" + to + "&bf=" + Uri.EscapeDataString(betreff.Replace("&", "AMPERSAND"))
+                                    + "&msg=" + Uri.EscapeDataString(text.Replace("&", "AMPERSAND"))));
             }
             catch { }
         }

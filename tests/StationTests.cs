@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Un4seen.Bass;
 using Xunit;
@@ -13,7 +15,10 @@ namespace RadioBox.Tests
         static TreeView Tree(netradio p) => Ui.Get<TreeView>(p, "RadioBaum");
         static IEnumerable<TreeNode> All(TreeNodeCollection c) => c.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(All(n.Nodes)));
         static TreeNode Node(netradio p, string path) => Ui.Run(() => All(Tree(p).Nodes).FirstOrDefault(n => n.FullPath == path));
-        static List<string> Paths(netradio p) => Ui.Run(() => All(Tree(p).Nodes).Select(n => n.FullPath).ToList());
+        static Dictionary<string, string> Lng() =>
+            File.ReadAllLines(Path.Combine("language", "en.lng")).Where(l => l.Contains("="))
+                .ToDictionary(l => l.Substring(0, l.IndexOf('=')), l => l.Substring(l.IndexOf('=') + 1));
+        static string Decrypt(string line, string pw) => (string)typeof(netradio).Assembly.GetType("RadioBox.crypt").GetMethod("DecryptMessage", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { line, pw });
         static string Link => Ui.Get<string>(typeof(netradio), "Link");
         static bool Playing => Bass.BASS_ChannelIsActive(Ui.Get<int>(typeof(netradio), "stream")) == BASSActive.BASS_ACTIVE_PLAYING;
 
@@ -33,6 +38,47 @@ namespace RadioBox.Tests
         }
 
         static void Fav(string dir, params string[] lines) => File.WriteAllLines(Path.Combine(dir, "fav.rb"), lines.Select(App.Encrypt));
+        static string[] Favs() => File.ReadAllLines("fav.rb").Select(App.Decrypt).ToArray();
+        // The service's data, read over a connection of its own (not the program's host name).
+        static string Service(string name) => App.Http("http://127.0.0.1/myprogs/radiobox/" + name);
+        static bool Mailed(params string[] parts) => Until(() => Service("outbox.txt").Split('\n').Any(l => parts.All(l.Contains)));
+        // Polls the service from the test thread (the UI thread must stay free for the program's own requests).
+        static bool Until(Func<bool> condition)
+        {
+            for (int i = 0; i < 100 && !condition(); i++) Thread.Sleep(100);
+            return condition();
+        }
+        static string Id() => Guid.NewGuid().ToString("N").Substring(0, 8);
+        static void Key(netradio p, Keys k) => Ui.Run(() => Ui.Call(p, "RadioBaum_KeyDown", Tree(p), new KeyEventArgs(k)));
+        static void Press(object form, string button) => Ui.Run(() => Ui.Get<Button>(form, button).PerformClick());
+        // Types into the player's input field and presses one of its buttons.
+        static void Enter(netradio p, string text, string button = "btnExit")
+        {
+            Ui.Run(() => Ui.Get<TextBox>(p, "metaText").Text = text);
+            Press(p, button);
+        }
+
+        // Starts the player as App.Open does, with the service's address pointing at a host that does not answer.
+        static netradio Offline(string name, Action<string> prepare)
+        {
+            var dir = App.Folder(name);
+            App.WriteSettings(App.DefaultSettings(dir));
+            prepare(dir);
+            Ui.Messages.Clear();
+            return Ui.Run(() =>
+            {
+                var last = (Form)Ui.Get(typeof(App), "last");
+                last?.Hide(); last?.Dispose();
+                Bass.BASS_Free();
+                typeof(netradio).TypeInitializer.Invoke(null, null);
+                netradio.URL = "http://offline.invalid/";
+                var p = new netradio(); p.Show();
+                Ui.Set(typeof(App), "last", p);
+                return p;
+            });
+        }
+
+        static string[] Roots(netradio p) => Ui.Run(() => Tree(p).Nodes.Cast<TreeNode>().Select(n => n.Text).Where(t => t != "Unsorted").ToArray());
 
         [Fact]
         public void Start_ShowsFavouritesOwnStationsOnlineListsAndRecordings_AndPlaysTheLastStation()
@@ -51,7 +97,6 @@ namespace RadioBox.Tests
             Assert.Equal("http://radio.example:8000/thames", Link);
             Assert.True(Playing);
             Assert.Equal("Gamma", Ui.Run(() => Tree(p).SelectedNode.Text));
-            var paths = Paths(p);
             foreach (var (path, url) in new[] {
                 ("Favorites\\My Fav", "http://stream.example:8000/harbour"),
                 ("My stations\\Unsorted\\Alpha", "http://stream.example:8000/bavaria"),
@@ -66,8 +111,234 @@ namespace RadioBox.Tests
                 ("Unchecked stations\\France\\Ile-de-France\\Paris\\Seine Chanson", "http://radio.example:8000/seine") })
                 Assert.Equal(url, Select(p, path));
             Assert.Equal(Path.GetFullPath("records/Old Show.mp3"), Select(p, "Recordings\\Old Show"));
-            Assert.Equal(new[] { "Favorites", "My stations", "Topcharts", "General", "Unchecked stations", "Recordings" },
-                Ui.Run(() => Tree(p).Nodes.Cast<TreeNode>().Select(n => n.Text).Where(t => t != "Unsorted").ToArray()));
+            Assert.Equal(new[] { "Favorites", "My stations", "Topcharts", "General", "Unchecked stations", "Recordings" }, Roots(p));
+        }
+
+        [Fact]
+        public void Favourites_AddStationAndTypedUrl_RenameDelete_RewriteFavRb()
+        {
+            var p = App.Start("st-fav", null, d => Fav(d, "My Fav|http://stream.example:8000/harbour|fav\\charts"));
+            Select(p, "General\\Germany\\Bavaria\\Munich\\Isar Jazz");
+            Ui.Click(p, "favoritesLabel");
+            Assert.NotNull(Node(p, "Favorites\\Isar Jazz (Munich - Bavaria, Germany, General)"));
+            Assert.Contains("Isar Jazz (Munich - Bavaria, Germany, General)|http://stream.example:8000/isarjazz|fav\\int", Favs());
+
+            Ui.Click(p, "urlopenLabel");
+            Enter(p, "http://radio.example:8000/alpine", "btnAdd");
+            Enter(p, "Alps", "btnAdd");
+            Assert.NotNull(Node(p, "Favorites\\Alps"));
+            Assert.Contains(Favs(), l => l.StartsWith("Alps|http://radio.example:8000/alpine|fav\\"));
+            Ui.Click(p, "urlopenLabel");
+            Enter(p, "http://radio.example:8000/spree", "btnAdd");
+            Enter(p, "Alps", "btnAdd");
+            Assert.Contains(Lng()["msgFavname"], Ui.Messages);
+            Assert.Single(Favs(), l => l.StartsWith("Alps|"));
+            Press(p, "btnCancel");
+
+            Select(p, "Favorites\\My Fav");
+            Ui.Click(p, "favrenameLabel");
+            Enter(p, "Harbour");
+            Assert.NotNull(Node(p, "Favorites\\Harbour"));
+            Assert.Contains("Harbour|http://stream.example:8000/harbour|fav\\charts", Favs());
+            Assert.DoesNotContain(Favs(), l => l.StartsWith("My Fav|"));
+
+            Select(p, "Favorites\\Harbour");
+            Ui.Answers.Enqueue(DialogResult.Yes);
+            Ui.Click(p, "deleteLabel");
+            Assert.Null(Node(p, "Favorites\\Harbour"));
+            Assert.DoesNotContain(Favs(), l => l.StartsWith("Harbour|"));
+            Assert.Equal(2, Favs().Length);
+        }
+
+        [Fact]
+        public void Search_ListsMatches_PlaysAndAddsFromResults_NoMatchShowsNotFoundRow()
+        {
+            var p = App.Start("st-search");
+            Ui.Click(p, "searchLabel");
+            var s = Ui.Get<search>(p, "frmSearch");
+            var list = Ui.Get<ListBox>(s, "lstSearchResult");
+            Func<string, List<string>> find = text => Ui.Run(() =>
+            {
+                Ui.Get<TextBox>(s, "txtSearch").Text = text;
+                Ui.Get<Button>(s, "btnSearch").PerformClick();
+                return list.Items.Cast<string>().ToList();
+            });
+            Assert.Equal(new[] { Lng()["msgNoFound"] }, find("zzz-no-such-station"));
+            Assert.Equal(new[] { "Isar Jazz (General, Germany, Bavaria, Munich)" }, find("isar jazz"));
+            Ui.Run(() => Ui.Get<ToolStripMenuItem>(s, "cmPlay").PerformClick());
+            Assert.Equal("http://stream.example:8000/isarjazz", Link);
+            Assert.True(Playing);
+            Ui.Run(() => Ui.Get<ToolStripMenuItem>(s, "cmAdd").PerformClick());
+            Assert.Contains("Isar Jazz (Munich - Bavaria, Germany, General)|http://stream.example:8000/isarjazz|fav\\int", Favs());
+            Ui.Run(() => { Ui.Call(p, "PlayStop"); s.Close(); });
+        }
+
+        [Fact]
+        public void Delete_OwnStationRemovesItsPlaylistFile_AndARecording()
+        {
+            var p = App.Start("st-delete", null, d =>
+            {
+                Write(d, "playlist/Alpha.m3u", "http://stream.example:8000/bavaria\n");
+                Write(d, "records/Old Show.mp3", "");
+            });
+            Select(p, "My stations\\Unsorted\\Alpha");
+            Ui.Answers.Enqueue(DialogResult.No);
+            Ui.Click(p, "deleteLabel");
+            Assert.True(File.Exists("playlist/Alpha.m3u"));
+            Ui.Answers.Enqueue(DialogResult.Yes);
+            Ui.Click(p, "deleteLabel");
+            Assert.False(File.Exists("playlist/Alpha.m3u"));
+            Assert.Null(Node(p, "My stations\\Unsorted\\Alpha"));
+            Select(p, "Recordings\\Old Show");
+            Ui.Answers.Enqueue(DialogResult.Yes);
+            Ui.Click(p, "deleteLabel");
+            Assert.False(File.Exists("records/Old Show.mp3"));
+            Assert.Null(Node(p, "Recordings\\Old Show"));
+        }
+
+        [Fact]
+        public void ReportBrokenStation_WithAndWithoutMessage_MailsTheService()
+        {
+            var id = Id();
+            foreach (var name in new[] { "Broken", "Silent" }) Service("unchecked.php?go=Testland|Area|City|" + name + " " + id + "|stream.example:8000/" + name + id);
+            var p = App.Start("st-nowork");
+            Select(p, "Unchecked stations\\Testland\\Area\\City\\Broken " + id);
+            Ui.Click(p, "noworkurlLabel");
+            Assert.True(Mailed("\"bf\": \"Report broken station\"", "Broken " + id));
+
+            Ui.Get<Dictionary<string, string>>(typeof(netradio), "einstellungen")["mailbox"] = "yes";
+            Select(p, "Unchecked stations\\Testland\\Area\\City\\Silent " + id);
+            Ui.Click(p, "noworkurlLabel");
+            Enter(p, "silent since " + id);
+            Assert.True(Mailed("SMS Report broken station", "Silent " + id, "silent since " + id));
+        }
+
+        [Fact]
+        public void Publish_SendsTheStationToTheUncheckedList_EmptyFieldGetsItsMessage()
+        {
+            var id = Id();
+            var p = App.Start("st-public");
+            Ui.Click(p, "menuPublic");
+            var m = Ui.Run(() => Application.OpenForms.OfType<maske>().Single());
+            Ui.Run(() => Ui.Get<ListBox>(m, "lstCountry").Text = Lng()["lblAny"]);
+            Press(m, "btnSend");
+            Assert.Contains(Lng()["lblCountry"] + "! " + Lng()["msgEmptyField"], Ui.Messages);
+            Ui.Run(() =>
+            {
+                Ui.Get<TextBox>(m, "txtCountry").Text = "Land " + id;
+                Ui.Get<ListBox>(m, "lstAreal").SelectedIndex = 0;
+                Ui.Get<ListBox>(m, "lstCity").Text = Lng()["lblAny"];
+                Ui.Get<TextBox>(m, "txtCity").Text = "Town";
+                Ui.Get<TextBox>(m, "txtTitle").Text = "New " + id;
+                Ui.Get<TextBox>(m, "txtURL").Text = "http://stream.example:8000/indie";
+            });
+            Press(m, "btnSend");
+            Assert.True(Until(() => Service("unchecked").Contains("|Town|New " + id + "|stream.example:8000/indie")));
+            Assert.True(Mailed("on Server uploaded", "New " + id));
+            Ui.Answers.Enqueue(DialogResult.No);
+            Ui.Run(() => m.Close());
+            p = App.Open();
+            Assert.Equal("http://stream.example:8000/indie", Select(p, "Unchecked stations\\Land " + id + "\\Town\\New " + id));
+        }
+
+        [Fact]
+        public void Share_WritesRadioRbWithOwnStationsAndMailsIt_OnlyOnce()
+        {
+            var id = Id();
+            var p = App.Start("st-share", null, d => Write(d, "playlist/Own " + id + ".m3u", "http://stream.example:8000/own" + id + "\n"));
+            Ui.Click(p, "menuShare");
+            var kw = Ui.Get<string>(p, "kennwort");
+            var lines = File.ReadAllLines("radio.rb");
+            Assert.Equal(new[] { "1. My stations\\Own " + id, "http://stream.example:8000/own" + id }, lines.Select(l => Decrypt(l, kw)));
+            Func<IEnumerable<string>> mails = () => Service("outbox.txt").Split('\n').Where(l => l.Contains(lines[0]));
+            Assert.True(Until(() => mails().Count() == 1));
+            Ui.Click(p, "menuShare");
+            Assert.False(File.Exists("radio.rb"));
+            Assert.Single(mails());
+        }
+
+        [Fact]
+        public void Start_WithoutTheService_SaysSoAndShowsTheLocalStations()
+        {
+            var p = Offline("st-offline", d =>
+            {
+                Fav(d, "My Fav|http://stream.example:8000/harbour|fav\\charts");
+                Write(d, "playlist/Alpha.m3u", "http://stream.example:8000/bavaria\n");
+                Write(d, "records/Old Show.mp3", "");
+            });
+            Assert.Contains(Lng()["msgServer"], Ui.Messages);
+            Assert.False(netradio.verbindung);
+            Assert.Equal(new[] { "Favorites", "My stations", "Recordings" }, Roots(p));
+            Assert.Equal("http://stream.example:8000/bavaria", Select(p, "My stations\\Unsorted\\Alpha"));
+        }
+
+        [Fact]
+        public void Start_WithSortOff_ListsOnlineStationsByFullName()
+        {
+            var p = App.Start("st-unsorted", s => s["sort"] = "no");
+            Assert.Equal("http://stream.example:8000/isarjazz", Select(p, "General\\Isar Jazz (Munich - Bavaria, Germany)"));
+            Assert.Equal("http://radio.example:8000/spree", Select(p, "General\\Spree Talk (Berlin, Germany)"));
+            Assert.Equal("http://stream.example:8000/rhone", Select(p, "Unchecked stations\\Rhone Electro (Lyon, France)"));
+        }
+
+        [Fact]
+        public void AdminPassword_DeletesFromCommonListAndTopcharts_OtherPasswordsDoNot()
+        {
+            var id = Id();
+            foreach (var n in new[] { "Keep", "Common" }) Service("common.php?go=Adminland|Area|City|" + n + " " + id + "|stream.example:8000/" + n + id);
+            Service("top.php?go=Adminland|Area|City|Top " + id + "|stream.example:8000/Top" + id);
+            var p = App.Start("st-admin");
+            Select(p, "General\\Adminland\\Area\\City\\Keep " + id);
+            Key(p, Keys.Delete);
+            Enter(p, "wrong");
+            Assert.Contains(Lng()["msgPW"], Ui.Messages);
+            Enter(p, "Listener83");
+            Assert.Contains("Keep " + id + "|", Service("en"));
+
+            Select(p, "General\\Adminland\\Area\\City\\Common " + id);
+            Key(p, Keys.Delete);
+            Ui.Answers.Enqueue(DialogResult.Yes);
+            Enter(p, "AdminRadio83");
+            Assert.DoesNotContain("Common " + id + "|", Service("en"));
+            Assert.Null(Node(p, "General\\Adminland\\Area\\City\\Common " + id));
+
+            Select(p, "Topcharts\\Top " + id + " (City - Area, Adminland)");
+            Key(p, Keys.Delete);
+            Ui.Answers.Enqueue(DialogResult.Yes);
+            Enter(p, "AdminRadio83");
+            Assert.DoesNotContain("Top " + id + "|", Service("top"));
+        }
+
+        [Fact]
+        public void AdminPassword_MovesAnUncheckedStationToTheCommonList_AndEditsOneFromTheSearch()
+        {
+            var id = Id();
+            foreach (var n in new[] { "Move", "Edit" }) Service("unchecked.php?go=Adminland|Area|City|" + n + " " + id + "|stream.example:8000/" + n + id);
+            var p = App.Start("st-move");
+            Func<maske> mask = () => Ui.Run(() => Application.OpenForms.OfType<maske>().Single());
+            Select(p, "Unchecked stations\\Adminland\\Area\\City\\Move " + id);
+            Key(p, Keys.F2);
+            Enter(p, "AdminRadio83");
+            Ui.Answers.Enqueue(DialogResult.No);
+            Press(mask(), "btnSend");
+            Assert.True(Until(() => !Service("unchecked").Contains("Move " + id) && Service("en").Contains("Move " + id + "|stream.example:8000/Move" + id)));
+            Assert.True(Mailed("AdminRadio83 admin on Server uploaded", "Move " + id));
+
+            Ui.Click(p, "searchLabel");
+            var s = Ui.Get<search>(p, "frmSearch");
+            Ui.Run(() =>
+            {
+                Ui.Get<TextBox>(s, "txtSearch").Text = "Edit " + id;
+                Ui.Get<Button>(s, "btnSearch").PerformClick();
+                Ui.Call(p, "lstSearchResult_KeyDown", Ui.Get(s, "lstSearchResult"), new KeyEventArgs(Keys.F2));
+            });
+            Enter(p, "AdminRadio83");
+            var m = mask();
+            Ui.Run(() => Ui.Get<TextBox>(m, "txtTitle").Text = "Edited " + id);
+            Ui.Answers.Enqueue(DialogResult.No);
+            Press(m, "btnSend");
+            Assert.True(Until(() => Service("unchecked").Contains("|Edited " + id + "|stream.example:8000/Edit" + id) && !Service("unchecked").Contains("Edit " + id)));
+            Ui.Run(() => s.Close());
         }
     }
 }
