@@ -135,18 +135,19 @@ namespace RadioBox.Tests
             Assert.Single(Favs(), l => l.StartsWith("Alps|"));
             Press(p, "btnCancel");
 
-            Select(p, "Favorites\\My Fav");
+            Select(p, "Favorites\\Alps");
             Ui.Click(p, "favrenameLabel");
-            Enter(p, "Harbour");
-            Assert.NotNull(Node(p, "Favorites\\Harbour"));
-            Assert.Contains("Harbour|http://stream.example:8000/harbour|fav\\charts", Favs());
-            Assert.DoesNotContain(Favs(), l => l.StartsWith("My Fav|"));
+            Enter(p, "Alpine");
+            Assert.NotNull(Node(p, "Favorites\\Alpine"));
+            Assert.Contains(Favs(), l => l.StartsWith("Alpine|http://radio.example:8000/alpine|fav\\"));
+            Assert.DoesNotContain(Favs(), l => l.StartsWith("Alps|"));
+            Assert.Contains("My Fav|http://stream.example:8000/harbour|fav\\charts", Favs());
 
-            Select(p, "Favorites\\Harbour");
+            Select(p, "Favorites\\Alpine");
             Ui.Answers.Enqueue(DialogResult.Yes);
             Ui.Click(p, "deleteLabel");
-            Assert.Null(Node(p, "Favorites\\Harbour"));
-            Assert.DoesNotContain(Favs(), l => l.StartsWith("Harbour|"));
+            Assert.Null(Node(p, "Favorites\\Alpine"));
+            Assert.DoesNotContain(Favs(), l => l.StartsWith("Alpine|"));
             Assert.Equal(2, Favs().Length);
         }
 
