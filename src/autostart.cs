@@ -14,6 +14,7 @@ namespace RadioBox
         {
             //-----LocalBasePath + leerer CommonPathSuffix, beide mit Null-Ende-----
             byte[] pfad = Encoding.Default.GetBytes(target + "\0\0");
+            if (folder.Length > 0) Directory.CreateDirectory(folder);
             using (BinaryWriter w = new BinaryWriter(File.Create(Path.Combine(folder, "RadioBox.lnk"))))
             {
                 //-----ShellLinkHeader: Größe, CLSID, Flags HasLinkInfo|HasName|HasWorkingDir|IsUnicode, SW_SHOWNORMAL-----

@@ -18,7 +18,7 @@ namespace RadioBox.Tests
 
         static string Desktop(string dir)
         {
-            var d = Directory.CreateDirectory(Path.Combine(dir, "Desktop")).FullName;
+            var d = Path.Combine(dir, "Desktop");
             Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", d);
             return d;
         }
