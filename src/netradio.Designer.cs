@@ -192,6 +192,7 @@ namespace RadioBox
             this.urlshowLabel.Name = "urlshowLabel";
             this.urlshowLabel.Size = new System.Drawing.Size(235, 22);
             this.urlshowLabel.Text = "toolStripMenuItem1";
+            this.urlshowLabel.Click += new System.EventHandler(this.menuUrlshow_Click);
             // 
             // stopLabel
             // 

@@ -68,15 +68,19 @@ namespace RadioBox.Tests
             var p = App.Start("set-showurl", null, dir => { Own(dir); File.WriteAllText(Path.Combine(dir, "fav.rb"), App.Encrypt("Fav One|" + Thames + "|fav\\int") + "\n"); });
             var text = C<TextBox>(p, "metaText");
             Select(p, Mine);
-            Ui.Click(p, "menuUrlshow");
-            Assert.Equal(Thames, Ui.Run(() => text.Text));
+            foreach (var item in new[] { "urlshowLabel", "menuUrlshow" })
+            {
+                Ui.Run(() => text.Text = "");
+                Ui.Click(p, item);
+                Assert.Equal(Thames, Ui.Run(() => text.Text));
+            }
             var file = Path.GetFullPath("saved.m3u");
             Ui.OnDialog = SaveAs(file);
             Ui.Run(() => C<Button>(p, "btnAdd").PerformClick());
             Assert.Equal(new[] { "#EXTM3U", "#EXTINF:-1,Mine", Thames }, File.ReadAllLines(file));
 
             Select(p, L("lblFav") + "\\Fav One");
-            Ui.Click(p, "menuUrlshow");
+            Ui.Click(p, "urlshowLabel");
             Assert.Equal("Code:", C<Label>(p, "lblText").Text);
             Ui.Run(() => { text.Text = "TEST-" + Guid.NewGuid().ToString("N") + "-L2"; C<Button>(p, "btnExit").PerformClick(); });
             Assert.Contains(L("msgPW"), Ui.Messages);
