@@ -231,9 +231,10 @@ namespace RadioBox
                 // The tnCount lookup is evaluated again on the next line, so the tree node, the
                 // tree list entry and the tnCount entry are removed in this order while the
                 // selected index still points at them.
+                stationRemove(frmSearch.tnCount[frmSearch.lstSearchResult.SelectedIndex]);
                 tree[frmSearch.tnCount[frmSearch.lstSearchResult.SelectedIndex]].Remove();
                 tree.Remove(tree[frmSearch.tnCount[frmSearch.lstSearchResult.SelectedIndex]]);
-                frmSearch.tnCount.Remove(frmSearch.lstSearchResult.SelectedIndex);
+                frmSearch.tnCount.RemoveAt(frmSearch.lstSearchResult.SelectedIndex);
 
                 frmSearch.lstSearchResult.Items.Remove(frmSearch.lstSearchResult.Text);
 
@@ -244,10 +245,23 @@ namespace RadioBox
             {
                 // The node is removed from the tree list before it is removed from the view,
                 // because after Remove the view selects a different node.
+                stationRemove(tree.IndexOf(RadioBaum.SelectedNode));
                 tree.Remove(RadioBaum.SelectedNode);
                 _pos = _pos + 1;
                 RadioBaum.SelectedNode.Remove();
             }
+        }
+
+        /// <summary>
+        /// Removes the station row of tree index t (none for -1), so that the rows and the search's
+        /// hits after it move back by one as the tree's entries do.
+        /// </summary>
+        private void stationRemove(int t)
+        {
+            if (t < 0) return;
+            Array.Copy(station, (t + 1) * 3, station, t * 3, station.Length - (t + 1) * 3);
+            for (int i = 0; i < frmSearch.tnCount.Count; i++)
+                if (frmSearch.tnCount[i] > t) frmSearch.tnCount[i]--;
         }
         #endregion //Tasten(Buttons)
 

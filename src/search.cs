@@ -172,7 +172,7 @@ namespace RadioBox
 
                 // Stations whose third field is "int" cannot be deleted and offer the not-working
                 // report instead; all others offer delete.
-                if (netradio.station[pos, 2].Equals("int"))
+                if (netradio.station[pos - netradio._pos, 2].Equals("int"))
                 {
                     cmDel.Visible = false;
                     cmNowork.Visible = true;

@@ -154,7 +154,17 @@ namespace RadioBox.Tests
         [Fact]
         public void Search_ListsMatches_PlaysAndAddsFromResults_NoMatchShowsNotFoundRow()
         {
-            var p = App.Start("st-search");
+            var p = App.Start("st-search", null, d =>
+            {
+                Fav(d, "My Fav|http://stream.example:8000/harbour|fav\\charts", "Other Fav|http://stream.example:8000/harbour|fav\\charts");
+                Write(d, "playlist/Alpha A.m3u", "http://stream.example:8000/bavaria\n");
+                Write(d, "playlist/Beta.m3u", "http://stream.example:8000/harbour\n");
+                Write(d, "playlist/Gamma Alpha.m3u", "http://stream.example:8000/rhone\n");
+            });
+            // A deletion from the tree first: the hits' station rows must still be their own.
+            Select(p, "Favorites\\My Fav");
+            Ui.Answers.Enqueue(DialogResult.Yes);
+            Ui.Click(p, "deleteLabel");
             Ui.Click(p, "searchLabel");
             var s = Ui.Get<search>(p, "frmSearch");
             var list = Ui.Get<ListBox>(s, "lstSearchResult");
@@ -165,12 +175,27 @@ namespace RadioBox.Tests
                 return list.Items.Cast<string>().ToList();
             });
             Assert.Equal(new[] { Lng()["msgNoFound"] }, find("zzz-no-such-station"));
+            // A common-list hit offers the report, not the deletion.
+            Assert.Single(find("london lounge"));
+            Assert.True(Ui.Run(() => !Ui.Get<ToolStripMenuItem>(s, "cmDel").Available && Ui.Get<ToolStripMenuItem>(s, "cmNowork").Available));
             Assert.Equal(new[] { "Isar Jazz (General, Germany, Bavaria, Munich)" }, find("isar jazz"));
             Ui.Run(() => Ui.Get<ToolStripMenuItem>(s, "cmPlay").PerformClick());
             Assert.Equal("http://stream.example:8000/isarjazz", Link);
             Assert.True(Playing);
             Ui.Run(() => Ui.Get<ToolStripMenuItem>(s, "cmAdd").PerformClick());
             Assert.Contains("Isar Jazz (Munich - Bavaria, Germany, General)|http://stream.example:8000/isarjazz|fav\\int", Favs());
+
+            // A deletion from the results: the hit that stays plays, and is added as itself from a new search.
+            Assert.Equal(2, find("alpha").Count);
+            Ui.Answers.Enqueue(DialogResult.Yes);
+            Ui.Run(() => Ui.Get<ToolStripMenuItem>(s, "cmDel").PerformClick());
+            Assert.False(File.Exists("playlist/Alpha A.m3u"));
+            Assert.Equal(1, Ui.Run(() => list.Items.Count));
+            Ui.Run(() => Ui.Get<ToolStripMenuItem>(s, "cmPlay").PerformClick());
+            Assert.Equal("http://stream.example:8000/rhone", Link);
+            Assert.Single(find("alpha"));
+            Ui.Run(() => Ui.Get<ToolStripMenuItem>(s, "cmAdd").PerformClick());
+            Assert.Contains(Favs(), l => l.StartsWith("Gamma Alpha|http://stream.example:8000/rhone|"));
             Ui.Run(() => { Ui.Call(p, "PlayStop"); s.Close(); });
         }
 
