@@ -263,6 +263,18 @@ namespace RadioBox
             for (int i = 0; i < frmSearch.tnCount.Count; i++)
                 if (frmSearch.tnCount[i] > t) frmSearch.tnCount[i]--;
         }
+
+        /// <summary>
+        /// Gives a favourite added in the session the row of its tree index, the last one. The
+        /// recordings' rows, which have no tree entries, and StationIndex on them move on by one.
+        /// </summary>
+        private int stationInsert()
+        {
+            int l = tree.Count - 1;
+            Array.Copy(station, l * 3, station, (l + 1) * 3, station.Length - (l + 1) * 3);
+            if (StationIndex >= l) StationIndex++;
+            return l;
+        }
         #endregion //Tasten(Buttons)
 
         #region Favoriten
@@ -306,9 +318,9 @@ namespace RadioBox
                     RadioBaum.Nodes[0].Nodes.Add(text);
                     tree.Add(RadioBaum.Nodes[0].LastNode);
 
-                    // A free row with a null name receives the favourite's copy of the station's
+                    // The row of its tree entry receives the favourite's copy of the station's
                     // name, link and file. The file gets the prefix fav\.
-                    int l = IndexOfSender(0);
+                    int l = stationInsert();
 
                     station[l, 0] = sprache["lblFav"] + @"\" + text;
                     station[l, 1] = station[StationIndex, 1];

@@ -599,12 +599,12 @@ namespace RadioBox
 
                 // Deleting from the common list or from Topcharts asks for the admin password
                 // first. Other nodes are deleted directly.
-                if (tree[search.pos].FullPath.StartsWith(sprache["lblCommon"]))
+                if (tree[search.pos - _pos].FullPath.StartsWith(sprache["lblCommon"]))
                 {
                     einstellungen["admin"] = "commondel";
                     metaText.Name = "pass"; text_feld();
                 }
-                else if (tree[search.pos].FullPath.StartsWith("Topcharts"))
+                else if (tree[search.pos - _pos].FullPath.StartsWith("Topcharts"))
                 {
                     einstellungen["admin"] = "topdel";
                     metaText.Name = "pass"; text_feld();

@@ -273,7 +273,7 @@ namespace RadioBox
                 RadioBaum.Nodes[0].Nodes.Add(url);
                 tree.Add(RadioBaum.Nodes[0].Nodes[RadioBaum.Nodes[0].Nodes.Count - 1]);
 
-                int newIndex = IndexOfSender(0);
+                int newIndex = stationInsert();
                 station[newIndex, 0] = sprache["lblFav"] + "\\" + url;
                 station[newIndex, 1] = title;
                 station[newIndex, 2] = "fav\\" + title;

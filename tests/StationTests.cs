@@ -160,6 +160,7 @@ namespace RadioBox.Tests
                 Write(d, "playlist/Alpha A.m3u", "http://stream.example:8000/bavaria\n");
                 Write(d, "playlist/Beta.m3u", "http://stream.example:8000/harbour\n");
                 Write(d, "playlist/Gamma Alpha.m3u", "http://stream.example:8000/rhone\n");
+                Write(d, "records/Old Show.mp3", "");
             });
             // A deletion from the tree first: the hits' station rows must still be their own.
             Select(p, "Favorites\\My Fav");
@@ -175,6 +176,14 @@ namespace RadioBox.Tests
                 return list.Items.Cast<string>().ToList();
             });
             Assert.Equal(new[] { Lng()["msgNoFound"] }, find("zzz-no-such-station"));
+            // The Delete key on an own station's hit asks about that station.
+            Assert.Single(find("gamma"));
+            Ui.Answers.Enqueue(DialogResult.No);
+            Ui.Run(() => Ui.Call(p, "lstSearchResult_KeyDown", list, new KeyEventArgs(Keys.Delete)));
+            Assert.Contains(Lng()["msgDel"] + ": Gamma Alpha?", Ui.Messages);
+            Ui.Click(p, "searchLabel");
+            s = Ui.Get<search>(p, "frmSearch");
+            list = Ui.Get<ListBox>(s, "lstSearchResult");
             // A common-list hit offers the report, not the deletion.
             Assert.Single(find("london lounge"));
             Assert.True(Ui.Run(() => !Ui.Get<ToolStripMenuItem>(s, "cmDel").Available && Ui.Get<ToolStripMenuItem>(s, "cmNowork").Available));
@@ -196,6 +205,16 @@ namespace RadioBox.Tests
             Assert.Single(find("alpha"));
             Ui.Run(() => Ui.Get<ToolStripMenuItem>(s, "cmAdd").PerformClick());
             Assert.Contains(Favs(), l => l.StartsWith("Gamma Alpha|http://stream.example:8000/rhone|"));
+            // Favourites added in the session, with a recording present, play from their own hits.
+            Ui.Click(p, "urlopenLabel");
+            Enter(p, "http://radio.example:8000/alpine", "btnAdd");
+            Enter(p, "Zed Mine", "btnAdd");
+            foreach (var (text, url) in new[] { ("zed mine", "http://radio.example:8000/alpine"), ("isar jazz (munich", "http://stream.example:8000/isarjazz") })
+            {
+                Assert.Single(find(text));
+                Ui.Run(() => Ui.Get<ToolStripMenuItem>(s, "cmPlay").PerformClick());
+                Assert.Equal(url, Link);
+            }
             Ui.Run(() => { Ui.Call(p, "PlayStop"); s.Close(); });
         }
 
