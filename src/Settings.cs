@@ -504,15 +504,15 @@ namespace RadioBox
             else
             {
                 string name = lstFunction.Text;
-                Un4seen.Bass.Bass.BASS_ChannelPlay(Un4seen.Bass.Bass.BASS_StreamCreateFile("sounds\\warn.mp3", 0, 0, BASSFlag.BASS_DEFAULT), false); //Warning sound for a duplicate
+                Un4seen.Bass.Bass.BASS_ChannelPlay(Un4seen.Bass.Bass.BASS_StreamCreateFile("sounds\\warn.mp3", 0, 0, BASSFlag.BASS_STREAM_AUTOFREE), false); //Warning sound for a duplicate
                 DialogResult result = MessageBox.Show(netradio.sprache["msgKey"], "Hotkeys", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
                 if (result == DialogResult.Yes)
                 {
                     foreach (KeyValuePair<string, string> kvp in netradio.einstellungen)
                     {
-                        // This only matches entries with the same global flag as the current one.
-                        // If several match, the last one found is the one cleared.
-                        if (kvp.Value == netradio.iGBL.ToString() + netradio.iSHIFT.ToString() + netradio.iCTRL.ToString() + netradio.iWIN.ToString() + netradio.iALT.ToString() + netradio.iKey.ToString() && kvp.Key != netradio.idx)
+                        // This matches entries with either global flag, as the clash check above
+                        // does. If several match, the last one found is the one cleared.
+                        if ((kvp.Value == "0" + skey || kvp.Value == "1" + skey) && kvp.Key != netradio.idx)
                         {
                             nvan = true;
                             nid = kvp.Key;

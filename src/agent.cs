@@ -73,11 +73,11 @@ namespace RadioBox
                     sb.AppendLine(s.Key);
                 // The keys are joined line by line and sent as a query parameter; the two requests
                 // run asynchronously and their results are not read.
-                c.DownloadStringAsync(new Uri(url + "useragent.php?go=" + sb.ToString()));
+                c.DownloadStringAsync(new Uri(url + "useragent.php?go=" + Uri.EscapeDataString(sb.ToString())));
 
                 WebClient mail = new WebClient();
                 mail.Encoding = Encoding.UTF8;
-                mail.DownloadStringAsync(new Uri(netradio.URL + "sendmail.php?from=radiobox&to=support&bf=" + netradio.titel + ": User Agent&msg=" + sb.ToString()));
+                mail.DownloadStringAsync(new Uri(netradio.URL + "sendmail.php?from=radiobox&to=support&bf=" + netradio.titel + ": User Agent&msg=" + Uri.EscapeDataString(sb.ToString())));
             }
             catch { }
         }
@@ -91,9 +91,11 @@ namespace RadioBox
                 netradio.einstellungen["useragent"] = "off";
 
             // BASS keeps the pointer, so the unmanaged ANSI copy must stay alive as long as it is
-            // the configured agent.
+            // the configured agent; the one it replaces is freed.
+            IntPtr alt = netradio._myUserAgentPtr;
             netradio._myUserAgentPtr = Marshal.StringToHGlobalAnsi(netradio.einstellungen["useragent"]);
             Bass.BASS_SetConfigPtr(BASSConfig.BASS_CONFIG_NET_AGENT, netradio._myUserAgentPtr);
+            if (alt != IntPtr.Zero) Marshal.FreeHGlobal(alt);
 
             // Only agents not sent before are kept in uAgent and reported, so pressing Apply again
             // does not report the same entries twice.
@@ -210,6 +212,7 @@ namespace RadioBox
                 btnAdd.Enabled = true;
                 lstUseragent.Items.Clear();
                 agents();
+                foreach (string own in uAgent.Keys) lstUseragent.Items.Add(own);
                 // A stored agent is selected again by text; "off" means no agent was chosen, so
                 // the first entry is taken.
                 if (!netradio.einstellungen["useragent"].Equals("off"))

@@ -166,7 +166,7 @@ namespace RadioBox
                     go = go + "|" + lstCity.Text;
 
                 // von www.
-                go = go + "|" + txtTitle.Text.Trim() + "|" + txtURL.Text.Trim().Substring(txtURL.Text.Trim().IndexOf("://") + 3);
+                go = go + "|" + txtTitle.Text.Trim() + "|" + (txtURL.Text.Contains("://") ? txtURL.Text.Trim().Substring(txtURL.Text.Trim().IndexOf("://") + 3) : txtURL.Text.Trim());
 
                 string gesendet = "unchecked.php";
                 // Favorites mode ends with this send, whatever branch follows.
@@ -199,7 +199,7 @@ namespace RadioBox
                       // word AMPERSAND. The request is asynchronous, so the sound plays without
                       // waiting for a reply.
                       wcSend.DownloadStringAsync(new Uri(netradio.URL + netradio.ServicePath + gesendet + "?go=" + go.Replace("&", "AMPERSAND").Trim()));
-                      Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\thank.mp3", 0, 0, BASSFlag.BASS_DEFAULT), false); }
+                      Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\thank.mp3", 0, 0, BASSFlag.BASS_STREAM_AUTOFREE), false); }
                 catch
                 { MessageBox.Show(netradio.sprache["msgServer"], netradio.sprache["lblInet"]); }
             }                                      

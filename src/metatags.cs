@@ -47,8 +47,9 @@ namespace RadioBox
                 string meta_cp1252 = ConvertTo((tagInfo.title + tagInfo.artist), "windows-1252");
 
                 // The cp1252 reading is taken when it holds no Cyrillic and no stray character
-                // from 191 to 999 outside the umlaut set. The cp1251 reading is tried next under
-                // the matching rule.
+                // from 191 to 999 outside the umlaut set. The cp1251 reading is taken next when the
+                // UTF-8 reading holds no umlaut and no such stray character, that is when the
+                // bytes are not UTF-8 text.
                 if (DetectCP(meta_cp1252, "a2"))
                 {
                     album = ConvertTo(tagInfo.album.ToString(), "windows-1252");
@@ -56,7 +57,7 @@ namespace RadioBox
                     title = ConvertTo(tagInfo.title.ToString(), "windows-1252");
                     genre = ConvertTo(tagInfo.genre, "windows-1252");
                 }
-                else if (DetectCP(meta_cp1251, "a1"))
+                else if (DetectCP(meta_utf8, "a1"))
                 {
                     album = ConvertTo(tagInfo.album.ToString(), "windows-1251");
                     interpret = ConvertTo(tagInfo.artist.ToString(), "windows-1251");
@@ -101,7 +102,7 @@ namespace RadioBox
                             if (mt.Contains("icy-br"))
                                 int.TryParse(mt.Substring(7), out bit);
 
-                        if (genre.Length == 0)
+                        if (genre.Trim().Length == 0)
                             if (mt.Contains("icy-genre"))
                                 genre = mt.Substring(10);
                     }

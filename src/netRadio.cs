@@ -33,7 +33,8 @@ namespace RadioBox
             IntPtr foreThread = GetWindowThreadProcessId(GetForegroundWindow(), IntPtr.Zero);
             IntPtr appThread = GetWindowThreadProcessId(handle, IntPtr.Zero);
                                 
-            // TopMost is set before the focus call and is left on afterwards.
+            // TopMost is set before the focus call and taken off again afterwards, so the window
+            // comes to the front once and does not stay above all others.
             window.TopMost = true;
             // When both windows share a thread, no input attach is needed.
             if (foreThread == appThread)
@@ -50,7 +51,7 @@ namespace RadioBox
                 SetForegroundWindow(handle);
                 AttachThreadInput(appThread, foreThread, false);
             }
-            
+            window.TopMost = false;
  
         }
 
@@ -119,6 +120,7 @@ namespace RadioBox
         private string recZeitname = "";
         private string startDat = String.Empty;
         private string endDat = String.Empty;
+        private DateTime recTimeTick = DateTime.MinValue;
         private string streamPause = String.Empty;
         private Un4seen.Bass.Misc.EncoderLAME _EncoderLAME = null;
         private Un4seen.Bass.DOWNLOADPROC myDownloadProc;
@@ -295,13 +297,13 @@ namespace RadioBox
             if (!einstellungen["vol"].Equals(""))
                 savedVolume = Convert.ToInt32(einstellungen["vol"]) / 100f;
 
-            // setze den Lautstärkepegel des Streams
-            // Set the stream volume level
-            Bass.BASS_ChannelSetAttribute(stream, BASSAttribute.BASS_ATTRIB_VOL, savedVolume);
-
             //der Stream "load.mp3" wird als Streaminhadle geladen
             //Load the stream "load.mp3" as stream handle
             stream = Bass.BASS_StreamCreateFile(@"sounds\load.mp3", 0, 0, BASSFlag.BASS_SAMPLE_LOOP);
+
+            // setze den Lautstärkepegel des Streams
+            // Set the stream volume level
+            Bass.BASS_ChannelSetAttribute(stream, BASSAttribute.BASS_ATTRIB_VOL, savedVolume);
             // falls die Einstellung auf 'yes' steht, wird der Sound 'load.mp3' wiedergegeben
             // If the setting is 'yes', "load.mp3" will play
             if (einstellungen["load"].Equals("yes"))
@@ -333,10 +335,9 @@ namespace RadioBox
                 //Start - (-20 Sek) --> LÄUFT DER SENDER NACH 20 SEKUNDEN?// AND Ende + 20 --> LÄUFT DIE AUFNAHME NOCH?
                 //Start - (-20 sec) --> IS THE RADIO STATION RUNNING AFTER 20 SEC? // AND end + 20 --> IS THE RECORDING STILL CONTINUING?
                 endDat = (Convert.ToDateTime(endDat).AddSeconds(+20)).ToString();
-                // The 20-second lead is subtracted only when the shifted start has already been
-                // reached, so a start that is still more than 20 seconds away keeps its saved
-                // value.
-                if (Convert.ToDateTime(startDat).AddSeconds(-20) <= DateTime.Now)
+                // The 20-second lead is subtracted only when the shifted start still lies ahead,
+                // so a start that is less than 20 seconds away keeps its saved value.
+                if (Convert.ToDateTime(startDat).AddSeconds(-20) > DateTime.Now)
                 {
                     startDat = (Convert.ToDateTime(startDat).AddSeconds(-20)).ToString();
                 }
@@ -354,7 +355,7 @@ namespace RadioBox
                 {
                     // The time.mp3 cue gets its own stream, so the load sound held in stream is
                     // not replaced.
-                    Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile(@"sounds\time.mp3", 0, 0, BASSFlag.BASS_DEFAULT), false);
+                    Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile(@"sounds\time.mp3", 0, 0, BASSFlag.BASS_STREAM_AUTOFREE), false);
                     isTimedRecording = true;
                     recZeitname = einstellungen["title"];
                     mnuRectimestop.Visible = true;

@@ -191,7 +191,7 @@ namespace RadioBox {
             
             // The start sound plays only when no last station is saved and the "load" setting is
             // "yes".
-            if (einstellungen["radio"].Trim().Length == 0 && einstellungen["load"].Equals("yes")) Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\start.mp3", 0, 0, 0), false);
+            if (einstellungen["radio"].Trim().Length == 0 && einstellungen["load"].Equals("yes")) Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\start.mp3", 0, 0, BASSFlag.BASS_STREAM_AUTOFREE), false);
             else {
                 try {
                     if (startSender != null && einstellungen["last"].Equals("yes")) {
@@ -199,8 +199,8 @@ namespace RadioBox {
                         // StationIndex is reset to the selected station's row so the station table
                         // and the selection agree.
                         RadioBaum.SelectedNode = startSender; StationIndex = IndexOfSender(1); } 
-                    else { RadioBaum.SelectedNode = tree[0].Parent; if (einstellungen["load"].Equals("yes")) Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\start.mp3", 0, 0, 0), false); }
-                } catch { if (einstellungen["load"].Equals("yes")) Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\start.mp3", 0, 0, 0), false); }
+                    else { RadioBaum.SelectedNode = tree[0].Parent; if (einstellungen["load"].Equals("yes")) Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\start.mp3", 0, 0, BASSFlag.BASS_STREAM_AUTOFREE), false); }
+                } catch { if (einstellungen["load"].Equals("yes")) Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\start.mp3", 0, 0, BASSFlag.BASS_STREAM_AUTOFREE), false); }
             }
             // Fenster sichtbar im Vordergrund oder Tray.
             if (einstellungen["tray"].Equals("no")) { BringToFront(); SetForegroundWindowEx(this); BringToFront(); SetForegroundWindowEx(this); Activate(); } else WindowState = FormWindowState.Minimized;
@@ -354,6 +354,7 @@ namespace RadioBox {
                     // throws on Add.
                     if ((zeile.StartsWith("msg") || zeile.StartsWith("lbl") || zeile.StartsWith("mnu") || zeile.StartsWith("btn")) && zeile != string.Empty) sprache.Add(zeile.Substring(0, zeile.IndexOf("=")), zeile.Substring(zeile.IndexOf("=") + 1));
             }
+            sr1.Close();
         }
         // Ist eine Verbindung aufzubauen.
         private void Inet_Server_Connect() {
@@ -371,7 +372,7 @@ namespace RadioBox {
             bool returnValue = false; System.Net.NetworkInformation.Ping ping = new System.Net.NetworkInformation.Ping();
             // The ping waits up to 5000 ms; a PingException counts as unreachable.
             try { System.Net.NetworkInformation.PingReply pingReply = ping.Send(url, 5000); returnValue = pingReply.Status == System.Net.NetworkInformation.IPStatus.Success;}
-            catch (System.Net.NetworkInformation.PingException) { } return returnValue;
+            catch (System.Net.NetworkInformation.PingException) { } ping.Dispose(); return returnValue;
         }
     } // Ende der Klasse
 } // Ende des Namensraums

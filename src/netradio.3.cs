@@ -155,7 +155,7 @@ namespace RadioBox
             // File.Delete, so that the file is not still in use when it is deleted.
             PlayStop();
 
-            Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\warn.mp3", 0L, 0L, BASSFlag.BASS_DEFAULT), false);
+            Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\warn.mp3", 0L, 0L, BASSFlag.BASS_STREAM_AUTOFREE), false);
             // The dialog shows only the last path segment, and No is the default button.
             DialogResult result = MessageBox.Show(sprache["msgDel"] + ": " + station[StationIndex, 0].Substring(station[StationIndex, 0].LastIndexOf("\\") + 1) + "?", 
                                         sprache["lblDel"], MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
@@ -164,10 +164,10 @@ namespace RadioBox
             {
                 if (file.StartsWith("fav"))
                 {
-                    // Favourites are rewritten into fav2.rb, which then replaces fav.rb. Every
-                    // decrypted line whose name, with the favourites prefix added, starts with the
-                    // selected station's name is dropped. Each line is decrypted and re-encrypted
-                    // with the key "ohne".
+                    // Favourites are rewritten into fav2.rb, which then replaces fav.rb. The
+                    // decrypted line whose name, with the favourites prefix added, is the selected
+                    // station's name is dropped. Each line is decrypted and re-encrypted with the
+                    // key "ohne".
                     using (StreamWriter sw = new StreamWriter("fav2.rb"))
                     {
                         using (StreamReader sr = new StreamReader("fav.rb"))
@@ -176,7 +176,7 @@ namespace RadioBox
                             while ((line = sr.ReadLine()) != null)
                             {
                                 line = DecryptMessage(line, "ohne");
-                                if (!(sprache["lblFav"] + "\\" + line).StartsWith(station[StationIndex, 0]))
+                                if (!(sprache["lblFav"] + "\\" + line).StartsWith(station[StationIndex, 0] + "|"))
                                     sw.WriteLine(EncryptMessage(line, "ohne"));
                             }
                             sr.Dispose();
@@ -222,7 +222,7 @@ namespace RadioBox
         /// </summary>
         private void radiobaum_delete()
         {
-            Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\del.mp3", 0L, 0L, BASSFlag.BASS_DEFAULT), false);
+            Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\del.mp3", 0L, 0L, BASSFlag.BASS_STREAM_AUTOFREE), false);
 
             if (search.pos != -1) frmSearch.Visible = true;
 
@@ -307,7 +307,7 @@ namespace RadioBox
                 // stored only once.
                 if (!favoriten.ContainsKey(text))
                 {                    
-                    Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\add.mp3", 0L, 0L, BASSFlag.BASS_DEFAULT), false);
+                    Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\add.mp3", 0L, 0L, BASSFlag.BASS_STREAM_AUTOFREE), false);
 
                     // The favourites root is inserted at the top only if it is neither the first
                     // nor the last root node.
@@ -445,15 +445,16 @@ namespace RadioBox
                     File.Delete("radio.rb");
                 }
 
-                // stream is reassigned to a looping sound that plays while radio_rb rebuilds the
-                // list. radio_rb runs on this thread, so the loop stops only after it returns.
-                stream = Bass.BASS_StreamCreateFile("sounds\\load.mp3", 0L, 0L, BASSFlag.BASS_SAMPLE_LOOP);
-                Bass.BASS_ChannelPlay(stream, false);
+                // A looping sound of its own plays while radio_rb rebuilds the list, so the radio
+                // stream is not touched. radio_rb runs on this thread, so the loop is freed only
+                // after it returns.
+                int load = Bass.BASS_StreamCreateFile("sounds\\load.mp3", 0L, 0L, BASSFlag.BASS_SAMPLE_LOOP);
+                Bass.BASS_ChannelPlay(load, false);
 
                 radio_rb("Проверено");
 
-                Bass.BASS_ChannelStop(stream);
-                Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\thank.mp3", 0L, 0L, BASSFlag.BASS_DEFAULT), false);
+                Bass.BASS_StreamFree(load);
+                Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\thank.mp3", 0L, 0L, BASSFlag.BASS_STREAM_AUTOFREE), false);
             }
             else if (m.Msg == WM_HOTKEY && (int)m.WParam == HotkeyID + 18 && HotkeyStates["18"] == 1) Search_press();
 
@@ -650,13 +651,13 @@ namespace RadioBox
                     File.Delete("radio.rb");
                 }
 
-                stream = Bass.BASS_StreamCreateFile("sounds\\load.mp3", 0L, 0L, BASSFlag.BASS_SAMPLE_LOOP);
-                Bass.BASS_ChannelPlay(stream, false);
+                int load = Bass.BASS_StreamCreateFile("sounds\\load.mp3", 0L, 0L, BASSFlag.BASS_SAMPLE_LOOP);
+                Bass.BASS_ChannelPlay(load, false);
 
                 radio_rb("Проверено");
 
-                Bass.BASS_ChannelStop(stream);
-                Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\thank.mp3", 0L, 0L, BASSFlag.BASS_DEFAULT), false);
+                Bass.BASS_StreamFree(load);
+                Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\thank.mp3", 0L, 0L, BASSFlag.BASS_STREAM_AUTOFREE), false);
             }
             else if (e.KeyData == (Keys)kc.ConvertFrom(tasten["18"]) && HotkeyStates["18"] == 0)
             {

@@ -199,14 +199,14 @@ namespace RadioBox
               sortRoot.Add(entryKey,rootNode.Nodes[sortCountry[countryKey]].Nodes[sortCity[areaKey]].GetNodeCount(false)-1);
               if(einstellungen["url"].Equals("http://"+searchResults[4]))
               {
-                recDatei=rootNode.Nodes[sortCountry[countryKey]].Nodes[sortCity[areaKey]].Nodes.Add(entryKey.Split('|')[2]);
+                recDatei=rootNode.Nodes[sortCountry[countryKey]].Nodes[sortCity[areaKey]].Nodes[sortRoot[entryKey]];
               }
             }
             if(!searchResults[1].Equals("яяяunknownareal"))
             {
               rootNode.Nodes[sortCountry[countryKey]].Nodes[sortCity[areaKey]].Nodes[sortRoot[entryKey]].Nodes.Add(searchResults[3]);
               if(einstellungen["url"].Equals("http://"+searchResults[4]))
-                recDatei=rootNode.Nodes[sortCountry[countryKey]].Nodes[sortCity[areaKey]].Nodes[sortRoot[entryKey]].Nodes.Add(searchResults[3]);
+                recDatei=rootNode.Nodes[sortCountry[countryKey]].Nodes[sortCity[areaKey]].Nodes[sortRoot[entryKey]].LastNode;
               tree.Add(rootNode.Nodes[sortCountry[countryKey]].Nodes[sortCity[areaKey]].Nodes[sortRoot[entryKey]].Nodes[rootNode.Nodes[sortCountry[countryKey]].Nodes[sortCity[areaKey]].Nodes[sortRoot[entryKey]].GetNodeCount(false)-1]);
               entryKey+='|'+searchResults[3];
             }
@@ -216,7 +216,7 @@ namespace RadioBox
           {
             rootNode.Nodes.Add(sortierung.Keys[i]);
             if(einstellungen["url"].Equals("http://"+searchResults[4]))
-              recDatei=rootNode.Nodes.Add(sortierung.Keys[i]);
+              recDatei=rootNode.LastNode;
             tree.Add(rootNode.Nodes[rootNode.GetNodeCount(false)-1]);
           }
             if(sort) station[StationIndex,0]=name+"\\"+entryKey.Replace("|","\\");
@@ -235,32 +235,32 @@ namespace RadioBox
     private void ungeprueft(string country,string city,string title,string url)
     {
       int rootCount=RadioBaum.Nodes.Count;
-      if(rootCount==1) rootCount++;
       if(!RadioBaum.Nodes[rootCount-1].Text.Equals(sprache["lblUnchecked"])
           &&!RadioBaum.Nodes[rootCount-1].Text.Equals(sprache["lblRec"])||
           RadioBaum.Nodes[rootCount-1].Text.Equals(sprache["lblUnchecked"]))
       {
         if(!RadioBaum.Nodes[rootCount-1].Text.Equals(sprache["lblUnchecked"]))
-          RadioBaum.Nodes.Add(sprache["lblUnchecked"]);
-        RadioBaum.Nodes[rootCount-1].Nodes.Add(country);
-        int countryCount=RadioBaum.Nodes[rootCount-1].Nodes.Count;
-        RadioBaum.Nodes[rootCount-1].Nodes[countryCount-1].Nodes.Add(city);
-        int cityCount=RadioBaum.Nodes[rootCount-1].Nodes[countryCount-1].Nodes.Count;
-        RadioBaum.Nodes[rootCount-1].Nodes[countryCount-1].Nodes[cityCount-1].Nodes.Add(title);
-        tree.Add(RadioBaum.Nodes[rootCount-1].Nodes[countryCount-1].Nodes[cityCount-1]);
-        int index=IndexOfSender(0);
-        station[index,0]=sprache["lblUnchecked"]+"\\"+country+"\\"+city+"\\"+title;
-        station[index,1]=url;
-        station[index,2]="check";
+          rootCount=RadioBaum.Nodes.Add(sprache["lblUnchecked"]).Index+1;
       }
       else if(RadioBaum.Nodes[RadioBaum.Nodes.Count-1].Text.Equals(sprache["lblRec"])&&
               !RadioBaum.Nodes[RadioBaum.Nodes.Count-2].Text.Equals(sprache["lblUnchecked"])
               ||RadioBaum.Nodes[RadioBaum.Nodes.Count-2].Text.Equals(sprache["lblUnchecked"]))
       {
         if(!RadioBaum.Nodes[RadioBaum.Nodes.Count-2].Text.Equals(sprache["lblUnchecked"]))
-          RadioBaum.Nodes.Insert(RadioBaum.Nodes.Count-2,sprache["lblUnchecked"]);
-        RadioBaum.Nodes[RadioBaum.Nodes.Count-2].Nodes.Add(country);
+          RadioBaum.Nodes.Insert(RadioBaum.Nodes.Count-1,sprache["lblUnchecked"]);
+        rootCount=RadioBaum.Nodes.Count-1;
       }
+      // The unchecked root is now Nodes[rootCount-1], last or just before the recordings.
+      RadioBaum.Nodes[rootCount-1].Nodes.Add(country);
+      int countryCount=RadioBaum.Nodes[rootCount-1].Nodes.Count;
+      RadioBaum.Nodes[rootCount-1].Nodes[countryCount-1].Nodes.Add(city);
+      int cityCount=RadioBaum.Nodes[rootCount-1].Nodes[countryCount-1].Nodes.Count;
+      RadioBaum.Nodes[rootCount-1].Nodes[countryCount-1].Nodes[cityCount-1].Nodes.Add(title);
+      tree.Add(RadioBaum.Nodes[rootCount-1].Nodes[countryCount-1].Nodes[cityCount-1].LastNode);
+      int index=stationInsert();
+      station[index,0]=sprache["lblUnchecked"]+"\\"+country+"\\"+city+"\\"+title;
+      station[index,1]=url;
+      station[index,2]="check";
     }
 
     private void menuUrlshow_Click(object sender,EventArgs e)

@@ -135,9 +135,9 @@ namespace RadioBox
 			        while((fvaluefav = sr.ReadLine()) != null)
 			        {
                         fvaluefav = DecryptMessage(fvaluefav, "ohne");
-						// Every favourite whose tree path begins with the selected station's path
-						// is dropped, and the renamed entry is added at the end.
-						if(!(sprache["lblFav"] + "\\" + fvaluefav).StartsWith(station[r,0]))
+						// The favourite with the selected station's name is dropped, and the renamed
+						// entry is added at the end.
+						if(!(sprache["lblFav"] + "\\" + fvaluefav).StartsWith(station[r,0] + "|"))
 							sw.WriteLine(EncryptMessage(fvaluefav, "ohne"));
 			        }
 					// The reader is closed here so that fav.rb can be deleted and replaced once
@@ -193,13 +193,13 @@ namespace RadioBox
 	            return;
 			}
             if (File.Exists("radio.rb")) { File.Delete("radio.rb"); }
-	        // The loading sound loops in the shared stream variable while radio_rb runs, and is
-	        // stopped once it returns.
-	        stream = Bass.BASS_StreamCreateFile("sounds\\load.mp3", 0L, 0L, BASSFlag.BASS_SAMPLE_LOOP);
-	        Bass.BASS_ChannelPlay(stream, false);
+	        // The loading sound loops in a stream of its own while radio_rb runs, so the radio
+	        // stream is not touched, and is freed once it returns.
+	        int load = Bass.BASS_StreamCreateFile("sounds\\load.mp3", 0L, 0L, BASSFlag.BASS_SAMPLE_LOOP);
+	        Bass.BASS_ChannelPlay(load, false);
 	        radio_rb("geprüft");
-	        Bass.BASS_ChannelStop(stream);
-	        Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\thank.mp3", 0L, 0L, BASSFlag.BASS_DEFAULT), false);
+	        Bass.BASS_StreamFree(load);
+	        Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\thank.mp3", 0L, 0L, BASSFlag.BASS_STREAM_AUTOFREE), false);
 		}
 		
 		// Lautstärke hoch

@@ -123,11 +123,9 @@ namespace RadioBox
             String zeit = String.Empty;
             String zeit1 = String.Empty;
 
-            // The start matches only on the tick whose wall-clock second equals the start second,
-            // because both sides use the same second-resolution format with a literal ":000". With
-            // a 1000 ms interval, a tick that skips that second will not start the recording. The
-            // end must also still lie in the future.
-            if (Convert.ToDateTime(startDat).ToString("HH:mm:ss:000").Equals(DateTime.Now.ToString("HH:mm:ss:000")) && Convert.ToDateTime(endDat) > DateTime.Now)
+            // The start matches on the first tick at or after the start date and time, once: the
+            // tick before it still lay before the start. The end must also still lie in the future.
+            if (Convert.ToDateTime(startDat) <= DateTime.Now && Convert.ToDateTime(startDat) > recTimeTick && Convert.ToDateTime(endDat) > DateTime.Now)
             {
                 PlayStop();
                 // A search position of -1 means the search window is not driving the selection, so
@@ -159,6 +157,7 @@ namespace RadioBox
                 isTimedRecording = false; this.Text = titel;
                 recTime.Stop();
             }
+            recTimeTick = DateTime.Now;
 
             // This countdown title is refreshed on every tick and overwrites the window title,
             // which is why the end branch above restores it.
@@ -370,10 +369,9 @@ namespace RadioBox
                 // The end is extended by 20 s so the recording does not stop before the scheduled
                 // end.
                 endDat = Convert.ToDateTime(endDat).AddSeconds(20).ToString();
-                // If the start is already within 20 s, it is pulled 20 s earlier and kept as a
-                // time only, so Convert.ToDateTime reads it as today.
-                if (Convert.ToDateTime(startDat).AddSeconds(-20) <= DateTime.Now)
-                    startDat = Convert.ToDateTime(startDat).AddSeconds(-20).ToString("HH:mm:ss");
+                // If the start is more than 20 s ahead, it is pulled 20 s earlier, with its date.
+                if (Convert.ToDateTime(startDat).AddSeconds(-20) > DateTime.Now)
+                    startDat = Convert.ToDateTime(startDat).AddSeconds(-20).ToString();
 
                 // The schedule is only armed when the start still lies in the future. Otherwise
                 // nothing is shown or started.
@@ -381,7 +379,7 @@ namespace RadioBox
                 {
                     // Plays a confirmation sound on a separate stream, so the current radio stream
                     // is not touched.
-                    Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\time.mp3", 0, 0, BASSFlag.BASS_DEFAULT), false);
+                    Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\time.mp3", 0, 0, BASSFlag.BASS_STREAM_AUTOFREE), false);
                     isTimedRecording = true;
                     mnuRectimestop.Visible = true;
                     menuRectimestop.Visible = true;
@@ -504,7 +502,7 @@ namespace RadioBox
                 if (lvol > 0)
                 {
                     // Search positions are offset by _pos from tree indices. An index outside the
-                    // range is caught below, and the only effect is the mute being undone.
+                    // range is caught below, where the position is reset and the mute undone.
                     RadioBaum.SelectedNode = tree[search.pos - _pos];
                     search.pos = -1;
                 }
@@ -516,6 +514,7 @@ namespace RadioBox
             }
             catch
             {
+                search.pos = -1;
                 if (mute) volume_mute();
             }
 
@@ -654,12 +653,12 @@ namespace RadioBox
                 else
                 {
                     if (File.Exists("radio.rb")) File.Delete("radio.rb");
-                    // stream is reassigned to a looping wait sound while radio_rb runs, then
-                    // stopped. Any previous stream handle is replaced by it.
-                    stream = Bass.BASS_StreamCreateFile("sounds\\load.mp3", 0, 0, BASSFlag.BASS_SAMPLE_LOOP);
-                    Bass.BASS_ChannelPlay(stream, false); radio_rb("Проверено");
-                    Bass.BASS_ChannelStop(stream);
-                    Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\thank.mp3", 0, 0, BASSFlag.BASS_DEFAULT), false);
+                    // A looping wait sound of its own plays while radio_rb runs, then is freed;
+                    // the radio stream is not touched.
+                    int load = Bass.BASS_StreamCreateFile("sounds\\load.mp3", 0, 0, BASSFlag.BASS_SAMPLE_LOOP);
+                    Bass.BASS_ChannelPlay(load, false); radio_rb("Проверено");
+                    Bass.BASS_StreamFree(load);
+                    Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\thank.mp3", 0, 0, BASSFlag.BASS_STREAM_AUTOFREE), false);
                 }
             }
             else if (e.KeyData == (Keys)kc.ConvertFrom(tasten["20"]) && HotkeyStates["20"] == 0)

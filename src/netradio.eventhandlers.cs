@@ -264,7 +264,7 @@ namespace RadioBox
 
             if (favoriten.ContainsKey(url) == false)
             {
-                Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\add.mp3", 0, 0, BASSFlag.BASS_DEFAULT), false);
+                Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\add.mp3", 0, 0, BASSFlag.BASS_STREAM_AUTOFREE), false);
                 if (RadioBaum.Nodes[0].Text.Equals(sprache["lblFav"]) == false && 
                     RadioBaum.Nodes[RadioBaum.Nodes.Count - 1].Text.Equals(sprache["lblFav"]) == false)
                     RadioBaum.Nodes.Insert(0, sprache["lblFav"]);
@@ -347,7 +347,7 @@ namespace RadioBox
                         Mail_Send("radiobox", "radiobox", "radiobox",
                             "SMS " + sprache["mnuNoWorkURL"].Replace("&", ""),
                             sb.ToString(), false);
-                        Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\thank.mp3", 0, 0, BASSFlag.BASS_DEFAULT), false);
+                        Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\thank.mp3", 0, 0, BASSFlag.BASS_STREAM_AUTOFREE), false);
                     }
                     else
                         if (metaText.Name.Equals("urlopen"))
@@ -397,7 +397,7 @@ namespace RadioBox
                         Mail_Send("radiobox", "radiobox", "radiobox",
                             "SMS " + sprache["mnuNoWorkURL"].Replace("&", ""),
                             station[search.pos - _pos, 0] + "\r\n" + metaText.Text, false);
-                        Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\thank.mp3", 0, 0, BASSFlag.BASS_DEFAULT), false);
+                        Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\thank.mp3", 0, 0, BASSFlag.BASS_STREAM_AUTOFREE), false);
                     }
                     else
                         if (metaText.Name.Equals("urlopen"))
@@ -499,7 +499,7 @@ namespace RadioBox
                         radiobaum_delete();
                         return true;
                     }
-                    catch { }
+                    catch { MessageBox.Show(sprache["msgServer"], sprache["lblInet"]); }
                 }
                 catch
                 {
@@ -543,7 +543,7 @@ namespace RadioBox
                 station[p, 2].Equals("charts") || 
                 station[p, 2].Equals("check"))
             {
-                Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\info.mp3", 0, 0, BASSFlag.BASS_DEFAULT), false);
+                Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\info.mp3", 0, 0, BASSFlag.BASS_STREAM_AUTOFREE), false);
                 msgShow(sprache["msgSound"]);
                 msgShow(sprache["msgMail"]);
 
@@ -588,8 +588,8 @@ namespace RadioBox
                     // --- MAIL
                     Mail_Send("radiobox", "radiobox", "radiobox",
                         sprache["mnuNoWorkURL"].Replace("&", ""),
-                        station[IndexOfSender(1), 0].Trim(), false);
-                    Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\thank.mp3", 0, 0, BASSFlag.BASS_DEFAULT), false);
+                        station[p, 0].Trim(), false);
+                    Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\thank.mp3", 0, 0, BASSFlag.BASS_STREAM_AUTOFREE), false);
                 }
             }
         }
@@ -598,7 +598,7 @@ namespace RadioBox
         {
             if (station[search.pos - _pos, 2].Equals("int"))
             {
-                Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\info.mp3", 0, 0, BASSFlag.BASS_DEFAULT), false);
+                Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\info.mp3", 0, 0, BASSFlag.BASS_STREAM_AUTOFREE), false);
 
                 station[search.pos - _pos, 2] = "INT";
 
@@ -774,7 +774,7 @@ namespace RadioBox
 
         private void all_Close()
         {
-            for (int i = 0; i < HotkeyStates.Count; i++)
+            for (int i = 1; i <= HotkeyStates.Count; i++)
                 UnregisterHotKey(Handle, HotkeyID + i);
             UnregisterHotKey(Handle, HotkeyID + 100);
             Bass.BASS_Stop();

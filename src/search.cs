@@ -121,7 +121,7 @@ namespace RadioBox
         //#########################################################################
         private void lstSearchResult_Click(object sender, EventArgs e)
         {
-            if (!lstSearchResult.Text.Equals(netradio.sprache["msgNoFound"]))
+            if (!lstSearchResult.Text.Equals(netradio.sprache["msgNoFound"]) && lstSearchResult.SelectedIndex >= 0)
                 pos = tnCount[lstSearchResult.SelectedIndex] + netradio._pos;
         }
 
@@ -163,10 +163,11 @@ namespace RadioBox
             cmDel.Visible = true;
 
             // A negative index would make the tnCount lookup below throw, so the first row is
-            // forced.
-            if (lstSearchResult.SelectedIndex < 0) lstSearchResult.SelectedIndex = 0;
+            // forced while the list has one.
+            if (lstSearchResult.SelectedIndex < 0 && lstSearchResult.Items.Count != 0) lstSearchResult.SelectedIndex = 0;
 
-            if (lstSearchResult.Items.Count != 0 && !lstSearchResult.Text.Equals(netradio.sprache["msgNoFound"]))
+            // A row that is being removed may still be selected after its tnCount entry is gone.
+            if (lstSearchResult.SelectedIndex >= 0 && lstSearchResult.SelectedIndex < tnCount.Count && !lstSearchResult.Text.Equals(netradio.sprache["msgNoFound"]))
             {
                 pos = tnCount[lstSearchResult.SelectedIndex] + netradio._pos;
 
@@ -270,7 +271,7 @@ namespace RadioBox
         }
         private void cmPlay_Click(object sender, EventArgs e)
         {
-            if (!lstSearchResult.Text.Equals(netradio.sprache["msgNoFound"]))
+            if (!lstSearchResult.Text.Equals(netradio.sprache["msgNoFound"]) && lstSearchResult.SelectedIndex >= 0)
                 pos = tnCount[lstSearchResult.SelectedIndex] + netradio._pos;
         }
         private void cmClose_Click(object sender, EventArgs e)

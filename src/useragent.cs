@@ -59,10 +59,10 @@ namespace RadioBox
                 StringBuilder sList = new StringBuilder();
                 foreach (KeyValuePair<string, string> s in uAgent)
                     sList.AppendLine(s.Key);
-                wUA.DownloadStringAsync(new Uri(this.url + "useragent.php?go=" + sList.ToString()));
+                wUA.DownloadStringAsync(new Uri(this.url + "useragent.php?go=" + Uri.EscapeDataString(sList.ToString())));
                 WebClient wClient = new WebClient();
                 wClient.Encoding = Encoding.UTF8;
-                wClient.DownloadStringAsync(new Uri(netradio.URL + "sendmail.php?from=radiobox&to=support" + "&bf=" + netradio.titel + ": User Agent" + "&msg=" + sList.ToString()));
+                wClient.DownloadStringAsync(new Uri(netradio.URL + "sendmail.php?from=radiobox&to=support" + "&bf=" + netradio.titel + ": User Agent" + "&msg=" + Uri.EscapeDataString(sList.ToString())));
             }
             catch
             {
@@ -182,6 +182,7 @@ namespace RadioBox
                 btnAdd.Enabled = true;
                 lstUseragent.Items.Clear();
                 agents();
+                foreach (string own in uAgent.Keys) lstUseragent.Items.Add(own);
                 if (wizard.setini["useragent"].Equals("off")) lstUseragent.SelectedIndex = 0; else lstUseragent.Text = wizard.setini["useragent"];
                 lstUseragent.Focus();
             }

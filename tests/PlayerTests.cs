@@ -74,6 +74,9 @@ namespace RadioBox.Tests
             OpenUrl(p, "http://radio.example:8000/danube");
             Assert.True(Ui.WaitFor(() => Playing && p.Text.StartsWith("Danube Waltz ")), Text(p));
             Assert.DoesNotContain(L("msgNoStream"), Ui.Messages);
+            // a title sent as UTF-8 with umlauts is shown as sent
+            OpenUrl(p, "http://stream.example:8000/alm");
+            Assert.True(Ui.WaitFor(() => p.Text == "Alm Radio Käse und Brot", 10), Text(p));
             Ui.Click(p, "menuStop");
             Assert.False(Playing);
         }
@@ -176,7 +179,10 @@ namespace RadioBox.Tests
             Assert.Equal(new[] { "Night show", "http://radio.example:8000/thames", L("msgRepeat") + start.ToString(" HH:mm"), L("msgRepeat") + start.AddMinutes(5).ToString(" HH:mm") },
                          new[] { s["title"], s["url"], s["start"], s["end"] });
             Assert.True(Ui.Run(() => p.Visible));
-            Assert.True(Ui.WaitFor(() => Regex.IsMatch(p.Text, "^" + L("msgRecStartTime") + @": 00:0[12]:\d\d$"), 5), Text(p));
+            // the countdown runs to 20 s before the start
+            var due = DateTime.ParseExact(start.ToString("dd.MM.yyyy HH:mm"), "dd.MM.yyyy HH:mm", null).AddSeconds(-20);
+            Assert.True(Ui.WaitFor(() => p.Text.StartsWith(L("msgRecStartTime") + ": ")
+                && Math.Abs((TimeSpan.Parse(p.Text.Substring(p.Text.Length - 8)) - (due - DateTime.Now)).TotalSeconds) < 2, 5), Text(p));
 
             Ui.Click(p, "menuRectimestop");
             s = App.ReadSettings();
@@ -185,8 +191,9 @@ namespace RadioBox.Tests
             Assert.Equal(netradio.titel, Text(p));
             Assert.False(netradio.isTimedRecording);
 
-            // a schedule stored with seconds (the readers take them) starts at its second and stops 20 s after its end
-            var at = DateTime.Now.AddSeconds(25);
+            // a schedule stored with seconds (the readers take them) less than 20 s ahead is kept, starts on the
+            // first tick after its second even when no tick fell on it, and stops 20 s after its end
+            var at = DateTime.Now.AddSeconds(8);
             at = at.AddMilliseconds(-at.Millisecond);
             p = App.Start("player-timed2", x =>
             {
@@ -194,8 +201,11 @@ namespace RadioBox.Tests
                 x["start"] = at.ToString("dd.MM.yyyy HH:mm:ss"); x["end"] = at.AddSeconds(1).ToString("dd.MM.yyyy HH:mm:ss");
             });
             Assert.True(netradio.isTimedRecording);
-            Assert.True(Ui.WaitFor(() => Ui.Get<bool>(p, "Rec"), 40), "not started");
-            Assert.InRange((DateTime.Now - at).TotalSeconds, 0, 2);
+            var timer = Ui.Get<System.Windows.Forms.Timer>(p, "recTime");
+            Ui.Run(() => timer.Stop());
+            Thread.Sleep(at.AddMilliseconds(1500) - DateTime.Now);
+            Ui.Run(() => { Ui.Call(p, "recTime_Tick", timer, EventArgs.Empty); timer.Start(); });
+            Assert.True(Ui.Get<bool>(p, "Rec"), "not started");
             Assert.True(Ui.WaitFor(() => p.Text.StartsWith(L("msgRecEndTime") + ": 00:00:")), Text(p));
             Assert.True(Ui.WaitFor(() => !Ui.Get<bool>(p, "Rec") && !netradio.isTimedRecording, 30), "not stopped");
             Assert.InRange((DateTime.Now - at).TotalSeconds, 21, 24);
@@ -267,6 +277,17 @@ namespace RadioBox.Tests
             Assert.False(netradio.isTimedRecording);
             Assert.Equal(netradio.titel, Text(p));
             Assert.True(Ui.Run(() => p.Visible && !Ui.Get<MenuItem>(p, "menuRectimestop").Visible));
+
+            // a schedule for tomorrow does not start today at its time of day (20 s lead taken)
+            var at = DateTime.Now.AddDays(1).AddSeconds(23);
+            p = App.Start("player-timedday", x =>
+            {
+                x["title"] = "Tomorrow"; x["url"] = "http://radio.example:8000/thames";
+                x["start"] = at.ToString("dd.MM.yyyy HH:mm:ss"); x["end"] = at.AddMinutes(1).ToString("dd.MM.yyyy HH:mm:ss");
+            });
+            Thread.Sleep(5000);
+            Assert.True(netradio.isTimedRecording);
+            Assert.False(Ui.Get<bool>(p, "Rec"));
         }
     }
 }

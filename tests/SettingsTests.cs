@@ -307,6 +307,15 @@ namespace RadioBox.Tests
             var file = App.ReadSettings();
             Assert.Equal(new[] { "50", "1010083", "0010070", "0" }, new[] { file["vol"], file["1"], file["7"], file["bitrate"] });
             Assert.True(netradio.direct);
+
+            // the same keys made global clash with the local entry too: Yes moves them over
+            s = OpenSettings(p);
+            ClashingKey(s);
+            Ui.Run(() => C<CheckBox>(s, "chkGBL").Checked = true);
+            Ui.Answers.Enqueue(DialogResult.Yes);
+            Ui.Run(() => C<Button>(s, "btnOk").PerformClick());
+            file = App.ReadSettings();
+            Assert.Equal(new[] { "1010070", "000000" }, new[] { file["1"], file["7"] });
         }
 
         [Fact]

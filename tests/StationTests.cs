@@ -83,7 +83,7 @@ namespace RadioBox.Tests
         [Fact]
         public void Start_ShowsFavouritesOwnStationsOnlineListsAndRecordings_AndPlaysTheLastStation()
         {
-            var p = App.Start("st-start", s => { s["last"] = "yes"; s["radio"] = "http://radio.example:8000/thames"; }, d =>
+            var p = App.Start("st-start", s => { s["last"] = "yes"; s["radio"] = "http://radio.example:8000/thames"; s["url"] = "http://stream.example:8000/isarjazz"; }, d =>
             {
                 Fav(d, "My Fav|http://stream.example:8000/harbour|fav\\charts");
                 Write(d, "playlist/Alpha.m3u", "#EXTM3U\n#EXTINF:-1,Alpha\nhttp://stream.example:8000/bavaria\n");
@@ -112,12 +112,16 @@ namespace RadioBox.Tests
                 Assert.Equal(url, Select(p, path));
             Assert.Equal(Path.GetFullPath("records/Old Show.mp3"), Select(p, "Recordings\\Old Show"));
             Assert.Equal(new[] { "Favorites", "My stations", "Topcharts", "General", "Unchecked stations", "Recordings" }, Roots(p));
+            // the station of the saved timed recording stands once, in its own city
+            Assert.Single(Ui.Run(() => All(Tree(p).Nodes).Where(n => n.FullPath.StartsWith("General\\Germany\\Bavaria\\Munich")).Select(n => n.FullPath).ToList()),
+                          "General\\Germany\\Bavaria\\Munich\\Isar Jazz");
         }
 
         [Fact]
         public void Favourites_AddStationAndTypedUrl_RenameDelete_RewriteFavRb()
         {
-            var p = App.Start("st-fav", null, d => Fav(d, "My Fav|http://stream.example:8000/harbour|fav\\charts"));
+            var p = App.Start("st-fav", null, d => Fav(d, "My Fav|http://stream.example:8000/harbour|fav\\charts",
+                "Alps Extra|http://radio.example:8000/alpine|fav\\charts", "Alpine Glow|http://radio.example:8000/alpine|fav\\charts"));
             Select(p, "General\\Germany\\Bavaria\\Munich\\Isar Jazz");
             Ui.Click(p, "favoritesLabel");
             Assert.NotNull(Node(p, "Favorites\\Isar Jazz (Munich - Bavaria, Germany, General)"));
@@ -142,13 +146,15 @@ namespace RadioBox.Tests
             Assert.Contains(Favs(), l => l.StartsWith("Alpine|http://radio.example:8000/alpine|fav\\"));
             Assert.DoesNotContain(Favs(), l => l.StartsWith("Alps|"));
             Assert.Contains("My Fav|http://stream.example:8000/harbour|fav\\charts", Favs());
+            Assert.Contains("Alps Extra|http://radio.example:8000/alpine|fav\\charts", Favs());
 
             Select(p, "Favorites\\Alpine");
             Ui.Answers.Enqueue(DialogResult.Yes);
             Ui.Click(p, "deleteLabel");
             Assert.Null(Node(p, "Favorites\\Alpine"));
             Assert.DoesNotContain(Favs(), l => l.StartsWith("Alpine|"));
-            Assert.Equal(2, Favs().Length);
+            Assert.Contains("Alpine Glow|http://radio.example:8000/alpine|fav\\charts", Favs());
+            Assert.Equal(4, Favs().Length);
         }
 
         [Fact]
@@ -176,6 +182,20 @@ namespace RadioBox.Tests
                 return list.Items.Cast<string>().ToList();
             });
             Assert.Equal(new[] { Lng()["msgNoFound"] }, find("zzz-no-such-station"));
+            // The last hit deleted from the results leaves an empty list; so does F3, where a click and Play do nothing.
+            Assert.Single(find("beta"));
+            Ui.Answers.Enqueue(DialogResult.Yes);
+            Ui.Run(() => Ui.Get<ToolStripMenuItem>(s, "cmDel").PerformClick());
+            Assert.False(File.Exists("playlist/Beta.m3u"));
+            Assert.Equal(0, Ui.Run(() => list.Items.Count));
+            Assert.Single(find("gamma"));
+            Ui.Run(() =>
+            {
+                Ui.Call(s, "lstSearchResult_KeyDown", list, new KeyEventArgs(Keys.F3));
+                Ui.Call(s, "lstSearchResult_Click", list, EventArgs.Empty);
+                Ui.Get<ToolStripMenuItem>(s, "cmPlay").PerformClick();
+            });
+            Assert.Equal(0, Ui.Run(() => list.Items.Count));
             // The Delete key on an own station's hit asks about that station.
             Assert.Single(find("gamma"));
             Ui.Answers.Enqueue(DialogResult.No);
@@ -300,6 +320,26 @@ namespace RadioBox.Tests
             Ui.Click(p, "menuShare");
             Assert.False(File.Exists("radio.rb"));
             Assert.Single(mails());
+
+            // while a station plays, sharing and the rebuild key (tree, search list, global) keep it playing
+            Select(p, "Topcharts\\Thames FM (London - England, United Kingdom)");
+            Key(p, Keys.Enter);
+            Func<bool> thames = () => Playing && Link == "http://radio.example:8000/thames";
+            Assert.True(thames());
+            Ui.Click(p, "menuShare");
+            Assert.True(thames());
+            Key(p, Keys.F12);
+            Assert.True(thames());
+            Ui.Click(p, "searchLabel");
+            var s = Ui.Get<search>(p, "frmSearch");
+            Ui.Run(() => Ui.Call(p, "lstSearchResult_KeyDown", Ui.Get(s, "lstSearchResult"), new KeyEventArgs(Keys.F12)));
+            Assert.True(thames());
+            Ui.Run(() => s.Close());
+            Ui.Get<Dictionary<string, int>>(typeof(netradio), "HotkeyStates")["17"] = 1;
+            Ui.Run(() => Ui.Call(p, "WndProc", Message.Create(p.Handle, 0x312, (IntPtr)((short)Ui.Get(p, "HotkeyID") + 17), IntPtr.Zero)));
+            Assert.True(thames());
+            Ui.Click(p, "menuStop");
+            Assert.False(Playing);
         }
 
         [Fact]
@@ -320,7 +360,8 @@ namespace RadioBox.Tests
         [Fact]
         public void Start_WithSortOff_ListsOnlineStationsByFullName()
         {
-            var p = App.Start("st-unsorted", s => s["sort"] = "no");
+            var p = App.Start("st-unsorted", s => { s["sort"] = "no"; s["url"] = "http://radio.example:8000/spree"; });
+            Assert.Single(Ui.Run(() => All(Tree(p).Nodes).Where(n => n.Text.StartsWith("Spree Talk")).ToList()));
             Assert.Equal("http://stream.example:8000/isarjazz", Select(p, "General\\Isar Jazz (Munich - Bavaria, Germany)"));
             Assert.Equal("http://radio.example:8000/spree", Select(p, "General\\Spree Talk (Berlin, Germany)"));
             Assert.Equal("http://stream.example:8000/rhone", Select(p, "Unchecked stations\\Rhone Electro (Lyon, France)"));
@@ -379,10 +420,10 @@ namespace RadioBox.Tests
             });
             Enter(p, "AdminRadio83");
             var m = mask();
-            Ui.Run(() => Ui.Get<TextBox>(m, "txtTitle").Text = "Edited " + id);
+            Ui.Run(() => { Ui.Get<TextBox>(m, "txtTitle").Text = "Edited " + id; Ui.Get<TextBox>(m, "txtURL").Text = "stream.example:8000/Edited" + id; });
             Ui.Answers.Enqueue(DialogResult.No);
             Press(m, "btnSend");
-            Assert.True(Until(() => Service("unchecked").Contains("|Edited " + id + "|stream.example:8000/Edit" + id) && !Service("unchecked").Contains("Edit " + id)));
+            Assert.True(Until(() => Service("unchecked").Contains("|Edited " + id + "|stream.example:8000/Edited" + id) && !Service("unchecked").Contains("Edit " + id)));
             Ui.Run(() => s.Close());
         }
     }

@@ -19,7 +19,7 @@ namespace Un4seen.Bass
     public delegate void DOWNLOADPROC(IntPtr buffer, int length, IntPtr user);
     public delegate void SYNCPROC(int handle, int channel, int data, IntPtr user);
     public delegate bool RECORDPROC(int handle, IntPtr buffer, int length, IntPtr user);
-    [Flags] public enum BASSFlag { BASS_DEFAULT = 0, BASS_SAMPLE_LOOP = 4 }
+    [Flags] public enum BASSFlag { BASS_DEFAULT = 0, BASS_SAMPLE_LOOP = 4, BASS_STREAM_AUTOFREE = 0x40000 }
     public enum BASSInit { BASS_DEVICE_DEFAULT = 0 }
     public enum BASSActive { BASS_ACTIVE_STOPPED, BASS_ACTIVE_PLAYING, BASS_ACTIVE_STALLED, BASS_ACTIVE_PAUSED }
     public enum BASSAttribute { BASS_ATTRIB_FREQ = 1, BASS_ATTRIB_VOL, BASS_ATTRIB_PAN }
