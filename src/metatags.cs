@@ -43,7 +43,6 @@ namespace RadioBox
                 // Each variant re-reads the raw tag text as if it were in that code page. The
                 // string is turned back into cp1252 bytes and decoded with the target encoding.
                 string meta_utf8 = ConvertTo((tagInfo.title + tagInfo.artist), "UTF-8");
-                string meta_cp1251 = ConvertTo((tagInfo.title + tagInfo.artist), "windows-1251");
                 string meta_cp1252 = ConvertTo((tagInfo.title + tagInfo.artist), "windows-1252");
 
                 // The cp1252 reading is taken when it holds no Cyrillic and no stray character
