@@ -264,7 +264,7 @@ namespace RadioBox
             //Get all subdirectories (direct subfolders) and return as an array
             String[] dirs = Directory.GetDirectories(pfad);
 
-            // Settings.cs --> Funktion Load -> Einstellungen aus Datei laden
+            // netradio.Load.cs --> Funktion Settings_Load -> Einstellungen aus Datei laden
             Settings_Load();
             // A saved bitrate of "0" selects direct mode; any other value, including an empty one,
             // leaves direct off. A missing "bitrate" key throws here.
@@ -288,8 +288,8 @@ namespace RadioBox
             // User-Agent laden!!
             _myUserAgent = einstellungen["useragent"];
 
-            // Funktion, damit BASS-Streams funktionieren. [ BassNet.cs --> Funktion Bass_Load() ]
-            // Function to make BASS streams work [ BassNet.cs --> Funktion Bass_Load() ]
+            // Funktion, damit BASS-Streams funktionieren. [ netradio.Load.cs --> Funktion Bass_Load() ]
+            // Function to make BASS streams work [ netradio.Load.cs --> Funktion Bass_Load() ]
             Bass_Load();
 
             // setze bei Programmstart die gespeicherte Lautstärke
@@ -315,7 +315,7 @@ namespace RadioBox
 
             // Sprachdatei: Strings im Datenbank-Objekt übernehmen
             // Language file: Data in database object
-            Read_LngFile(); // Funktion.cs
+            Read_LngFile(); // netradio.Load.cs
 
             //-------------Timer-Start----------//
             //-------------Timer-Start----------//
