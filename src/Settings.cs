@@ -555,25 +555,25 @@ namespace RadioBox
 
             if (netradio.iALT == 1)  //alt
             {
-                modifiers = modifiers + 0x1;
+                modifiers = modifiers + netradio.MOD_ALT;
                 txt += "Alt+";
             }
 
             if (netradio.iSHIFT == 1)  //shift
             {
-                modifiers = modifiers + 0x4;
+                modifiers = modifiers + netradio.MOD_SHIFT;
                 txt += "Shift+";
             }
 
             if (netradio.iCTRL == 1)  //ctrl
             {
-                modifiers = modifiers + 0x2;
+                modifiers = modifiers + netradio.MOD_CONTROL;
                 txt += "Control+";
             }
 
             if (netradio.iWIN == 1)  //win
             {
-                modifiers = modifiers + 0x8;
+                modifiers = modifiers + netradio.MOD_WIN;
                 // The Win key adds nothing to the display text, but it still sets its modifier
                 // bit.
                 txt += "";
@@ -590,7 +590,7 @@ namespace RadioBox
             netradio.einstellungen[(lstFunction.SelectedIndex + 1).ToString()] = netradio.iGBL.ToString() + netradio.iSHIFT.ToString() + netradio.iCTRL.ToString() + netradio.iWIN.ToString() + netradio.iALT.ToString() + netradio.iKey.ToString();
             // This display text, such as "Alt+Control+F5", is kept in tasten under the same key as
             // the setting.
-            netradio.tasten[(lstFunction.SelectedIndex + 1).ToString()] = Convert.ToString(txt + (Keys)netradio.iKey);
+            netradio.tasten[(lstFunction.SelectedIndex + 1).ToString()] = txt + (Keys)netradio.iKey;
             netradio.HotkeyStates[(lstFunction.SelectedIndex + 1).ToString()] = netradio.iGBL;
         }
         /// <summary>

@@ -212,9 +212,8 @@ namespace RadioBox {
             HotkeyID = GlobalAddAtom(atomName);
             windowHandle = this.Handle;
             RegisterHotKey(Handle, HotkeyID, 0, (int)Keys.MediaPlayPause);
-            // Modifier 4 is Shift, so Shift+Escape uses the id offset by 100 to keep it apart from
-            // play/pause.
-            RegisterHotKey(Handle, HotkeyID + 100, 4, (int)Keys.Escape);
+            // Shift+Escape uses the id offset by 100 to keep it apart from play/pause.
+            RegisterHotKey(Handle, HotkeyID + 100, MOD_SHIFT, (int)Keys.Escape);
             tasten.Add("0", Keys.MediaPlayPause.ToString());
             Reg_Key();
 

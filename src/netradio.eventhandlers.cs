@@ -20,8 +20,8 @@ namespace RadioBox
         {
             for (int index = 1; index < 23; index++)
             {
-                int md = 0;
-                string mdt = string.Empty;
+                int modifiers = 0;
+                string modifierText = string.Empty;
                 iGBL = Convert.ToInt32(einstellungen[index.ToString()].Substring(0, 1));
                 iSHIFT = Convert.ToInt32(einstellungen[index.ToString()].Substring(1, 1));
                 iCTRL = Convert.ToInt32(einstellungen[index.ToString()].Substring(2, 1));
@@ -30,27 +30,27 @@ namespace RadioBox
                 iKey = Convert.ToInt32(einstellungen[index.ToString()].Substring(5));
                 if (iALT == 1)
                 {
-                    md += 1;    // ALT
-                    mdt += "Alt+";
+                    modifiers += MOD_ALT;
+                    modifierText += "Alt+";
                 }
                 if (iSHIFT == 1)
                 {
-                    md += 4;    // SHIFT
-                    mdt += "Shift+";
+                    modifiers += MOD_SHIFT;
+                    modifierText += "Shift+";
                 }
                 if (iCTRL == 1)
                 {
-                    md += 2;    // CONTROL
-                    mdt += "Control+";
+                    modifiers += MOD_CONTROL;
+                    modifierText += "Control+";
                 }
                 if (iWIN == 1)
                 {
-                    md += 8;    // WIN
-                    mdt = mdt ?? "";
+                    modifiers += MOD_WIN;
+                    modifierText = modifierText ?? "";
                 }
                 if (iGBL == 1)
-                    RegisterHotKey(this.Handle, HotkeyID + index, md, iKey);
-                tasten.Add(index.ToString(), mdt + (Keys)iKey);
+                    RegisterHotKey(this.Handle, HotkeyID + index, modifiers, iKey);
+                tasten.Add(index.ToString(), modifierText + (Keys)iKey);
                 HotkeyStates.Add(index.ToString(), iGBL);
             }
         }

@@ -336,7 +336,7 @@ namespace RadioBox.Tests
             Assert.True(thames());
             Ui.Run(() => s.Close());
             Ui.Get<Dictionary<string, int>>(typeof(netradio), "HotkeyStates")["17"] = 1;
-            Ui.Run(() => Ui.Call(p, "WndProc", Message.Create(p.Handle, 0x312, (IntPtr)((short)Ui.Get(p, "HotkeyID") + 17), IntPtr.Zero)));
+            Ui.Run(() => Ui.Call(p, "WndProc", Message.Create(p.Handle, netradio.WM_HOTKEY, (IntPtr)((short)Ui.Get(p, "HotkeyID") + 17), IntPtr.Zero)));
             Assert.True(thames());
             Ui.Click(p, "menuStop");
             Assert.False(Playing);
