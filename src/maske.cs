@@ -65,11 +65,11 @@ namespace RadioBox
             SortedList<string, string> cc = new SortedList<string, string>();
 
             if (netradio.einstellungen["admin"].Equals("unchecked"))
-            { liste = netradio.CityCountry2; }
+            { liste = netradio.CityCountryUnchecked; }
             else if (netradio.einstellungen["admin"].Equals("topcharts"))
-            { liste = netradio.CityCountry3; }
+            { liste = netradio.CityCountryCharts; }
             else if (netradio.einstellungen["admin"].Equals("move")) 
-                { foreach (KeyValuePair<string, string> lis in netradio.CityCountry2) { if (!liste.ContainsKey(lis.Key)) { liste.Add(lis.Key, lis.Value); } } }
+                { foreach (KeyValuePair<string, string> lis in netradio.CityCountryUnchecked) { if (!liste.ContainsKey(lis.Key)) { liste.Add(lis.Key, lis.Value); } } }
 
             // The areal list shows the localized Unsorted label, but stored keys use the token
             // "яяяunknownareal". Map the label back so temp matches the stored key.

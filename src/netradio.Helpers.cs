@@ -53,15 +53,15 @@ namespace RadioBox
                     if (!recTitle.Trim().ToLower().Equals(station[ResumeIndex, 0].Substring(station[ResumeIndex, 0].LastIndexOf("\\") + 1).Trim().ToLower())) recFile = Directory.GetFiles(einstellungen["savepath"]).Length + 1 + ". " + recTitle + " " + station[ResumeIndex, 0].Substring(station[ResumeIndex, 0].LastIndexOf("\\") + 1) + " " + DateTime.Now.ToString(@"dd.MM.yy HH ") + sprache["lblHours"] + DateTime.Now.ToString(@" mm ") + sprache["lblMin"];
                     else recFile = (Directory.GetFiles(einstellungen["savepath"]).Length + 1) + ". " + station[ResumeIndex, 0].Substring(station[ResumeIndex, 0].LastIndexOf("\\") + 1) + " " + DateTime.Now.ToString(@"dd.MM.yy HH ") + sprache["lblHours"] + DateTime.Now.ToString(@" mm ") + sprache["lblMin"];
                 }
-                // Every name used is kept in recFile2, in the order the files were started.
-                recFile2.Add(recFile);
+                // Every name used is kept in recFiles, in the order the files were started.
+                recFiles.Add(recFile);
                 if (!direct)
                 {
                     _EncoderLAME = new EncoderLAME(stream);
                     // With no input file, the encoder takes its data from the stream channel
                     // passed to it.
                     _EncoderLAME.InputFile = null;
-                    string outputName = Path.Combine((String)einstellungen["savepath"], recFile + ".mp3");
+                    string outputName = Path.Combine(einstellungen["savepath"], recFile + ".mp3");
                     // Names longer than 255 characters are cut to 250 and given ".mp3" again, e.g.
                     // 300 characters become 254.
                     _EncoderLAME.OutputFile = (outputName.Length > 255 ? outputName.Substring(0, 250) + ".mp3" : outputName);
@@ -82,7 +82,7 @@ namespace RadioBox
                     {
                         // When the file cannot be opened, the path is shown and the program ends
                         // instead of recording nowhere.
-                        MessageBox.Show(Convert.ToString(Path.Combine(einstellungen["savepath"], recFile + "." + fileExtension)));
+                        MessageBox.Show(Path.Combine(einstellungen["savepath"], recFile + "." + fileExtension));
                         Application.Exit();
                     }
 		        }
@@ -131,14 +131,14 @@ namespace RadioBox
 			{
 				using (StreamReader sr = new StreamReader("fav.rb"))
 				{
-					string fvaluefav = String.Empty;
-			        while((fvaluefav = sr.ReadLine()) != null)
+					string line = String.Empty;
+			        while((line = sr.ReadLine()) != null)
 			        {
-                        fvaluefav = DecryptMessage(fvaluefav, "ohne");
+                        line = DecryptMessage(line, "ohne");
 						// The favourite with the selected station's name is dropped, and the renamed
 						// entry is added at the end.
-						if(!(sprache["lblFav"] + "\\" + fvaluefav).StartsWith(station[r,0] + "|"))
-							sw.WriteLine(EncryptMessage(fvaluefav, "ohne"));
+						if(!(sprache["lblFav"] + "\\" + line).StartsWith(station[r,0] + "|"))
+							sw.WriteLine(EncryptMessage(line, "ohne"));
 			        }
 					// The reader is closed here so that fav.rb can be deleted and replaced once
 					// the writer closes.

@@ -25,11 +25,11 @@ namespace RadioBox {
                 if (line == string.Empty) { sr.Close(); File.Delete("fav.rb"); }
                 else {
                     rootNode = new TreeNode(sprache["lblFav"]); rootNode.Expand();
-                    searchResults = line.Split('\n');
+                    parts = line.Split('\n');
                     // Each non-empty favourites line is decrypted and stored in sortierung under
                     // its own text as key, so duplicate lines throw on Add and the loop is sorted
                     // by the key's ordering, not by file order.
-                    for (int i = 0; i < searchResults.Length; i++) if (searchResults[i] != string.Empty) { searchResults[i] = DecryptMessage(searchResults[i], "ohne"); sortierung.Add(searchResults[i], searchResults[i]); }
+                    for (int i = 0; i < parts.Length; i++) if (parts[i] != string.Empty) { parts[i] = DecryptMessage(parts[i], "ohne"); sortierung.Add(parts[i], parts[i]); }
                     for (int i = 0; i < sortierung.Count; i++) {
                         string[] split = sortierung.Values[i].Split('|');
                         if (!favoriten.ContainsKey(split[0])) favoriten.Add(split[0], split[0]);
@@ -75,7 +75,7 @@ namespace RadioBox {
             if (files.Length != 0) {
                 if (Directory.GetDirectories(basePath).Length == 0) RadioBaum.Nodes.Add(sprache["lblPerson"]);
                 // The unsorted playlists are attached to the last top-level node, which is the
-                // personal-stations node just added either above or on line 65.
+                // personal-stations node just added either above or in the folder branch before.
                 int aktiv = RadioBaum.Nodes.Count - 1; rootNode = RadioBaum.Nodes[aktiv];
                 rootNode.Nodes.Add(sprache["lblUnsorted"]); aktiv = rootNode.Nodes.Count - 1; rootNode = rootNode.Nodes[aktiv];
                 DateinamenAdd(files, rootNode);
@@ -87,50 +87,50 @@ namespace RadioBox {
             // Internetabfrage
             if (verbindung) {
                 // Top-Hits
-                string http = string.Empty; try { http = httpDownload(URL + ServicePath + "top").Replace("AMPERSAND", "&"); } catch { http = string.Empty; } sortierung.Clear();
-                if (http.Trim().Length != 0) {
-                    searchResults = http.Split('\n'); string log = string.Empty, lat = string.Empty, radio = string.Empty;
-                    for (int i = 0; i < searchResults.Length; i++) if (searchResults[i] != null && searchResults[i].Trim().Length != 0) {
-                        string[] splitup = searchResults[i].Replace("AMPERSAND", "&").Split('|');
-                        // Chart lines are log|lat|radio|name|url; lines with fewer than three
+                string topList = string.Empty; try { topList = httpDownload(URL + ServicePath + "top").Replace("AMPERSAND", "&"); } catch { topList = string.Empty; } sortierung.Clear();
+                if (topList.Trim().Length != 0) {
+                    parts = topList.Split('\n'); string topCountry = string.Empty, topAreal = string.Empty, topCity = string.Empty;
+                    for (int i = 0; i < parts.Length; i++) if (parts[i] != null && parts[i].Trim().Length != 0) {
+                        string[] splitup = parts[i].Replace("AMPERSAND", "&").Split('|');
+                        // Chart lines are country|areal|city|name|url; lines with fewer than three
                         // fields throw outside the try and stop the load.
-                        log = splitup[0].Trim(); lat = splitup[1].Trim(); radio = splitup[2].Trim();                        
+                        topCountry = splitup[0].Trim(); topAreal = splitup[1].Trim(); topCity = splitup[2].Trim();                        
                         try {
-                            string einfuegen = lat.Equals("яяяunknownareal") ? "" : " - " + lat;
-                            // The display key has the form "name (radio - lat, log)"; the " - lat"
-                            // part is dropped when lat is the unknown-area marker.
-                            sortierung.Add(splitup[3] + " (" + radio + einfuegen + ", " + log + ")", log + "|" + lat + "|" + radio + "|" + splitup[3] + "|" + splitup[4]);
-                            CityCountry3.Add(log + "|" + lat + "|" + radio + "|" + splitup[3] + "|" + splitup[4], log);
+                            string einfuegen = topAreal.Equals("яяяunknownareal") ? "" : " - " + topAreal;
+                            // The display key has the form "name (city - areal, country)"; the " - areal"
+                            // part is dropped when the areal is the unknown-area marker.
+                            sortierung.Add(splitup[3] + " (" + topCity + einfuegen + ", " + topCountry + ")", topCountry + "|" + topAreal + "|" + topCity + "|" + splitup[3] + "|" + splitup[4]);
+                            CityCountryCharts.Add(topCountry + "|" + topAreal + "|" + topCity + "|" + splitup[3] + "|" + splitup[4], topCountry);
                             // A duplicate URL or display key throws inside the try and that chart
                             // line is skipped.
-                            filter.Add(splitup[4].Trim(), log + "|" + lat + "|" + radio + "|" + splitup[3] + "|" + splitup[4]); 
+                            filter.Add(splitup[4].Trim(), topCountry + "|" + topAreal + "|" + topCity + "|" + splitup[3] + "|" + splitup[4]); 
                         }
                         catch { }
                     }
                 }
                 internet_hinzufuegen("Topcharts", "charts", false);
                 // Internet
-                string http3 = string.Empty;
+                string commonList = string.Empty;
                 // If the list in the chosen language fails, the English list is fetched instead; a
                 // failure there is not caught.
-                try { http3 = httpDownload(URL + ServicePath + einstellungen["lang"]); } catch { http3 = httpDownload(URL + ServicePath + "en"); } sortierung.Clear();
-                searchResults = http3.Split('\n'); string panel = string.Empty, city = string.Empty, country = string.Empty;
-                for (int i = 0; i < searchResults.Length; i++) if (searchResults[i] != null && searchResults[i].Length != 0) {
-                    // A line without '|' starts a new panel, "||" starts a city, and a single
-                    // leading '|' starts a country; later station lines inherit the most recent
+                try { commonList = httpDownload(URL + ServicePath + einstellungen["lang"]); } catch { commonList = httpDownload(URL + ServicePath + "en"); } sortierung.Clear();
+                parts = commonList.Split('\n'); string country = string.Empty, areal = string.Empty, city = string.Empty;
+                for (int i = 0; i < parts.Length; i++) if (parts[i] != null && parts[i].Length != 0) {
+                    // A line without '|' starts a new country, "||" starts an areal, and a single
+                    // leading '|' starts a city; later station lines inherit the most recent
                     // three values.
-                    if (!searchResults[i].Contains("|")) panel = searchResults[i].Trim(); else
-                    if (searchResults[i].StartsWith("||")) city = searchResults[i].Replace("|", "").Trim(); else if (searchResults[i].StartsWith("|")) country = searchResults[i].Replace("|", "").Trim();
-                    else if (searchResults[i].Contains("|")) { string[] split = searchResults[i].Split('|'); if (split.Length > 2) continue;
+                    if (!parts[i].Contains("|")) country = parts[i].Trim(); else
+                    if (parts[i].StartsWith("||")) areal = parts[i].Replace("|", "").Trim(); else if (parts[i].StartsWith("|")) city = parts[i].Replace("|", "").Trim();
+                    else if (parts[i].Contains("|")) { string[] split = parts[i].Split('|'); if (split.Length > 2) continue;
                         try { if (!sort) {  
-                            string einfuegen = city.Equals("яяяunknownareal") ? "" : " - " + city;
-                            sortierung.Add(split[0] + " (" + country + einfuegen + ", " + panel + ")", panel + "|" + city + "|" + country + "|" + split[0] + "|" + split[1]);
-                            CityCountry.Add(panel + "|" + city + "|" + country + "|" + split[0], panel);
+                            string einfuegen = areal.Equals("яяяunknownareal") ? "" : " - " + areal;
+                            sortierung.Add(split[0] + " (" + city + einfuegen + ", " + country + ")", country + "|" + areal + "|" + city + "|" + split[0] + "|" + split[1]);
+                            CityCountry.Add(country + "|" + areal + "|" + city + "|" + split[0], country);
                             // The first list that supplies a URL wins in filter, so chart entries
                             // take precedence over common and unchecked ones.
-                            if (!filter.ContainsKey(split[1].Trim())) filter.Add(split[1].Trim(), panel + "|" + city + "|" + country + "|" + split[0]); }
-                            else { sortierung.Add(panel + "|" + city + "|" + country + "|" + split[0] + "|" + split[1], panel + "|" + city + "|" + country + "|" + split[0] + "|" + split[1]);
-                                CityCountry.Add(panel + "|" + city + "|" + country + "|" + split[0], panel); if (!filter.ContainsKey(split[1].Trim())) filter.Add(split[1].Trim(), searchResults[i]); }
+                            if (!filter.ContainsKey(split[1].Trim())) filter.Add(split[1].Trim(), country + "|" + areal + "|" + city + "|" + split[0]); }
+                            else { sortierung.Add(country + "|" + areal + "|" + city + "|" + split[0] + "|" + split[1], country + "|" + areal + "|" + city + "|" + split[0] + "|" + split[1]);
+                                CityCountry.Add(country + "|" + areal + "|" + city + "|" + split[0], country); if (!filter.ContainsKey(split[1].Trim())) filter.Add(split[1].Trim(), parts[i]); }
                         } catch { }                            
                     }
                 }
@@ -146,20 +146,20 @@ namespace RadioBox {
                 // shared by every list.
                 internet_hinzufuegen(sprache["lblCommon"], "int", sort); sortierung.Clear();
                 // Check
-                string http4 = string.Empty; try { http4 = httpDownload(URL + ServicePath + "unchecked"); } catch { http4= string.Empty; } sortierung.Clear();
+                string uncheckedList = string.Empty; try { uncheckedList = httpDownload(URL + ServicePath + "unchecked"); } catch { uncheckedList= string.Empty; } sortierung.Clear();
                 // Greater than one, not zero, so a one-character reply is treated as no data.
-                if (http4.Trim().Length > 1) {
-                    searchResults = http4.Split('\n'); string onlog = string.Empty, onlat = string.Empty, onradio = string.Empty;
-                    for (int i = 0; i < searchResults.Length; i++) if (searchResults[i] != null && searchResults[i].Trim().Length != 0) {
-                        string[] splitup = searchResults[i].Replace("AMPERSAND", "&").Split('|');
-                        onlog = splitup[0].Trim(); onlat = splitup[1].Trim(); onradio = splitup[2].Trim();
+                if (uncheckedList.Trim().Length > 1) {
+                    parts = uncheckedList.Split('\n'); string uncheckedCountry = string.Empty, uncheckedAreal = string.Empty, uncheckedCity = string.Empty;
+                    for (int i = 0; i < parts.Length; i++) if (parts[i] != null && parts[i].Trim().Length != 0) {
+                        string[] splitup = parts[i].Replace("AMPERSAND", "&").Split('|');
+                        uncheckedCountry = splitup[0].Trim(); uncheckedAreal = splitup[1].Trim(); uncheckedCity = splitup[2].Trim();
                         try { if (!sort) { 
-                            string einfuegen = onlat.Equals("яяяunknownareal") ? "" : " - " + onlat;
-                            sortierung.Add(splitup[3] + " (" + onradio + einfuegen + ", " + onlog + ")", onlog + "|" + onlat + "|" + onradio + "|" + splitup[3] + "|" + splitup[4]);
-                            CityCountry2.Add(onlog + "|" + onlat + "|" + onradio + "|" + splitup[3] + "|" + splitup[4], onlog);
-                            if (!filter.ContainsKey(splitup[4].Trim())) filter.Add(splitup[4].Trim(), onlog + "|" + onlat + "|" + onradio + "|" + splitup[3] + "|" + splitup[4]); }
-                            else { sortierung.Add(onlog + "|" + onlat + "|" + onradio + "|" + splitup[3] + "|" + splitup[4], onlog + "|" + onlat + "|" + onradio + "|" + splitup[3] + "|" + splitup[4]);
-                                CityCountry2.Add(onlog + "|" + onlat + "|" + onradio + "|" + splitup[3] + "|" + splitup[4], onlog); if (!filter.ContainsKey(splitup[4].Trim())) filter.Add(splitup[4].Trim(), searchResults[i]); }                            
+                            string einfuegen = uncheckedAreal.Equals("яяяunknownareal") ? "" : " - " + uncheckedAreal;
+                            sortierung.Add(splitup[3] + " (" + uncheckedCity + einfuegen + ", " + uncheckedCountry + ")", uncheckedCountry + "|" + uncheckedAreal + "|" + uncheckedCity + "|" + splitup[3] + "|" + splitup[4]);
+                            CityCountryUnchecked.Add(uncheckedCountry + "|" + uncheckedAreal + "|" + uncheckedCity + "|" + splitup[3] + "|" + splitup[4], uncheckedCountry);
+                            if (!filter.ContainsKey(splitup[4].Trim())) filter.Add(splitup[4].Trim(), uncheckedCountry + "|" + uncheckedAreal + "|" + uncheckedCity + "|" + splitup[3] + "|" + splitup[4]); }
+                            else { sortierung.Add(uncheckedCountry + "|" + uncheckedAreal + "|" + uncheckedCity + "|" + splitup[3] + "|" + splitup[4], uncheckedCountry + "|" + uncheckedAreal + "|" + uncheckedCity + "|" + splitup[3] + "|" + splitup[4]);
+                                CityCountryUnchecked.Add(uncheckedCountry + "|" + uncheckedAreal + "|" + uncheckedCity + "|" + splitup[3] + "|" + splitup[4], uncheckedCountry); if (!filter.ContainsKey(splitup[4].Trim())) filter.Add(splitup[4].Trim(), parts[i]); }                            
                         } catch { }
                     }
                 }
@@ -223,10 +223,9 @@ namespace RadioBox {
         // Wenn ein Radiosender ausgewählt wird, und anfängt zu spielen.
         private void RadioBaum_AfterSelect(object sender, TreeViewEventArgs e) {
             // Wenn ein anderer Sender ausgewält wird, anzeigen- und invisible.
-            BASSActive test = Bass.BASS_ChannelIsActive(stream);
             // Play-related items are shown only while the stream is actually playing; pause or
             // stopped counts as not playing.
-            if (test == BASSActive.BASS_ACTIVE_PLAYING) {
+            if (Bass.BASS_ChannelIsActive(stream) == BASSActive.BASS_ACTIVE_PLAYING) {
                 stopLabel.Visible = true; mnuStop.Visible = true; menuStop.Visible = true; frmSearch.cmStop.Visible = true; menuVolmin.Visible = true; menuVolmax.Visible = true;  menuPause.Visible = true;
                 playLabel.Visible = false; menuPlay.Visible = false; frmSearch.cmPlay.Visible = false; infoLabel.Visible = true; menuInfo.Visible = true; frmSearch.cmInfo.Visible = true;
                 recLabel.Visible = true; menuRec.Visible = true; frmSearch.cmRec.Visible = true;

@@ -45,7 +45,7 @@ namespace RadioBox
             tags.MetaSync(0, stream, 0, IntPtr.Zero);
             Bass.BASS_ChannelPlay(stream, false);
             Menu_Refresh();
-            Link = _link = link;
+            Link = playingLink = link;
             return true;
         }
 
@@ -104,8 +104,8 @@ namespace RadioBox
 
         public void RecordStart(string link)
         {
-            if ((Bass.BASS_ChannelIsActive(stream) != BASSActive.BASS_ACTIVE_PLAYING || !link.Equals(_link)) && !PlayStart(link)) return;
-            ResumeIndex = search.pos == -1 ? IndexOfSender(1) : search.pos - _pos;
+            if ((Bass.BASS_ChannelIsActive(stream) != BASSActive.BASS_ACTIVE_PLAYING || !link.Equals(playingLink)) && !PlayStart(link)) return;
+            ResumeIndex = search.pos == -1 ? IndexOfSender(1) : search.pos - removedNodes;
             bitrate = Convert.ToInt32(einstellungen["bitrate"]);
             lock (recLock)
             {
@@ -118,7 +118,7 @@ namespace RadioBox
         // Zeitaufnahme für den ausgewählten Sender
         public void recTimePress()
         {
-            int i = search.pos == -1 ? IndexOfSender(1) : search.pos - _pos;
+            int i = search.pos == -1 ? IndexOfSender(1) : search.pos - removedNodes;
             recDatei = search.pos == -1 ? RadioBaum.SelectedNode : tree[i];
             if (search.pos != -1) frmSearch.Visible = false;
             frmShiftTime = new shifttime(station[i, 0].Substring(station[i, 0].LastIndexOf("\\") + 1), station[i, 1], tree.IndexOf(recDatei));

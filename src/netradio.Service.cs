@@ -170,16 +170,16 @@ namespace RadioBox
       {
         rootNode=new TreeNode(name);
 
-        Dictionary<string,int> sortRoot=new Dictionary<string,int>();
-        Dictionary<string,int> sortCountry=new Dictionary<string,int>();
         Dictionary<string,int> sortCity=new Dictionary<string,int>();
+        Dictionary<string,int> sortCountry=new Dictionary<string,int>();
+        Dictionary<string,int> sortAreal=new Dictionary<string,int>();
 
         for(int i=0;i<sortierung.Count;i++)
         {
-          searchResults=sortierung.Values[i].Split('|');
-          string countryKey=searchResults[0];
-          string areaKey=!searchResults[1].Equals("яяяunknownareal")?countryKey+'|'+searchResults[1]:countryKey+'|'+searchResults[2];
-          string entryKey=!searchResults[1].Equals("яяяunknownareal")?areaKey+'|'+searchResults[2]:areaKey+'|'+searchResults[3];
+          parts=sortierung.Values[i].Split('|');
+          string countryKey=parts[0];
+          string areaKey=!parts[1].Equals("яяяunknownareal")?countryKey+'|'+parts[1]:countryKey+'|'+parts[2];
+          string entryKey=!parts[1].Equals("яяяunknownareal")?areaKey+'|'+parts[2]:areaKey+'|'+parts[3];
 
           if(sort)
           {
@@ -188,40 +188,40 @@ namespace RadioBox
               rootNode.Nodes.Add(countryKey);
               sortCountry.Add(countryKey,sortCountry.Count);
             }
-            if(!sortCity.ContainsKey(areaKey))
+            if(!sortAreal.ContainsKey(areaKey))
             {
               rootNode.Nodes[sortCountry[countryKey]].Nodes.Add(areaKey.Split('|')[1]);
-              sortCity.Add(areaKey,rootNode.Nodes[sortCountry[countryKey]].GetNodeCount(false)-1);
+              sortAreal.Add(areaKey,rootNode.Nodes[sortCountry[countryKey]].GetNodeCount(false)-1);
             }
-            if(!sortRoot.ContainsKey(entryKey))
+            if(!sortCity.ContainsKey(entryKey))
             {
-              rootNode.Nodes[sortCountry[countryKey]].Nodes[sortCity[areaKey]].Nodes.Add(entryKey.Split('|')[2]);
-              sortRoot.Add(entryKey,rootNode.Nodes[sortCountry[countryKey]].Nodes[sortCity[areaKey]].GetNodeCount(false)-1);
-              if(einstellungen["url"].Equals("http://"+searchResults[4]))
+              rootNode.Nodes[sortCountry[countryKey]].Nodes[sortAreal[areaKey]].Nodes.Add(entryKey.Split('|')[2]);
+              sortCity.Add(entryKey,rootNode.Nodes[sortCountry[countryKey]].Nodes[sortAreal[areaKey]].GetNodeCount(false)-1);
+              if(einstellungen["url"].Equals("http://"+parts[4]))
               {
-                recDatei=rootNode.Nodes[sortCountry[countryKey]].Nodes[sortCity[areaKey]].Nodes[sortRoot[entryKey]];
+                recDatei=rootNode.Nodes[sortCountry[countryKey]].Nodes[sortAreal[areaKey]].Nodes[sortCity[entryKey]];
               }
             }
-            if(!searchResults[1].Equals("яяяunknownareal"))
+            if(!parts[1].Equals("яяяunknownareal"))
             {
-              rootNode.Nodes[sortCountry[countryKey]].Nodes[sortCity[areaKey]].Nodes[sortRoot[entryKey]].Nodes.Add(searchResults[3]);
-              if(einstellungen["url"].Equals("http://"+searchResults[4]))
-                recDatei=rootNode.Nodes[sortCountry[countryKey]].Nodes[sortCity[areaKey]].Nodes[sortRoot[entryKey]].LastNode;
-              tree.Add(rootNode.Nodes[sortCountry[countryKey]].Nodes[sortCity[areaKey]].Nodes[sortRoot[entryKey]].Nodes[rootNode.Nodes[sortCountry[countryKey]].Nodes[sortCity[areaKey]].Nodes[sortRoot[entryKey]].GetNodeCount(false)-1]);
-              entryKey+='|'+searchResults[3];
+              rootNode.Nodes[sortCountry[countryKey]].Nodes[sortAreal[areaKey]].Nodes[sortCity[entryKey]].Nodes.Add(parts[3]);
+              if(einstellungen["url"].Equals("http://"+parts[4]))
+                recDatei=rootNode.Nodes[sortCountry[countryKey]].Nodes[sortAreal[areaKey]].Nodes[sortCity[entryKey]].LastNode;
+              tree.Add(rootNode.Nodes[sortCountry[countryKey]].Nodes[sortAreal[areaKey]].Nodes[sortCity[entryKey]].Nodes[rootNode.Nodes[sortCountry[countryKey]].Nodes[sortAreal[areaKey]].Nodes[sortCity[entryKey]].GetNodeCount(false)-1]);
+              entryKey+='|'+parts[3];
             }
-            else tree.Add(rootNode.Nodes[sortCountry[countryKey]].Nodes[sortCity[areaKey]].Nodes[rootNode.Nodes[sortCountry[countryKey]].Nodes[sortCity[areaKey]].GetNodeCount(false)-1]);
+            else tree.Add(rootNode.Nodes[sortCountry[countryKey]].Nodes[sortAreal[areaKey]].Nodes[rootNode.Nodes[sortCountry[countryKey]].Nodes[sortAreal[areaKey]].GetNodeCount(false)-1]);
           }
           else
           {
             rootNode.Nodes.Add(sortierung.Keys[i]);
-            if(einstellungen["url"].Equals("http://"+searchResults[4]))
+            if(einstellungen["url"].Equals("http://"+parts[4]))
               recDatei=rootNode.LastNode;
             tree.Add(rootNode.Nodes[rootNode.GetNodeCount(false)-1]);
           }
             if(sort) station[StationIndex,0]=name+"\\"+entryKey.Replace("|","\\");
             else station[StationIndex,0]=name+"\\"+sortierung.Keys[i];
-            station[StationIndex,1]="http://"+searchResults[4];
+            station[StationIndex,1]="http://"+parts[4];
             station[StationIndex,2]=zeichen;
             if(einstellungen["radio"].Trim().Equals(station[StationIndex,1].Trim())&&startSender==null)
               startSender=tree[tree.Count-1];
@@ -389,8 +389,7 @@ namespace RadioBox
       if(saveFile.ShowDialog()==DialogResult.OK)
       {
         Bass.BASS_ChannelPlay(stream,false);
-        string upStr=saveFile.FileName;
-        wc.DownloadFile(new Uri(URL+"radiobox.php?lang="+einstellungen["lang"]),upStr);
+        wc.DownloadFile(new Uri(URL+"radiobox.php?lang="+einstellungen["lang"]),saveFile.FileName);
 
         System.Media.SystemSounds.Asterisk.Play();
         all_Close();
@@ -563,12 +562,12 @@ namespace RadioBox
 
     public void link_auf_server_loeschen(string datei,string kw)
     {
-      SortedList<string,string> urlstrings=datei.Equals("topdel")?CityCountry3:CityCountry2;
+      SortedList<string,string> urlstrings=datei.Equals("topdel")?CityCountryCharts:CityCountryUnchecked;
       favoritesMode=false;
       if(search.pos==-1) StationIndex=IndexOfSender(1);
       else
       {
-        StationIndex=search.pos-_pos;
+        StationIndex=search.pos-removedNodes;
         frmSearch.Visible=true;
       }
       WebClient wc=new WebClient();

@@ -17,10 +17,10 @@ namespace RadioBox
 
         // Radio AST TIME START
         // Русское региональное время
-        private static TimeZoneInfo ruDate = TimeZoneInfo.FindSystemTimeZoneById("Russian Standard Time"); // Russian Standard Time
+        private static TimeZoneInfo ruTimeZone = TimeZoneInfo.FindSystemTimeZoneById("Russian Standard Time"); // Russian Standard Time
 
         // Текущая дата
-        private static DateTime ruTime = TimeZoneInfo.ConvertTime(DateTime.Now, ruDate);
+        private static DateTime ruTime = TimeZoneInfo.ConvertTime(DateTime.Now, ruTimeZone);
         // Radio AST TIME END
 
         internal static Dictionary<string, string> einstellungen = new Dictionary<string, string>();
@@ -34,17 +34,17 @@ namespace RadioBox
         /// text and not insertion order.
         /// </summary>
         public static SortedList<string, string> CityCountry = new SortedList<string, string>();
-        public static SortedList<string, string> CityCountry2 = new SortedList<string, string>();
-        public static SortedList<string, string> CityCountry3 = new SortedList<string, string>();
+        public static SortedList<string, string> CityCountryUnchecked = new SortedList<string, string>();
+        public static SortedList<string, string> CityCountryCharts = new SortedList<string, string>();
         private static string Link = string.Empty;
-        private static string _link = string.Empty;
+        private static string playingLink = string.Empty;
         internal static string token = string.Empty;
         /// <summary>
         /// Fixed capacity of 80000 rows with three columns each; a row index at or above 80000
         /// throws IndexOutOfRangeException, and the array does not grow.
         /// </summary>
         internal static string[,] station = new string[80000, 3];
-        public static int _pos = 0;
+        public static int removedNodes = 0;
         internal static int stream = 0;
         internal static int stream2 = 0;
         public static bool admin = false;

@@ -143,9 +143,9 @@ namespace RadioBox
             if (search.pos == -1) StationIndex = IndexOfSender(1);
             else
             {
-                // _pos grows by one for every node removed from the tree view, so positions
+                // removedNodes grows by one for every node removed from the tree view, so positions
                 // recorded by the search are shifted back by that many rows.
-                StationIndex = search.pos - _pos;
+                StationIndex = search.pos - removedNodes;
                 frmSearch.Visible = false;
             }
 
@@ -228,13 +228,13 @@ namespace RadioBox
 
             if (!frmSearch.lstSearchResult.Text.Equals(sprache["msgNoFound"]) && frmSearch.lstSearchResult.Items.Count != 0)
             {
-                // The tnCount lookup is evaluated again on the next line, so the tree node, the
-                // tree list entry and the tnCount entry are removed in this order while the
+                // The treeIndexes lookup is evaluated again on the next line, so the tree node, the
+                // tree list entry and the treeIndexes entry are removed in this order while the
                 // selected index still points at them.
-                stationRemove(frmSearch.tnCount[frmSearch.lstSearchResult.SelectedIndex]);
-                tree[frmSearch.tnCount[frmSearch.lstSearchResult.SelectedIndex]].Remove();
-                tree.Remove(tree[frmSearch.tnCount[frmSearch.lstSearchResult.SelectedIndex]]);
-                frmSearch.tnCount.RemoveAt(frmSearch.lstSearchResult.SelectedIndex);
+                stationRemove(frmSearch.treeIndexes[frmSearch.lstSearchResult.SelectedIndex]);
+                tree[frmSearch.treeIndexes[frmSearch.lstSearchResult.SelectedIndex]].Remove();
+                tree.Remove(tree[frmSearch.treeIndexes[frmSearch.lstSearchResult.SelectedIndex]]);
+                frmSearch.treeIndexes.RemoveAt(frmSearch.lstSearchResult.SelectedIndex);
 
                 frmSearch.lstSearchResult.Items.Remove(frmSearch.lstSearchResult.Text);
 
@@ -247,7 +247,7 @@ namespace RadioBox
                 // because after Remove the view selects a different node.
                 stationRemove(tree.IndexOf(RadioBaum.SelectedNode));
                 tree.Remove(RadioBaum.SelectedNode);
-                _pos = _pos + 1;
+                removedNodes = removedNodes + 1;
                 RadioBaum.SelectedNode.Remove();
             }
         }
@@ -260,8 +260,8 @@ namespace RadioBox
         {
             if (t < 0) return;
             Array.Copy(station, (t + 1) * 3, station, t * 3, station.Length - (t + 1) * 3);
-            for (int i = 0; i < frmSearch.tnCount.Count; i++)
-                if (frmSearch.tnCount[i] > t) frmSearch.tnCount[i]--;
+            for (int i = 0; i < frmSearch.treeIndexes.Count; i++)
+                if (frmSearch.treeIndexes[i] > t) frmSearch.treeIndexes[i]--;
         }
 
         /// <summary>
@@ -286,22 +286,22 @@ namespace RadioBox
         private void favAdd()
         {
             if (search.pos == -1) StationIndex = IndexOfSender(1);
-            else StationIndex = search.pos - _pos;
+            else StationIndex = search.pos - removedNodes;
 
             if (!station[StationIndex, 2].StartsWith(@"fav\") && !favoriten.ContainsKey(station[StationIndex, 0]))
             {
                 // Example: "A\B\C" gives the label "C (B, A)", and five segments give "E (D - C,
                 // B, A)". A two-segment path gives only its second segment.
-                String[] symbol = station[StationIndex, 0].Split('\\');                
+                String[] segments = station[StationIndex, 0].Split('\\');                
                 String text = string.Empty;
 
-                if (symbol.Length == 5)
-                    text = symbol[4] + " (" + symbol[3] + " - " + symbol[2] + ", " + symbol[1] + ", " + symbol[0] + ")";
-                else if (symbol.Length == 4)
-                    text = symbol[3] + " (" + symbol[2] + ", " + symbol[1] + ", " + symbol[0] + ")";
-                else if (symbol.Length == 3)
-                    text = symbol[2] + " (" + symbol[1] + ", " + symbol[0] + ")";
-                else text = symbol[1];
+                if (segments.Length == 5)
+                    text = segments[4] + " (" + segments[3] + " - " + segments[2] + ", " + segments[1] + ", " + segments[0] + ")";
+                else if (segments.Length == 4)
+                    text = segments[3] + " (" + segments[2] + ", " + segments[1] + ", " + segments[0] + ")";
+                else if (segments.Length == 3)
+                    text = segments[2] + " (" + segments[1] + ", " + segments[0] + ")";
+                else text = segments[1];
 
                 // The check is on the label, so two stations that produce the same label are
                 // stored only once.
@@ -354,14 +354,14 @@ namespace RadioBox
             {
                 // Asks every process named RadioBox to close, including this one, waits 500 ms,
                 // and then kills whatever is still running.
-                Process[] paintProcesses = Process.GetProcessesByName("RadioBox");
-                foreach (Process p in paintProcesses)
+                Process[] radioBoxProcesses = Process.GetProcessesByName("RadioBox");
+                foreach (Process p in radioBoxProcesses)
                 {
                     p.CloseMainWindow();
                 }
                 Thread.Sleep(500);
-                paintProcesses = Process.GetProcessesByName("RadioBox");
-                foreach (Process p in paintProcesses)
+                radioBoxProcesses = Process.GetProcessesByName("RadioBox");
+                foreach (Process p in radioBoxProcesses)
                 {
                     p.Kill();
                 }
@@ -387,8 +387,7 @@ namespace RadioBox
             else if (m.Msg == WM_HOTKEY && (int)m.WParam == HotkeyID + 9 && RadioBaum.SelectedNode.GetNodeCount(false) == 0 && HotkeyStates["9"] == 1) recTimePress();
             else if (m.Msg == WM_HOTKEY && (int)m.WParam == HotkeyID + 11 && HotkeyStates["11"] == 1)
             {
-                BASSActive status = Bass.BASS_ChannelIsActive(stream);
-                if (status == BASSActive.BASS_ACTIVE_PLAYING) ReadMetaTags();
+                if (Bass.BASS_ChannelIsActive(stream) == BASSActive.BASS_ACTIVE_PLAYING) ReadMetaTags();
             }
             else if (m.Msg == WM_HOTKEY && (int)m.WParam == HotkeyID + 12 && HotkeyStates["12"] == 1)
             {
@@ -574,8 +573,7 @@ namespace RadioBox
             else if (e.KeyData == (Keys)kc.ConvertFrom(tasten["11"]) && HotkeyStates["11"] == 0)
             {
                 e.SuppressKeyPress = true;
-                BASSActive status = Bass.BASS_ChannelIsActive(stream);
-                if (status == BASSActive.BASS_ACTIVE_PLAYING) ReadMetaTags();
+                if (Bass.BASS_ChannelIsActive(stream) == BASSActive.BASS_ACTIVE_PLAYING) ReadMetaTags();
             }
             else if (e.KeyData == (Keys)kc.ConvertFrom(tasten["12"]) && HotkeyStates["12"] == 0)
             {

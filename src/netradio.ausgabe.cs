@@ -121,7 +121,7 @@ namespace RadioBox
         void recTime_Tick(object sender, EventArgs e)
         {
             String zeit = String.Empty;
-            String zeit1 = String.Empty;
+            String tage = String.Empty;
 
             // The start matches on the first tick at or after the start date and time, once: the
             // tick before it still lay before the start. The end must also still lie in the future.
@@ -167,11 +167,11 @@ namespace RadioBox
                 // the first dot is cut off and the rest parsed as a time, so 1 day 2:03:04 shows
                 // as "1 Days 02:03:04".
                 zeit = Convert.ToDateTime(startDat).Subtract(DateTime.Now).ToString();
-                zeit1 = Convert.ToDateTime(startDat).Subtract(DateTime.Now).ToString("%d");
-                if (!zeit1.Equals("0"))
+                tage = Convert.ToDateTime(startDat).Subtract(DateTime.Now).ToString("%d");
+                if (!tage.Equals("0"))
                 {
                     zeit = zeit.Substring(zeit.IndexOf(".") + 1);
-                    this.Text = sprache["msgRecStartTime"] + ": " + zeit1 + " Days " + DateTime.Parse(zeit).ToString("HH:mm:ss");
+                    this.Text = sprache["msgRecStartTime"] + ": " + tage + " Days " + DateTime.Parse(zeit).ToString("HH:mm:ss");
                 }
                 else this.Text = sprache["msgRecStartTime"] + ": " + DateTime.Parse(zeit).ToString("HH:mm:ss");
             }
@@ -463,8 +463,7 @@ namespace RadioBox
 
                 // The playing state must be read before BASS_Free, because freeing BASS ends every
                 // channel, including stream.
-                BASSActive aktiv = Bass.BASS_ChannelIsActive(stream);
-                if (aktiv == BASSActive.BASS_ACTIVE_PLAYING) start = true;
+                if (Bass.BASS_ChannelIsActive(stream) == BASSActive.BASS_ACTIVE_PLAYING) start = true;
 
                 //bass.net Class & Bass freigeben
                 Bass.BASS_Free();
@@ -492,18 +491,18 @@ namespace RadioBox
 
         void search_FormClosing(Object sender, FormClosingEventArgs e)
         {
-            float lvol = 0;
+            float volume = 0;
             // Volume is used as the signal: above zero means a station was playing from the
             // search, so its tree node gets selected.
-            Bass.BASS_ChannelGetAttribute(stream, BASSAttribute.BASS_ATTRIB_VOL, ref lvol);
+            Bass.BASS_ChannelGetAttribute(stream, BASSAttribute.BASS_ATTRIB_VOL, ref volume);
 
             try
             {
-                if (lvol > 0)
+                if (volume > 0)
                 {
-                    // Search positions are offset by _pos from tree indices. An index outside the
+                    // Search positions are offset by removedNodes from tree indices. An index outside the
                     // range is caught below, where the position is reset and the mute undone.
-                    RadioBaum.SelectedNode = tree[search.pos - _pos];
+                    RadioBaum.SelectedNode = tree[search.pos - removedNodes];
                     search.pos = -1;
                 }
                 else
@@ -525,9 +524,9 @@ namespace RadioBox
         {
             // After the search hides, the matching node is selected when the offset position is
             // valid. Otherwise the current selection is reassigned to refresh it.
-            if (!frmSearch.Visible && search.pos - _pos >= 0)
+            if (!frmSearch.Visible && search.pos - removedNodes >= 0)
             {
-                RadioBaum.SelectedNode = tree[search.pos - _pos];
+                RadioBaum.SelectedNode = tree[search.pos - removedNodes];
                 RadioBaum.Focus();
                 this.Visible = true;
             }
@@ -598,12 +597,12 @@ namespace RadioBox
 
                 // Deleting from the common list or from Topcharts asks for the admin password
                 // first. Other nodes are deleted directly.
-                if (tree[search.pos - _pos].FullPath.StartsWith(sprache["lblCommon"]))
+                if (tree[search.pos - removedNodes].FullPath.StartsWith(sprache["lblCommon"]))
                 {
                     einstellungen["admin"] = "commondel";
                     metaText.Name = "pass"; text_feld();
                 }
-                else if (tree[search.pos - _pos].FullPath.StartsWith("Topcharts"))
+                else if (tree[search.pos - removedNodes].FullPath.StartsWith("Topcharts"))
                 {
                     einstellungen["admin"] = "topdel";
                     metaText.Name = "pass"; text_feld();
@@ -738,9 +737,9 @@ namespace RadioBox
             // The not-found placeholder row cannot be played.
             if (!frmSearch.lstSearchResult.Text.Equals(sprache["msgNoFound"]))
             {
-                // Converts the search position to the station index with the same _pos offset used
+                // Converts the search position to the station index with the same removedNodes offset used
                 // for the tree.
-                StationIndex = search.pos - _pos;
+                StationIndex = search.pos - removedNodes;
                 PlayStop();
                 Link = station[StationIndex, 1];
                 PlayStart(Link);

@@ -91,7 +91,7 @@ namespace RadioBox
 
         private search frmSearch = new search();
 
-        private string[] searchResults = null;
+        private string[] parts = null;
 
         /// <summary>
         /// Standardeinstellung für Sender-Liste - Speicherort für empfangene temporäre Playlists
@@ -111,7 +111,7 @@ namespace RadioBox
         /// Date + time for recorder timing
         /// </summary>
         private string recFile = String.Empty;
-        private List<string> recFile2 = new List<string>();
+        private List<string> recFiles = new List<string>();
         /// <summary>
         /// Dateiname für Recorder-Timing
         /// File name for recorder timing

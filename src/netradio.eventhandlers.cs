@@ -112,7 +112,7 @@ namespace RadioBox
             metaText.Focus();
             msgShow(sprache["msgSound"]);
             
-            if (!(search.pos - _pos < 0)) frmSearch.Visible = false;
+            if (!(search.pos - removedNodes < 0)) frmSearch.Visible = false;
         }
 
         void btnAdd_Click(object sender, EventArgs e)
@@ -135,8 +135,7 @@ namespace RadioBox
                     saveFile.Title = sprache["lblFile"];
                     if (saveFile.ShowDialog() == DialogResult.OK)
                     {
-                        string m3u = saveFile.FileName;
-                        StreamWriter datei = new StreamWriter(m3u);
+                        StreamWriter datei = new StreamWriter(saveFile.FileName);
                         datei.WriteLine("#EXTM3U");
                         datei.WriteLine("#EXTINF:-1," + RadioBaum.SelectedNode.Text);
                         datei.WriteLine(metaText.Text.Trim());
@@ -151,7 +150,7 @@ namespace RadioBox
 
         void text_feld()
         {
-            bool pwclr = true;
+            bool clearText = true;
             msgShow(sprache["msgSound"]);
 
             if (metaText.Name.Equals("favadd"))
@@ -174,7 +173,7 @@ namespace RadioBox
                 {
                     metaText.Clear();
                     metaText.Text = einstellungen["pass"];
-                    pwclr = false;
+                    clearText = false;
                 }
                 catch { }
             }
@@ -188,7 +187,7 @@ namespace RadioBox
                 btnAdd.Visible = false;
                 btnPublic.Visible = false;
                 metaText.Text = RadioBaum.SelectedNode.Text;
-                pwclr = false;
+                clearText = false;
             }
             else
                 if (metaText.Name.Equals("urlopen"))
@@ -209,7 +208,7 @@ namespace RadioBox
                 if (search.pos == -1)
                     link = station[IndexOfSender(1), 1].Trim();
                 else
-                    link = station[search.pos - _pos, 1].Trim();
+                    link = station[search.pos - removedNodes, 1].Trim();
 
                 if (station[IndexOfSender(1), 2].Contains(":\\") || Path.IsPathRooted(station[IndexOfSender(1), 2]) || gekauft.Contains(link))
                 {
@@ -219,7 +218,7 @@ namespace RadioBox
                     metaText.Name = "urlopen";
                     metaText.Clear();
                     metaText.Text = station[IndexOfSender(1), 1];
-                    pwclr = false;
+                    clearText = false;
                 }
                 else
                 {
@@ -230,7 +229,7 @@ namespace RadioBox
                     {
                         metaText.Clear();
                         metaText.Text = einstellungen["code"];
-                        pwclr = false;
+                        clearText = false;
                     }
                     catch { }
                 }
@@ -242,7 +241,7 @@ namespace RadioBox
             }
 
             metaText.Multiline = false;
-            if (pwclr)
+            if (clearText)
                 metaText.Clear();
             metaText.ReadOnly = false;
             metaText.BringToFront();
@@ -259,26 +258,26 @@ namespace RadioBox
 
         private bool favoriten_hinzufugen()
         {
-            string title = einstellungen["urlopen"];
-            string url = metaText.Text.Trim();
+            string url = einstellungen["urlopen"];
+            string title = metaText.Text.Trim();
 
-            if (favoriten.ContainsKey(url) == false)
+            if (favoriten.ContainsKey(title) == false)
             {
                 Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\add.mp3", 0, 0, BASSFlag.BASS_STREAM_AUTOFREE), false);
                 if (RadioBaum.Nodes[0].Text.Equals(sprache["lblFav"]) == false && 
                     RadioBaum.Nodes[RadioBaum.Nodes.Count - 1].Text.Equals(sprache["lblFav"]) == false)
                     RadioBaum.Nodes.Insert(0, sprache["lblFav"]);
 
-                favoriten.Add(url, url);
-                RadioBaum.Nodes[0].Nodes.Add(url);
+                favoriten.Add(title, title);
+                RadioBaum.Nodes[0].Nodes.Add(title);
                 tree.Add(RadioBaum.Nodes[0].Nodes[RadioBaum.Nodes[0].Nodes.Count - 1]);
 
                 int newIndex = stationInsert();
-                station[newIndex, 0] = sprache["lblFav"] + "\\" + url;
-                station[newIndex, 1] = title;
-                station[newIndex, 2] = "fav\\" + title;
+                station[newIndex, 0] = sprache["lblFav"] + "\\" + title;
+                station[newIndex, 1] = url;
+                station[newIndex, 2] = "fav\\" + url;
                 StreamWriter Datei = new StreamWriter("fav.rb", true);
-                Datei.WriteLine(EncryptMessage(url + '|' + title + '|' + "fav\\" + station[StationIndex, 2], "ohne"));
+                Datei.WriteLine(EncryptMessage(title + '|' + url + '|' + "fav\\" + station[StationIndex, 2], "ohne"));
                 Datei.Close();
                 RadioBaum.SelectedNode = RadioBaum.Nodes[0].Nodes[RadioBaum.Nodes[0].GetNodeCount(false) - 1];
 
@@ -396,7 +395,7 @@ namespace RadioBox
                         // --- MAIL
                         Mail_Send("radiobox", "radiobox", "radiobox",
                             "SMS " + sprache["mnuNoWorkURL"].Replace("&", ""),
-                            station[search.pos - _pos, 0] + "\r\n" + metaText.Text, false);
+                            station[search.pos - removedNodes, 0] + "\r\n" + metaText.Text, false);
                         Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\thank.mp3", 0, 0, BASSFlag.BASS_STREAM_AUTOFREE), false);
                     }
                     else
@@ -529,12 +528,12 @@ namespace RadioBox
 
         private void noworkurl()
         {
-            int p = search.pos - _pos;
+            int p = search.pos - removedNodes;
             if (search.pos == -1)
                 p = IndexOfSender(1);
             else
             {
-                p = search.pos - _pos;
+                p = search.pos - removedNodes;
                 frmSearch.Visible = false;
                 Visible = true;
             }
@@ -596,11 +595,11 @@ namespace RadioBox
 
         private void noworkurl_search(bool mail)
         {
-            if (station[search.pos - _pos, 2].Equals("int"))
+            if (station[search.pos - removedNodes, 2].Equals("int"))
             {
                 Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\info.mp3", 0, 0, BASSFlag.BASS_STREAM_AUTOFREE), false);
 
-                station[search.pos - _pos, 2] = "INT";
+                station[search.pos - removedNodes, 2] = "INT";
 
                 if (mail)
                 {
@@ -629,7 +628,7 @@ namespace RadioBox
                 else
                     Mail_Send("radiobox", "radiobox", "radiobox",
                         sprache["mnuNoWorkURL"].Replace("&", ""),
-                        station[search.pos - _pos, 0], false);
+                        station[search.pos - removedNodes, 0], false);
             }
         }
 
@@ -763,9 +762,9 @@ namespace RadioBox
                         Datei.WriteLine(EncryptMessage(Zählen + ". " + station[i, 0], kennwort));
                         Datei.WriteLine(EncryptMessage(station[i, 1], kennwort));
                         Datei.Close();
-                        StreamWriter Datei2 = new StreamWriter(Path.Combine("plugins", "radio.dat"), true);
-                        Datei2.WriteLine(EncryptMessage(station[i, 1].Substring(station[i, 1].IndexOf("://") + 3), kennwort));
-                        Datei2.Close();
+                        StreamWriter radioDat = new StreamWriter(Path.Combine("plugins", "radio.dat"), true);
+                        radioDat.WriteLine(EncryptMessage(station[i, 1].Substring(station[i, 1].IndexOf("://") + 3), kennwort));
+                        radioDat.Close();
                     }
             }
             if (Zählen != 0)

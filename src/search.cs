@@ -10,7 +10,7 @@ using Un4seen.Bass.AddOn.Tags;
 namespace RadioBox
 {
     /// <summary>
-    /// Search dialog over netradio.tree; every result row maps to a tree index kept in tnCount.
+    /// Search dialog over netradio.tree; every result row maps to a tree index kept in treeIndexes.
     /// </summary>
     public class search : Form
     {
@@ -38,7 +38,7 @@ namespace RadioBox
         internal ToolStripMenuItem cmNoworkmail;
         internal ToolStripMenuItem cmURLOpen;
         internal ToolStripMenuItem cmURLShow;
-        internal List<int> tnCount = new List<int>();
+        internal List<int> treeIndexes = new List<int>();
         private IContainer components = null;
 
         public search()
@@ -62,7 +62,7 @@ namespace RadioBox
         private void Search_Start()
         {
             lstSearchResult.Items.Clear();
-            tnCount.Clear();
+            treeIndexes.Clear();
             for (int i = 0; i < netradio.tree.Count; i++)
             {
                 // A node matches when its own text or its parent's text contains the query,
@@ -94,18 +94,18 @@ namespace RadioBox
                             else
                                 lstSearchResult.Items.Add((netradio.tree[i].Text + " (" + netradio.tree[i].Parent.Text + ")"));
                         }
-                        // tnCount maps each list row back to its tree index, so it must get an
+                        // treeIndexes maps each list row back to its tree index, so it must get an
                         // entry exactly when a row is added; if building the label throws, the
                         // catch skips both and the two stay aligned.
-                        tnCount.Add(i);
+                        treeIndexes.Add(i);
                     }
                     catch { }
                 }
             }
             if(lstSearchResult.Items.Count == 0)
             {
-                // With no hit the list holds a single placeholder row with no tnCount entry, so
-                // the handlers compare the row text against msgNoFound before indexing tnCount.
+                // With no hit the list holds a single placeholder row with no treeIndexes entry, so
+                // the handlers compare the row text against msgNoFound before indexing treeIndexes.
                 lstSearchResult.Items.Add(netradio.sprache["msgNoFound"]);
                 lstSearchResult.ContextMenuStrip.Enabled = false;
             }
@@ -122,7 +122,7 @@ namespace RadioBox
         private void lstSearchResult_Click(object sender, EventArgs e)
         {
             if (!lstSearchResult.Text.Equals(netradio.sprache["msgNoFound"]) && lstSearchResult.SelectedIndex >= 0)
-                pos = tnCount[lstSearchResult.SelectedIndex] + netradio._pos;
+                pos = treeIndexes[lstSearchResult.SelectedIndex] + netradio.removedNodes;
         }
 
         private void lstSearchResult_SelectedIndexChanged(object sender, EventArgs e)
@@ -162,18 +162,18 @@ namespace RadioBox
             cmNowork.Visible = true;
             cmDel.Visible = true;
 
-            // A negative index would make the tnCount lookup below throw, so the first row is
+            // A negative index would make the treeIndexes lookup below throw, so the first row is
             // forced while the list has one.
             if (lstSearchResult.SelectedIndex < 0 && lstSearchResult.Items.Count != 0) lstSearchResult.SelectedIndex = 0;
 
-            // A row that is being removed may still be selected after its tnCount entry is gone.
-            if (lstSearchResult.SelectedIndex >= 0 && lstSearchResult.SelectedIndex < tnCount.Count && !lstSearchResult.Text.Equals(netradio.sprache["msgNoFound"]))
+            // A row that is being removed may still be selected after its treeIndexes entry is gone.
+            if (lstSearchResult.SelectedIndex >= 0 && lstSearchResult.SelectedIndex < treeIndexes.Count && !lstSearchResult.Text.Equals(netradio.sprache["msgNoFound"]))
             {
-                pos = tnCount[lstSearchResult.SelectedIndex] + netradio._pos;
+                pos = treeIndexes[lstSearchResult.SelectedIndex] + netradio.removedNodes;
 
                 // Stations whose third field is "int" cannot be deleted and offer the not-working
                 // report instead; all others offer delete.
-                if (netradio.station[pos - netradio._pos, 2].Equals("int"))
+                if (netradio.station[pos - netradio.removedNodes, 2].Equals("int"))
                 {
                     cmDel.Visible = false;
                     cmNowork.Visible = true;
@@ -235,10 +235,9 @@ namespace RadioBox
         //#################################################################
         private void search_FormClosing(object sender, FormClosingEventArgs e)
         {
-            BASSActive status = Bass.BASS_ChannelIsActive(netradio.stream);
             // pos survives closing only while a stream plays, so the caller can still find the
             // playing station; otherwise it is reset to -1.
-            if (status != BASSActive.BASS_ACTIVE_PLAYING)
+            if (Bass.BASS_ChannelIsActive(netradio.stream) != BASSActive.BASS_ACTIVE_PLAYING)
                 pos = -1;
             lstSearchResult.Items.Clear();
         }
@@ -272,7 +271,7 @@ namespace RadioBox
         private void cmPlay_Click(object sender, EventArgs e)
         {
             if (!lstSearchResult.Text.Equals(netradio.sprache["msgNoFound"]) && lstSearchResult.SelectedIndex >= 0)
-                pos = tnCount[lstSearchResult.SelectedIndex] + netradio._pos;
+                pos = treeIndexes[lstSearchResult.SelectedIndex] + netradio.removedNodes;
         }
         private void cmClose_Click(object sender, EventArgs e)
         {
