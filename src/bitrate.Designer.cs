@@ -123,7 +123,7 @@ namespace RadioBox
             this.chkTracks.TabIndex = 1;
             this.chkTracks.Text = "Auf einzelne Tracks teilen";
             this.chkTracks.UseVisualStyleBackColor = true;
-            this.chkTracks.CheckedChanged += new System.EventHandler(this.chkBitrate_CheckedChanged);
+            this.chkTracks.CheckedChanged += new System.EventHandler(this.chkTracks_CheckedChanged);
             // 
             // lblSavepath
             // 

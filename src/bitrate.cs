@@ -7,7 +7,7 @@ namespace RadioBox
     public partial class bitrate : Form
     {
         private string tracks = string.Empty;
-        private useragent frm6;
+        private useragent frmUseragent;
         public bitrate()
         {
             InitializeComponent();
@@ -46,9 +46,9 @@ namespace RadioBox
             catch { wizard.setini.Add("savepath", txtSavepath.Text.Trim()); }
             Visible = false;
             //-----öffnen des nächsten Fensters-----
-            frm6 = new useragent();
-            frm6.btnBack.Click += new EventHandler(useragents_btnBack);
-            frm6.Show();
+            frmUseragent = new useragent();
+            frmUseragent.btnBack.Click += new EventHandler(useragent_btnBack);
+            frmUseragent.Show();
         }
 
         private void Select_Bitrate()
@@ -83,7 +83,7 @@ namespace RadioBox
             Visible = false;
         }
 
-        private void useragents_btnBack(object sender, EventArgs e)
+        private void useragent_btnBack(object sender, EventArgs e)
         {
             Visible = true;
             chkTracks.Focus();
@@ -95,7 +95,7 @@ namespace RadioBox
                 save_bitrate();
         }
 
-        private void chkBitrate_CheckedChanged(object sender, EventArgs e)
+        private void chkTracks_CheckedChanged(object sender, EventArgs e)
         {
             if (chkTracks.Checked) tracks = "yes"; else tracks = "no";
         }

@@ -6,7 +6,7 @@ namespace RadioBox
 {
     public partial class shortcut : Form
     {
-        private sort frm8;
+        private sort frmSort;
         public shortcut()
         {
             InitializeComponent();
@@ -14,12 +14,12 @@ namespace RadioBox
 
         private void shortcut_Load(object sender, EventArgs e)
         {
-            btnBack.Text = wizard.spr["btnBack"];
-            btnCancel.Text = wizard.spr["btnCancel"];
-            btnNext.Text = wizard.spr["btnNext"];
-            chkTray.Text = wizard.spr["lblTray"];
-            chkSystem.Text = wizard.spr["lblSystem"];
-            chkDesktop.Text = wizard.spr["lblDesk"];
+            btnBack.Text = wizard.Translations["btnBack"];
+            btnCancel.Text = wizard.Translations["btnCancel"];
+            btnNext.Text = wizard.Translations["btnNext"];
+            chkTray.Text = wizard.Translations["lblTray"];
+            chkSystem.Text = wizard.Translations["lblSystem"];
+            chkDesktop.Text = wizard.Translations["lblDesk"];
             chkTray.Focus();
         }
 
@@ -30,9 +30,9 @@ namespace RadioBox
             wizard.setini["autostart"] = chkSystem.Checked ? "yes" : "no";
             wizard.setini["desk"] = chkDesktop.Checked ? "yes" : "no";
             Visible = false;
-            frm8 = new sort();
-            frm8.btnBack.Click += new EventHandler(sort_btnBack);
-            frm8.Show();
+            frmSort = new sort();
+            frmSort.btnBack.Click += new EventHandler(sort_btnBack);
+            frmSort.Show();
         }
 
         private void btnBack_Click(object sender, EventArgs e)
@@ -43,7 +43,7 @@ namespace RadioBox
         private void sort_btnBack(object sender, EventArgs e)
         {
             //-----sort versteckt sich bei Zurück nicht selbst-----
-            frm8.Visible = false;
+            frmSort.Visible = false;
             Visible = true;
             chkTray.Focus();
         }

@@ -6,7 +6,7 @@ namespace RadioBox
 {
     public partial class soundcards : Form
     {
-        private bitrate frm5;
+        private bitrate frmBitrate;
         public soundcards()
         {
             InitializeComponent();
@@ -14,29 +14,29 @@ namespace RadioBox
 
         private void soundcards_Load(object sender, EventArgs e)
         {
-            btnBack.Text = wizard.spr["btnBack"];
-            btnCancel.Text = wizard.spr["btnCancel"];
-            btnNext.Text = wizard.spr["btnNext"];
+            btnBack.Text = wizard.Translations["btnBack"];
+            btnCancel.Text = wizard.Translations["btnCancel"];
+            btnNext.Text = wizard.Translations["btnNext"];
             Select_Soundcards();
         }
 
         private void Select_Soundcards()
         {
-            pnlSoundcards.AccessibleName = wizard.spr["lblCards"];
-            pnlSoundcards.AccessibleDescription = wizard.spr["msgCards"];
-            lstSoundcards.AccessibleName = wizard.spr["lblCards"];
-            lstSoundcards.AccessibleDescription = wizard.spr["msgCards"];
-            lblSoundcards.Text = wizard.spr["lblCards"];
+            pnlSoundcards.AccessibleName = wizard.Translations["lblCards"];
+            pnlSoundcards.AccessibleDescription = wizard.Translations["msgCards"];
+            lstSoundcards.AccessibleName = wizard.Translations["lblCards"];
+            lstSoundcards.AccessibleDescription = wizard.Translations["msgCards"];
+            lblSoundcards.Text = wizard.Translations["lblCards"];
             //-----Geräte ab 1 auflisten wie Settings.Select_Soundcards, das Standardgerät vorwählen-----
-            int d = 0;
+            int defaultIndex = 0;
             Bass.BASS_SetConfig(BASSConfig.BASS_CONFIG_DEV_DEFAULT, true);
-            BASS_DEVICEINFO tmp = new BASS_DEVICEINFO();
-            for (int i = 1; Bass.BASS_GetDeviceInfo(i, tmp); i++)
+            BASS_DEVICEINFO info = new BASS_DEVICEINFO();
+            for (int i = 1; Bass.BASS_GetDeviceInfo(i, info); i++)
             {
-                lstSoundcards.Items.Add(tmp.ToString());
-                if (tmp.IsDefault) d = i;
+                lstSoundcards.Items.Add(info.ToString());
+                if (info.IsDefault) defaultIndex = i;
             }
-            lstSoundcards.SelectedIndex = d - 1;
+            lstSoundcards.SelectedIndex = defaultIndex - 1;
             lstSoundcards.Focus();
         }
 
@@ -50,9 +50,9 @@ namespace RadioBox
             wizard.setini["sound"] = lstSoundcards.Text;
             Visible = false;
             //-----öffnen des nächsten Fensters-----
-            frm5 = new bitrate();
-            frm5.btnBack.Click += new EventHandler(bitrate_btnBack);
-            frm5.Show();
+            frmBitrate = new bitrate();
+            frmBitrate.btnBack.Click += new EventHandler(bitrate_btnBack);
+            frmBitrate.Show();
         }
 
         private void btnBack_Click(object sender, EventArgs e)

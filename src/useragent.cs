@@ -9,7 +9,7 @@ namespace RadioBox
 {
     public partial class useragent : Form
     {
-        private shortcut frm7;
+        private shortcut frmShortcut;
         public System.Reflection.Assembly _Assembly = System.Reflection.Assembly.GetExecutingAssembly();
         private string url = netradio.URL + netradio.ServicePath;
         private Dictionary<string, string> uAgent = new Dictionary<string, string>();
@@ -93,9 +93,9 @@ namespace RadioBox
 
             Visible = false;
             //-----öffnen des nächsten Fensters-----
-            frm7 = new shortcut();
-            frm7.btnBack.Click += new EventHandler(useragent_btnBack);
-            frm7.Show();
+            frmShortcut = new shortcut();
+            frmShortcut.btnBack.Click += new EventHandler(shortcut_btnBack);
+            frmShortcut.Show();
         }
 
         private void Select_useragent()
@@ -125,7 +125,7 @@ namespace RadioBox
             Visible = false;
         }
 
-        private void useragent_btnBack(object sender, EventArgs e)
+        private void shortcut_btnBack(object sender, EventArgs e)
         {
             Visible = true;
             chkUseragent.Focus();

@@ -15,7 +15,7 @@ namespace RadioBox
         /// Only the most recently opened soundcards step is referenced; each Next press builds a
         /// fresh form and wires its Back button to re-show this one.
         /// </summary>
-        private soundcards frm4;
+        private soundcards frmSoundcards;
         private void btnCancel_Click(object sender, EventArgs e)
         {
             // The Bass library is released before the hard exit so the audio device is not left
@@ -29,25 +29,25 @@ namespace RadioBox
         }
         private void Select_Volume()
         {
-            pnlVolume.AccessibleName = wizard.spr["lblVol"];
-            pnlVolume.AccessibleDescription = wizard.spr["msgVol"];
-            lstVolume.AccessibleName = wizard.spr["lblVol"];
-            lstVolume.AccessibleDescription = wizard.spr["msgVol"];
+            pnlVolume.AccessibleName = wizard.Translations["lblVol"];
+            pnlVolume.AccessibleDescription = wizard.Translations["msgVol"];
+            lstVolume.AccessibleName = wizard.Translations["lblVol"];
+            lstVolume.AccessibleDescription = wizard.Translations["msgVol"];
             lstVolume.Items.Clear();
             // Fills the list with ten steps, 10 through 100.
             for (int x=10; x <= 100; x += 10)
                 lstVolume.Items.Add(x);
             // Preselects the first entry so lstVolume.Text is never empty when Next is pressed.
             lstVolume.SelectedIndex = 0;
-            lblVolume.Text = wizard.spr["lblVol"];
+            lblVolume.Text = wizard.Translations["lblVol"];
             lstVolume.Focus();
         }
 
         private void volume_Load(object sender, EventArgs e)
         {
-            btnBack.Text = wizard.spr["btnBack"];
-            btnCancel.Text = wizard.spr["btnCancel"];
-            btnNext.Text = wizard.spr["btnNext"];
+            btnBack.Text = wizard.Translations["btnBack"];
+            btnCancel.Text = wizard.Translations["btnCancel"];
+            btnNext.Text = wizard.Translations["btnNext"];
             Select_Volume();
         }
 
@@ -64,9 +64,9 @@ namespace RadioBox
             // The form is only hidden, not closed, so the Back handler can show it again with its
             // selection kept.
             this.Visible = false;
-            frm4 = new soundcards();
-            frm4.btnBack.Click += new System.EventHandler(this.soundcards_btnBack);
-            frm4.Show();
+            frmSoundcards = new soundcards();
+            frmSoundcards.btnBack.Click += new System.EventHandler(this.soundcards_btnBack);
+            frmSoundcards.Show();
         }
 
         private void btnBack_Click(object sender, EventArgs e)

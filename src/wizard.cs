@@ -8,13 +8,12 @@ namespace RadioBox
 {
     public partial class wizard : Form
     {
-        //-----Sprache der Wizard-Seiten: ein Wörterbuch unter zwei Namen-----
+        //-----Sprache der Wizard-Seiten-----
         public static Dictionary<string, string> Translations = new Dictionary<string, string>();
-        public static Dictionary<string, string> spr = Translations;
         //-----gesammelte Werte für settings.ini (sort schreibt sie)-----
         public static Dictionary<string, string> setini = new Dictionary<string, string>();
-        public static bool wzd = false;
-        private volume frm3;
+        public static bool wizardDone = false;
+        private volume frmVolume;
 
         public wizard()
         {
@@ -43,11 +42,11 @@ namespace RadioBox
                 if (zeile.StartsWith("msg") || zeile.StartsWith("lbl") || zeile.StartsWith("mnu") || zeile.StartsWith("btn")) Translations.Add(zeile.Substring(0, zeile.IndexOf("=")), zeile.Substring(zeile.IndexOf("=") + 1));
             }
             sr1.Close();
-            lblLanguage.Text = spr["lblLang"];
-            pnlLanguage.AccessibleName = spr["lblLang"];
-            lstLanguage.AccessibleName = spr["lblLang"];
-            btnCancel.Text = spr["btnCancel"];
-            btnNext.Text = spr["btnNext"];
+            lblLanguage.Text = Translations["lblLang"];
+            pnlLanguage.AccessibleName = Translations["lblLang"];
+            lstLanguage.AccessibleName = Translations["lblLang"];
+            btnCancel.Text = Translations["btnCancel"];
+            btnNext.Text = Translations["btnNext"];
         }
 
         private void btnNext_Click(object sender, EventArgs e)
@@ -62,9 +61,9 @@ namespace RadioBox
             Bass.BASS_Init(-1, 44100, 0, IntPtr.Zero);
             Visible = false;
             //-----öffnen des nächsten Fensters-----
-            frm3 = new volume();
-            frm3.btnBack.Click += new EventHandler(volume_btnBack);
-            frm3.Show();
+            frmVolume = new volume();
+            frmVolume.btnBack.Click += new EventHandler(volume_btnBack);
+            frmVolume.Show();
         }
 
         private void volume_btnBack(object sender, EventArgs e)

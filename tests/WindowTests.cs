@@ -84,31 +84,31 @@ namespace RadioBox.Tests
             try
             {
                 Press(w, "btnNext");
-                var vol = Get<volume>(w, "frm3");
+                var vol = Get<volume>(w, "frmVolume");
                 Ui.Run(() => Ui.Get<ListBox>(vol, "lstVolume").Text = "70");
                 Press(vol, "btnNext");
-                Press(Get<soundcards>(vol, "frm4"), "btnBack");
-                Assert.True(Ui.Run(() => vol.Visible && !Ui.Get<Form>(vol, "frm4").Visible && Ui.Get<ListBox>(vol, "lstVolume").Text == "70"));
+                Press(Get<soundcards>(vol, "frmSoundcards"), "btnBack");
+                Assert.True(Ui.Run(() => vol.Visible && !Ui.Get<Form>(vol, "frmSoundcards").Visible && Ui.Get<ListBox>(vol, "lstVolume").Text == "70"));
                 Press(vol, "btnNext");
-                var cards = Get<soundcards>(vol, "frm4");
+                var cards = Get<soundcards>(vol, "frmSoundcards");
                 Press(cards, "btnNext");
-                var bit = Get<bitrate>(cards, "frm5");
+                var bit = Get<bitrate>(cards, "frmBitrate");
                 Ui.Run(() => { Ui.Get<ListBox>(bit, "lstBitrate").Text = "128"; Ui.Get<TextBox>(bit, "txtSavepath").Text = Path.Combine(dir, "rec"); });
                 Check(bit, "chkTracks", false);
                 Press(bit, "btnNext");
-                var ua = Get<useragent>(bit, "frm6");
+                var ua = Get<useragent>(bit, "frmUseragent");
                 Check(ua, "chkUseragent");
                 var agent = Get<ListBox>(ua, "lstUseragent").Text;
                 Press(ua, "btnNext");
-                var sc = Get<shortcut>(ua, "frm7");
+                var sc = Get<shortcut>(ua, "frmShortcut");
                 Check(sc, "chkSystem");
                 Check(sc, "chkDesktop");
                 Press(sc, "btnNext");
-                Press(Get<sort>(sc, "frm8"), "btnBack");
-                Assert.True(Ui.Run(() => sc.Visible && !Ui.Get<Form>(sc, "frm8").Visible && Ui.Get<CheckBox>(sc, "chkDesktop").Checked));
+                Press(Get<sort>(sc, "frmSort"), "btnBack");
+                Assert.True(Ui.Run(() => sc.Visible && !Ui.Get<Form>(sc, "frmSort").Visible && Ui.Get<CheckBox>(sc, "chkDesktop").Checked));
                 Press(sc, "btnNext");
-                var so = Get<sort>(sc, "frm8");
-                Assert.Equal(wizard.spr["btnFinish"], Get<Button>(so, "btnFinish").Text);
+                var so = Get<sort>(sc, "frmSort");
+                Assert.Equal(wizard.Translations["btnFinish"], Get<Button>(so, "btnFinish").Text);
                 Check(so, "chkSound", false);
                 Press(so, "btnFinish");
 
