@@ -114,25 +114,25 @@ namespace RadioBox
         /// </summary>
         private void Select_Soundcards()
         {
-            int d = -1;
-            bool x = false;
+            int defaultIndex = -1;
+            bool savedFound = false;
 
             // The Default device setting is switched on before the devices are listed, so it is
             // included in the list.
             Un4seen.Bass.Bass.BASS_SetConfig(BASSConfig.BASS_CONFIG_DEV_DEFAULT, true); //Enable the "Default" device
-            BASS_DEVICEINFO tmp = new BASS_DEVICEINFO();
+            BASS_DEVICEINFO info = new BASS_DEVICEINFO();
             // Enumeration starts at device 1 and stops at the first number BASS has no device for.
-            for (int i = 1; Un4seen.Bass.Bass.BASS_GetDeviceInfo(i, tmp); i++)
+            for (int i = 1; Un4seen.Bass.Bass.BASS_GetDeviceInfo(i, info); i++)
             {
-                lstSoundcards.Items.Add(tmp.ToString());
+                lstSoundcards.Items.Add(info.ToString());
                 // The stored name is trimmed before it is compared with the device's text.
-                if (netradio.einstellungen["sound"].Trim().Equals(tmp.ToString())) x = true;                
-                if (tmp.IsDefault) d = i;
+                if (netradio.einstellungen["sound"].Trim().Equals(info.ToString())) savedFound = true;                
+                if (info.IsDefault) defaultIndex = i;
             }
             // If the saved card is not found, the default device is selected instead. List
             // positions are device numbers minus one.
-            if (x) lstSoundcards.Text = netradio.einstellungen["sound"].Trim();
-            else lstSoundcards.SelectedIndex = d = d - 1;
+            if (savedFound) lstSoundcards.Text = netradio.einstellungen["sound"].Trim();
+            else lstSoundcards.SelectedIndex = defaultIndex - 1;
 
             lstSoundcards.Focus();
         }
@@ -182,7 +182,7 @@ namespace RadioBox
             if (chkDesktop.Checked && netradio.einstellungen["desk"].Equals("no"))
             {
                 netradio.einstellungen["desk"] = "yes";
-                RadioBox.autostart.chreateVerknuepfung(Application.ExecutablePath.ToString(), Environment.GetFolderPath(Environment.SpecialFolder.Desktop), Application.StartupPath);
+                RadioBox.autostart.createVerknuepfung(Application.ExecutablePath, Environment.GetFolderPath(Environment.SpecialFolder.Desktop), Application.StartupPath);
                 netradio.Write_Settings("desk=", "yes");
             }
             else if (!chkDesktop.Checked && netradio.einstellungen["desk"].Equals("yes"))
@@ -195,7 +195,7 @@ namespace RadioBox
             if (chkSystem.Checked && netradio.einstellungen["autostart"].Equals("no"))
             {
                 netradio.einstellungen["autostart"] = "yes";
-                RadioBox.autostart.chreateVerknuepfung(Application.ExecutablePath.ToString(), Environment.GetFolderPath(Environment.SpecialFolder.Startup), Application.StartupPath);
+                RadioBox.autostart.createVerknuepfung(Application.ExecutablePath, Environment.GetFolderPath(Environment.SpecialFolder.Startup), Application.StartupPath);
                 netradio.Write_Settings("autostart=", "yes");
             }
             else if (!chkSystem.Checked && netradio.einstellungen["autostart"].Equals("yes"))

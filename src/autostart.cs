@@ -10,7 +10,7 @@ namespace RadioBox
         /// Verknüpfung RadioBox.lnk in folder anlegen: Windows Shell Link (MS-SHLLINK) auf target mit
         /// Arbeitsordner workingDir (LinkInfo mit LocalBasePath, StringData in Unicode).
         /// </summary>
-        public static void chreateVerknuepfung(string target, string folder, string workingDir)
+        public static void createVerknuepfung(string target, string folder, string workingDir)
         {
             //-----LocalBasePath + leerer CommonPathSuffix, beide mit Null-Ende-----
             byte[] pfad = Encoding.Default.GetBytes(target + "\0\0");

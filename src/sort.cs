@@ -13,12 +13,12 @@ namespace RadioBox
         }
         private void sort_Load(object sender, EventArgs e)
         {
-            btnBack.Text = wizard.spr["btnBack"];
-            btnCancel.Text = wizard.spr["btnCancel"];
-            btnFinish.Text = wizard.spr["btnFinish"];
-            chkSort.Text = wizard.spr["lblSort"];
-            chkSound.Text = wizard.spr["lblSound"];
-            chkLast.Text = wizard.spr["lblLast"];
+            btnBack.Text = wizard.Translations["btnBack"];
+            btnCancel.Text = wizard.Translations["btnCancel"];
+            btnFinish.Text = wizard.Translations["btnFinish"];
+            chkSort.Text = wizard.Translations["lblSort"];
+            chkSound.Text = wizard.Translations["lblSound"];
+            chkLast.Text = wizard.Translations["lblLast"];
         }
 
         /// <summary>
@@ -58,11 +58,11 @@ namespace RadioBox
             {
                 // Startup and desktop shortcuts are created before the file is written, so a
                 // failure here leaves no settings file behind.
-                RadioBox.autostart.chreateVerknuepfung(Application.ExecutablePath.ToString(), System.Environment.GetFolderPath(Environment.SpecialFolder.Startup), Application.StartupPath);
+                RadioBox.autostart.createVerknuepfung(Application.ExecutablePath, System.Environment.GetFolderPath(Environment.SpecialFolder.Startup), Application.StartupPath);
             }
             if (desk.Equals("yes") == true)
             {
-                RadioBox.autostart.chreateVerknuepfung(Application.ExecutablePath.ToString(), System.Environment.GetFolderPath(Environment.SpecialFolder.Desktop), Application.StartupPath);
+                RadioBox.autostart.createVerknuepfung(Application.ExecutablePath, System.Environment.GetFolderPath(Environment.SpecialFolder.Desktop), Application.StartupPath);
             }
             // The relative path writes into the current working directory, not necessarily the
             // folder of the executable.
@@ -87,12 +87,12 @@ namespace RadioBox
             stmWriter0.WriteLine(crypt.EncryptMessage("tray=" + tray, "ohne"));
             stmWriter0.WriteLine(crypt.EncryptMessage("autostart=" + autostart, "ohne"));
             stmWriter0.WriteLine(crypt.EncryptMessage("desk=" + desk, "ohne"));
-            string ulast = "no";
+            string last = "no";
             if (chkLast.Checked == true)
             {
-                ulast = "yes";
+                last = "yes";
             }
-            stmWriter0.WriteLine(crypt.EncryptMessage("last=" + ulast, "ohne"));
+            stmWriter0.WriteLine(crypt.EncryptMessage("last=" + last, "ohne"));
             // The station, title, url, start and end values start empty and are filled in later by
             // the player.
             stmWriter0.WriteLine(crypt.EncryptMessage("radio=", "ohne"));
@@ -139,12 +139,12 @@ namespace RadioBox
             // exception above would leave it open.
             stmWriter0.Close();
             // The flag is set only after the file is written.
-            wizard.wzd = true;
+            wizard.wizardDone = true;
             // Bass is released here, presumably so the player form can initialize it again.
             Bass.BASS_Free();
             this.Visible = false;
-            netradio frmprintText = new netradio();
-            frmprintText.Show();
+            netradio frmPlayer = new netradio();
+            frmPlayer.Show();
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
@@ -160,11 +160,11 @@ namespace RadioBox
         /// </summary>
         private void Sort_City()
         {
-            pnlSort.AccessibleName = wizard.spr["lblSort"];
-            pnlSort.AccessibleDescription = wizard.spr["msgSort"];
-            chkSort.AccessibleName = wizard.spr["lblSort"];
-            chkSort.AccessibleDescription = wizard.spr["msgSort"];
-            chkSort.Text = wizard.spr["msgSort"];
+            pnlSort.AccessibleName = wizard.Translations["lblSort"];
+            pnlSort.AccessibleDescription = wizard.Translations["msgSort"];
+            chkSort.AccessibleName = wizard.Translations["lblSort"];
+            chkSort.AccessibleDescription = wizard.Translations["msgSort"];
+            chkSort.Text = wizard.Translations["msgSort"];
             chkSort.Focus();
         }
     }
