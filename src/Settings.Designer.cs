@@ -85,7 +85,7 @@ namespace RadioBox
             this.pageCommon.TabIndex = 0;
             this.pageCommon.Text = "&Common";
             this.pageCommon.UseVisualStyleBackColor = true;
-            this.pageCommon.Click += new System.EventHandler(this.tabPage1_Click);
+            this.pageCommon.Click += new System.EventHandler(this.pageCommon_Click);
             // 
             // chkTray
             // 

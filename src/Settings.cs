@@ -10,14 +10,14 @@ namespace RadioBox
 {
     public partial class Settings : Form
     {        
-        string txtTemp;
+        string hiddenKey;
 
         public Settings()
         {
             InitializeComponent();
         }
 
-        private void tabPage1_Click(object sender, EventArgs e)
+        private void pageCommon_Click(object sender, EventArgs e)
         {
 
 
@@ -101,8 +101,7 @@ namespace RadioBox
         {
             // The path is relative, so it resolves against the current working directory. Each
             // .lng file name without its extension becomes a language item.
-            string[] files = Directory.GetFiles("language", "*.lng");
-            foreach (string s in files)
+            foreach (string s in Directory.GetFiles("language", "*.lng"))
                 lstLanguage.Items.Add(Path.GetFileNameWithoutExtension(s));
 
             // The saved language is selected by its name.
@@ -221,8 +220,8 @@ namespace RadioBox
             netradio.einstellungen.Remove("vol"); //Volume
             netradio.einstellungen.Add("vol", lstVolume.Text);
             netradio.Write_Settings("vol=", lstVolume.Text);
-            netradio.einstellungen["sound"] = lstSoundcards.Text.ToString(); //Soundcard
-            netradio.Write_Settings("sound=", lstSoundcards.Text.ToString());
+            netradio.einstellungen["sound"] = lstSoundcards.Text; //Soundcard
+            netradio.Write_Settings("sound=", lstSoundcards.Text);
             // The save path comes from the settings, which Folder_Browser updates, and not from
             // the text box.
             netradio.Write_Settings("savepath=", netradio.einstellungen["savepath"]);
@@ -447,19 +446,19 @@ namespace RadioBox
             e.Handled = true;
 
             // Alt+Up and Alt+Down are not accepted as key choices.
-            bool s = (chkAlt.Checked && e.KeyCode == Keys.Up) ? false : true;
-            bool t = (chkAlt.Checked && e.KeyCode == Keys.Down) ? false : true;
+            bool upAllowed = (chkAlt.Checked && e.KeyCode == Keys.Up) ? false : true;
+            bool downAllowed = (chkAlt.Checked && e.KeyCode == Keys.Down) ? false : true;
 
             // Alt+F4 closes the window instead of being recorded as a key.
             if (e.KeyData == (Keys.F4 | Keys.Alt)) 
                 this.Close();         
             else if (e.KeyCode != Keys.Apps && e.KeyCode != Keys.ControlKey && e.KeyCode != Keys.ShiftKey && e.KeyCode != Keys.Menu && e.KeyCode != Keys.LWin && e.KeyCode != Keys.RWin && e.KeyData != (Keys.F4 | Keys.Alt)
-                && s != false && t != false)
+                && upAllowed != false && downAllowed != false)
             {
                 txtKey.Clear();
-                Keys[] k = { Keys.D0, Keys.D1, Keys.D2, Keys.D3, Keys.D4, Keys.D5, Keys.D6, Keys.D7, Keys.D8, Keys.D9 };
+                Keys[] digitKeys = { Keys.D0, Keys.D1, Keys.D2, Keys.D3, Keys.D4, Keys.D5, Keys.D6, Keys.D7, Keys.D8, Keys.D9 };
                 // Number keys are shown as "5" instead of "D5".
-                if (k.Contains(e.KeyCode)) txtKey.Text = e.KeyCode.ToString().Replace("D", "");
+                if (digitKeys.Contains(e.KeyCode)) txtKey.Text = e.KeyCode.ToString().Replace("D", "");
                 else txtKey.Text = e.KeyCode.ToString();
 
                 // Only the key code is stored here. The modifiers are read from the checkboxes
@@ -472,8 +471,8 @@ namespace RadioBox
         /// </summary>
         private void Keys_Save()
         {
-            bool nvan = false;
-            string nid = string.Empty;
+            bool clashFound = false;
+            string clashKey = string.Empty;
             if (chkGBL.Checked) netradio.iGBL = 1;
             else netradio.iGBL = 0;
 
@@ -492,13 +491,13 @@ namespace RadioBox
             // This is the combination without the leading global digit, so a clash is found
             // whether the other entry is local or global.
             string skey = netradio.iSHIFT.ToString() + netradio.iCTRL.ToString() + netradio.iWIN.ToString() + netradio.iALT.ToString() + netradio.iKey.ToString();
-            string temp = netradio.einstellungen[(lstFunction.SelectedIndex + 1).ToString()]; //Selecting current item
+            string storedKeys = netradio.einstellungen[(lstFunction.SelectedIndex + 1).ToString()]; //Selecting current item
             // Dropping the global digit means re-saving the same keys with only the global flag
             // changed is not counted as a duplicate.
-            temp = temp.Substring(1);
+            storedKeys = storedKeys.Substring(1);
             // The change is stored directly when the keys are unchanged for this function or when
             // no entry with either global prefix holds the same combination.
-            if (temp.Equals(skey)  //lista gombjai szerint
+            if (storedKeys.Equals(skey)  //lista gombjai szerint
                 || (!netradio.einstellungen.ContainsValue("0" + skey) && !netradio.einstellungen.ContainsValue("1" + skey)))
                 Hotkeys_Change();
             else
@@ -514,23 +513,23 @@ namespace RadioBox
                         // does. If several match, the last one found is the one cleared.
                         if ((kvp.Value == "0" + skey || kvp.Value == "1" + skey) && kvp.Key != netradio.idx)
                         {
-                            nvan = true;
-                            nid = kvp.Key;
+                            clashFound = true;
+                            clashKey = kvp.Key;
                         }
                     }
 
                 }
-                if (nvan)
+                if (clashFound)
                 {
                     // "000000" clears the other function's hotkey: no modifiers, not global, key
                     // code 0.
-                    netradio.einstellungen[nid] = "000000";
-                    netradio.Write_Settings(nid + "=", "000000");
+                    netradio.einstellungen[clashKey] = "000000";
+                    netradio.Write_Settings(clashKey + "=", "000000");
 
                     Hotkeys_Change();
                     // The other function's global registration is removed under its own id, which
                     // is HotkeyID plus its settings key.
-                    netradio.UnregisterHotKey(netradio.windowHandle, netradio.HotkeyID + int.Parse(nid));
+                    netradio.UnregisterHotKey(netradio.windowHandle, netradio.HotkeyID + int.Parse(clashKey));
                 }
                 // Changing the selection fires SelectedIndexChanged, which reloads the fields from
                 // the settings. Selecting the item by its name then moves back to the function
@@ -602,10 +601,10 @@ namespace RadioBox
             {
                 netradio.iALT = 1;
                 // Because Alt+Up and Alt+Down are not allowed, checking Alt hides those keys and
-                // keeps them in txtTemp.
+                // keeps them in hiddenKey.
                 if (txtKey.Text.Equals("Up") || txtKey.Text.Equals("Down"))
                 {
-                    txtTemp = txtKey.Text;
+                    hiddenKey = txtKey.Text;
                     txtKey.Clear();
                 }
             }
@@ -614,7 +613,7 @@ namespace RadioBox
                 netradio.iALT = 0;
                 // When Alt is unchecked, the key hidden above is restored if nothing else was
                 // entered.
-                if (txtKey.Text == string.Empty) txtKey.Text = txtTemp; //Alt kikapcsolásakor visszatölti az előző billentyűt
+                if (txtKey.Text == string.Empty) txtKey.Text = hiddenKey; //Alt kikapcsolásakor visszatölti az előző billentyűt
             }
         }
         /// <summary>
