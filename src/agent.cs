@@ -37,7 +37,7 @@ namespace RadioBox
             InitializeComponent();
         }
 
-        private void useragent_Load(object sender, EventArgs e)
+        private void agent_Load(object sender, EventArgs e)
         {
             btnApply.Text = netradio.sprache["btnApply"];
             btnCancel.Text = netradio.sprache["btnCancel"];
@@ -233,19 +233,18 @@ namespace RadioBox
         private void agents()
         {
             StreamReader sr;
-            HttpWebResponse HttpWResp = null;
+            HttpWebResponse response = null;
             try
             {
                 HttpWebRequest myRequest = (HttpWebRequest)WebRequest.Create(url + "ualist");
-                HttpWResp = (HttpWebResponse)myRequest.GetResponse();
-                sr = new StreamReader(HttpWResp.GetResponseStream());
+                response = (HttpWebResponse)myRequest.GetResponse();
+                sr = new StreamReader(response.GetResponseStream());
             }
             catch
             {
                 // If the server list cannot be fetched, the list embedded in the assembly is used
                 // instead.
-                Stream myStream = _Assembly.GetManifestResourceStream("RadioBox.useragentslist.txt");
-                sr = new StreamReader(myStream);
+                sr = new StreamReader(_Assembly.GetManifestResourceStream("RadioBox.useragentslist.txt"));
             }
 
             string line = string.Empty;
@@ -270,8 +269,8 @@ namespace RadioBox
 
             }
             sr.Close();
-            if (HttpWResp != null)
-                HttpWResp.Close();
+            if (response != null)
+                response.Close();
         }
 
         private void txtUseragent_KeyDown(object sender, KeyEventArgs e)
@@ -420,7 +419,7 @@ namespace RadioBox
             this.Name = "agent";
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "User Agent";
-            this.Load += new EventHandler(this.useragent_Load);
+            this.Load += new EventHandler(this.agent_Load);
             this.pnlUseragent.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();

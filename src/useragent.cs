@@ -71,7 +71,7 @@ namespace RadioBox
 
         private void save_useragent()
         {
-            Dictionary<string, string> uaAll = new Dictionary<string, string>();
+            Dictionary<string, string> newUA = new Dictionary<string, string>();
             if (chkUseragent.Checked)
                 wizard.setini["useragent"] = lstUseragent.Text;
             else wizard.setini["useragent"] = "off";
@@ -83,11 +83,11 @@ namespace RadioBox
                 {
                     if (!allList.Contains(o.Key))
                     {
-                        uaAll.Add(o.Key, o.Value);
+                        newUA.Add(o.Key, o.Value);
                         allList.Add(o.Key);
                     }
                 }
-                uAgent = uaAll;
+                uAgent = newUA;
                 senden();
             }
 
@@ -197,25 +197,24 @@ namespace RadioBox
 
         private void agents()
         {
-            StreamReader srtracks;
+            StreamReader sr;
             System.Net.HttpWebResponse webResponse = null;
             try
             {
                 //-----Orginalliste vom Server holen-----
                 System.Net.HttpWebRequest webRequest = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(this.url + "ualist");
                 webResponse = (System.Net.HttpWebResponse)webRequest.GetResponse();
-                srtracks = new StreamReader(webResponse.GetResponseStream());
+                sr = new StreamReader(webResponse.GetResponseStream());
             }
             catch
             {
                 //-----Liste aus dem intern Resource holen-----
-                Stream stList = _Assembly.GetManifestResourceStream("RadioBox.useragentslist.txt");
-                srtracks = new StreamReader(stList);
+                sr = new StreamReader(_Assembly.GetManifestResourceStream("RadioBox.useragentslist.txt"));
             }
             string line = string.Empty;
-            while (!srtracks.EndOfStream)
+            while (!sr.EndOfStream)
             {
-                line = srtracks.ReadLine().Trim();
+                line = sr.ReadLine().Trim();
                 if (line.Length == 0) { }
                 else
                 {
@@ -224,7 +223,7 @@ namespace RadioBox
                     existsUA.Add(line.ToLower().Trim());
                 }
             }
-            srtracks.Close();
+            sr.Close();
             if (webResponse != null) webResponse.Close();
         }
 
