@@ -11,19 +11,19 @@ namespace RadioBox
 
         internal static string DecryptMessage(string encryptedBase64, string password)
         {
-            TripleDESCryptoServiceProvider DES = new TripleDESCryptoServiceProvider();
+            TripleDESCryptoServiceProvider tripleDes = new TripleDESCryptoServiceProvider();
 
-            DES.IV = new byte[8];
+            tripleDes.IV = new byte[8];
 
             // CryptoAPI's RC2/MD5/128 key derivation: the MD5 hash of the password (no salt).
-            DES.Key = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(password));
+            tripleDes.Key = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(password));
 
             // convert the encrypted message from base 64 into a byte array:
             byte[] encryptedMessage = Convert.FromBase64String(encryptedBase64);
 
             MemoryStream ms = new MemoryStream(encryptedBase64.Length);
             // decrypt the byte array
-            CryptoStream decStream = new CryptoStream(ms, DES.CreateDecryptor(), CryptoStreamMode.Write);
+            CryptoStream decStream = new CryptoStream(ms, tripleDes.CreateDecryptor(), CryptoStreamMode.Write);
             decStream.Write(encryptedMessage, 0, encryptedMessage.Length);
             decStream.FlushFinalBlock();
 
@@ -35,21 +35,21 @@ namespace RadioBox
             decStream.Close();
 
             // convert the decrypted byte array back into a string again:
-            return ASCIIEncoding.UTF8.GetString(decryptedMessage);
+            return Encoding.UTF8.GetString(decryptedMessage);
         }
         internal static string EncryptMessage(string plainMessage, string password)
         {
-            TripleDESCryptoServiceProvider DES = new TripleDESCryptoServiceProvider();
+            TripleDESCryptoServiceProvider tripleDes = new TripleDESCryptoServiceProvider();
 
-            DES.IV = new byte[8];
+            tripleDes.IV = new byte[8];
 
             // CryptoAPI's RC2/MD5/128 key derivation: the MD5 hash of the password (no salt).
-            DES.Key = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(password));
+            tripleDes.Key = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(password));
 
             MemoryStream ms = new MemoryStream(plainMessage.Length * 2);
-            CryptoStream encStream = new CryptoStream(ms, DES.CreateEncryptor(), CryptoStreamMode.Write);
+            CryptoStream encStream = new CryptoStream(ms, tripleDes.CreateEncryptor(), CryptoStreamMode.Write);
 
-            byte[] plainBytes = ASCIIEncoding.UTF8.GetBytes(plainMessage);
+            byte[] plainBytes = Encoding.UTF8.GetBytes(plainMessage);
             encStream.Write(plainBytes, 0, plainBytes.Length);
             encStream.FlushFinalBlock();
 

@@ -15,7 +15,7 @@ namespace RadioBox
         /// shared list, and in move mode it adds entries into the shared list.
         /// </summary>
         private SortedList<string, string> liste = netradio.CityCountry;
-        public string temp = string.Empty;
+        public string oldEntry = string.Empty;
 
         public maske()
         {
@@ -62,7 +62,7 @@ namespace RadioBox
                 txtURL.Text = netradio.einstellungen["urlopen"];
             txtURL.SelectionStart = 1;
 
-            SortedList<string, string> cc = new SortedList<string, string>();
+            SortedList<string, string> countries = new SortedList<string, string>();
 
             if (netradio.einstellungen["admin"].Equals("unchecked"))
             { liste = netradio.CityCountryUnchecked; }
@@ -72,24 +72,24 @@ namespace RadioBox
                 { foreach (KeyValuePair<string, string> lis in netradio.CityCountryUnchecked) { if (!liste.ContainsKey(lis.Key)) { liste.Add(lis.Key, lis.Value); } } }
 
             // The areal list shows the localized Unsorted label, but stored keys use the token
-            // "яяяunknownareal". Map the label back so temp matches the stored key.
-            string going = lstAreal.Text.Equals(netradio.sprache["lblUnsorted"]) ? "яяяunknownareal" : lstAreal.Text;
+            // "яяяunknownareal". Map the label back so oldEntry matches the stored key.
+            string arealKey = lstAreal.Text.Equals(netradio.sprache["lblUnsorted"]) ? "яяяunknownareal" : lstAreal.Text;
             // Snapshot of the entry as it stood when the dialog opened, in stored key order:
             // country|areal|city|title|url. Move and unchecked sends use it to name the old entry.
-            this.temp = lstCountry.Text + '|' + going + '|' + lstCity.Text + '|' + txtTitle.Text + '|' + netradio.einstellungen["urlopen"];
+            this.oldEntry = lstCountry.Text + '|' + arealKey + '|' + lstCity.Text + '|' + txtTitle.Text + '|' + netradio.einstellungen["urlopen"];
 
-            // Keys are pipe-separated and the first field is the country. cc keeps one country per
+            // Keys are pipe-separated and the first field is the country. countries keeps one country per
             // key, in sorted order.
             foreach (KeyValuePair<string, string> item in liste)
-            { if (!cc.ContainsKey(item.Key.Split('|')[0])) { cc.Add(item.Key.Split('|')[0], item.Key); } }
+            { if (!countries.ContainsKey(item.Key.Split('|')[0])) { countries.Add(item.Key.Split('|')[0], item.Key); } }
             
-            foreach (KeyValuePair<string, string> kl in cc)
+            foreach (KeyValuePair<string, string> kl in countries)
                 lstCountry.Items.Add(kl.Key);
 
             // Any goes after the sorted countries. Picking it shows the free-text country box
             // instead of a stored value.
             lstCountry.Items.Add(netradio.sprache["lblAny"]);
-            cc.Clear();
+            countries.Clear();
             
             // Setting the index raises SelectedIndexChanged, which fills the areal and city lists.
             if (lstCountry.Text.Length == 0)
@@ -168,7 +168,7 @@ namespace RadioBox
                 // von www.
                 go = go + "|" + txtTitle.Text.Trim() + "|" + (txtURL.Text.Contains("://") ? txtURL.Text.Trim().Substring(txtURL.Text.Trim().IndexOf("://") + 3) : txtURL.Text.Trim());
 
-                string gesendet = "unchecked.php";
+                string script = "unchecked.php";
                 // Favorites mode ends with this send, whatever branch follows.
                 netradio.favoritesMode = false;
 
@@ -177,12 +177,12 @@ namespace RadioBox
                     // Keeps only the first five fields, so the common list gets the same shape as
                     // a listener entry.
                     go = go.Split('|')[0] + "|" + go.Split('|')[1] + "|" + go.Split('|')[2] + "|" + go.Split('|')[3] + "|" + go.Split('|')[4];
-                    gesendet = "common.php";
+                    script = "common.php";
 
                     // Move deletes the old entry from the unchecked list by its snapshot. Common
                     // mode deletes from the common list by the urlopen value.
                     if (netradio.einstellungen["admin"].Equals("move"))
-                        wc.DownloadStringAsync(new Uri(netradio.URL + netradio.ServicePath + "uncheckedel.php" + "?del=" + this.temp.Trim()));
+                        wc.DownloadStringAsync(new Uri(netradio.URL + netradio.ServicePath + "uncheckedel.php" + "?del=" + this.oldEntry.Trim()));
                     else
                         wc.DownloadStringAsync(new Uri(netradio.URL + netradio.ServicePath + "commondel.php" + "?del=" + netradio.einstellungen["urlopen"]));
                 }
@@ -190,15 +190,15 @@ namespace RadioBox
                 {
                     // The old entry and the edited one are joined by an empty field ("||"), so the
                     // two halves can be told apart.
-                    go = this.temp + "||" + go;
-                    gesendet = "uncheckeda.php";
+                    go = this.oldEntry + "||" + go;
+                    script = "uncheckeda.php";
                 }
 
                 try { WebClient wcSend = new WebClient();
                       // "&" would end the go parameter in the query string, so it travels as the
                       // word AMPERSAND. The request is asynchronous, so the sound plays without
                       // waiting for a reply.
-                      wcSend.DownloadStringAsync(new Uri(netradio.URL + netradio.ServicePath + gesendet + "?go=" + go.Replace("&", "AMPERSAND").Trim()));
+                      wcSend.DownloadStringAsync(new Uri(netradio.URL + netradio.ServicePath + script + "?go=" + go.Replace("&", "AMPERSAND").Trim()));
                       Bass.BASS_ChannelPlay(Bass.BASS_StreamCreateFile("sounds\\thank.mp3", 0, 0, BASSFlag.BASS_STREAM_AUTOFREE), false); }
                 catch
                 { MessageBox.Show(netradio.sprache["msgServer"], netradio.sprache["lblInet"]); }
@@ -301,7 +301,7 @@ namespace RadioBox
 
         private void lstAreal_SelectedIndexChanged(object sender, EventArgs e)
         {
-            SortedList<string, string> cc = new SortedList<string, string>();
+            SortedList<string, string> cities = new SortedList<string, string>();
             if (!lstAreal.Text.Equals(netradio.sprache["lblAny"]))
             {
                 txtAreal.Visible = false;
@@ -313,18 +313,18 @@ namespace RadioBox
                     if (item.Key.Split('|')[0] + '|' + item.Key.Split('|')[1] == lstCountry.Text + '|' + lstAreal.Text
                     || item.Key.Split('|')[0] + '|' + item.Key.Split('|')[1] == lstCountry.Text + '|' + "яяяunknownareal" && lstAreal.Text.Equals(netradio.sprache["lblUnsorted"]))
                     {
-                        if (!cc.ContainsKey(item.Key.Split('|')[2]))
+                        if (!cities.ContainsKey(item.Key.Split('|')[2]))
                         {
-                            if (!cc.ContainsKey(item.Key.Split('|')[2]))
-                                cc.Add(item.Key.Split('|')[2], item.Key);
+                            if (!cities.ContainsKey(item.Key.Split('|')[2]))
+                                cities.Add(item.Key.Split('|')[2], item.Key);
                         }
                     }
                 }
                 // Unsorted is always offered as a city, even when no entry uses it.
-                if (!cc.ContainsKey(netradio.sprache["lblUnsorted"]))
-                    cc.Add(netradio.sprache["lblUnsorted"], netradio.sprache["lblUnsorted"]);
+                if (!cities.ContainsKey(netradio.sprache["lblUnsorted"]))
+                    cities.Add(netradio.sprache["lblUnsorted"], netradio.sprache["lblUnsorted"]);
 
-                foreach (KeyValuePair<string, string> item in cc)
+                foreach (KeyValuePair<string, string> item in cities)
                     lstCity.Items.Add(item.Key);
 
                 lstCity.Items.Add(netradio.sprache["lblAny"]);

@@ -149,9 +149,7 @@ namespace RadioBox
             // An example of the conversion: "Ã¤" gives the bytes C3 A4, which decode as UTF-8 to
             // "ä".
             byte[] latinBytes = Encoding.GetEncoding(1252).GetBytes(quelle);
-            string resultstring = Encoding.GetEncoding(cp).GetString(latinBytes);
-
-            return resultstring;
+            return Encoding.GetEncoding(cp).GetString(latinBytes);
         }
 
         // prüfung welches encode it vorliegt
