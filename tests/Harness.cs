@@ -34,7 +34,7 @@ namespace RadioBox.Tests
             {
                 Application.ThreadException += (s, e) => Errors.Add(e.Exception);
                 host = new Form { ShowInTaskbar = false };
-                var handle = host.Handle;
+                _ = host.Handle;
                 var timer = new System.Windows.Forms.Timer { Interval = 100 };
                 timer.Tick += (s, e) => Answer();
                 timer.Start();

@@ -12,15 +12,15 @@ namespace RadioBox.Tests
 {
     public class PlayerTests
     {
-        static string L(string key) => File.ReadAllLines(Path.Combine("language", "en.lng")).First(l => l.StartsWith(key + "=")).Substring(key.Length + 1);
+        static string Lng(string key) => File.ReadAllLines(Path.Combine("language", "en.lng")).First(l => l.StartsWith(key + "=")).Substring(key.Length + 1);
         static string[] Songs(string url) => App.Http(App.Service + "streams").Split('\n').First(l => l.StartsWith(url)).Trim().Split('|').Skip(3).ToArray();
         static string Title(string song) => song.Substring(song.IndexOf(" - ") + 3);
         static TreeView Tree(netradio p) => Ui.Get<TreeView>(p, "RadioBaum");
         static IEnumerable<TreeNode> All(TreeNodeCollection c) => c.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(All(n.Nodes)));
         static bool Playing => Bass.BASS_ChannelIsActive(Ui.Get<int>(typeof(netradio), "stream")) == BASSActive.BASS_ACTIVE_PLAYING;
         static string Text(netradio p) => Ui.Run(() => p.Text);
-        static Dictionary<string, string> Mem => Ui.Get<Dictionary<string, string>>(typeof(netradio), "einstellungen");
-        static string[] Files() => Directory.Exists(Mem["savepath"]) ? Directory.GetFiles(Mem["savepath"]).OrderBy(f => f).ToArray() : new string[0];
+        static Dictionary<string, string> SettingsInMemory => Ui.Get<Dictionary<string, string>>(typeof(netradio), "einstellungen");
+        static string[] Files() => Directory.Exists(SettingsInMemory["savepath"]) ? Directory.GetFiles(SettingsInMemory["savepath"]).OrderBy(f => f).ToArray() : new string[0];
 
         static void Select(netradio p, string root, string name) => Ui.Run(() =>
             Tree(p).SelectedNode = All(Tree(p).Nodes.Cast<TreeNode>().First(n => n.Text == root).Nodes).First(n => n.Nodes.Count == 0 && n.Text.StartsWith(name)));
@@ -44,7 +44,7 @@ namespace RadioBox.Tests
         }
 
         static string NamePattern(string start, string station) =>
-            "^" + start + Regex.Escape(station) + @" \d\d\.\d\d\.\d\d \d\d " + L("lblHours") + @" \d\d " + L("lblMin") + @"\.mp3$";
+            "^" + start + Regex.Escape(station) + @" \d\d\.\d\d\.\d\d \d\d " + Lng("lblHours") + @" \d\d " + Lng("lblMin") + @"\.mp3$";
 
         static void Local(Dictionary<string, string> s, params string[] keys) { foreach (var k in keys) s[k] = "0" + s[k].Substring(1); }
 
@@ -73,7 +73,7 @@ namespace RadioBox.Tests
 
             OpenUrl(p, "http://radio.example:8000/danube");
             Assert.True(Ui.WaitFor(() => Playing && p.Text.StartsWith("Danube Waltz ")), Text(p));
-            Assert.DoesNotContain(L("msgNoStream"), Ui.Messages);
+            Assert.DoesNotContain(Lng("msgNoStream"), Ui.Messages);
             // a title sent as UTF-8 with umlauts is shown as sent
             OpenUrl(p, "http://stream.example:8000/alm");
             Assert.True(Ui.WaitFor(() => p.Text == "Alm Radio Käse und Brot", 10), Text(p));
@@ -113,9 +113,9 @@ namespace RadioBox.Tests
             Play(p, "Topcharts", "Danube Waltz", "radio.example:8000/danube");
             Ui.Click(p, "menuInfo");
             var text = Ui.Get<TextBox>(p, "metaText").Text;
-            Assert.StartsWith(L("lblAlbum") + "/" + L("lblRadio") + ": Danube Waltz\r\n", text);
-            Assert.Contains(Songs("radio.example:8000/danube"), s => text.Contains("\r\n" + L("lblArtist") + ": " + s.Substring(0, s.IndexOf(" - ")) + "\r\n" + L("lblTitle") + ": " + Title(s) + "\r\n"));
-            Assert.EndsWith("\r\n" + L("lblBit") + ": 128 Kbps\r\n" + L("lblGenre") + ": Classical", text);
+            Assert.StartsWith(Lng("lblAlbum") + "/" + Lng("lblRadio") + ": Danube Waltz\r\n", text);
+            Assert.Contains(Songs("radio.example:8000/danube"), s => text.Contains("\r\n" + Lng("lblArtist") + ": " + s.Substring(0, s.IndexOf(" - ")) + "\r\n" + Lng("lblTitle") + ": " + Title(s) + "\r\n"));
+            Assert.EndsWith("\r\n" + Lng("lblBit") + ": 128 Kbps\r\n" + Lng("lblGenre") + ": Classical", text);
             Assert.True(Ui.Run(() => Ui.Get<TextBox>(p, "metaText").Visible && !Tree(p).Visible));
         }
 
@@ -176,17 +176,17 @@ namespace RadioBox.Tests
                 Ui.Get<Button>(f, "btnOk").PerformClick();
             });
             var s = App.ReadSettings();
-            Assert.Equal(new[] { "Night show", "http://radio.example:8000/thames", L("msgRepeat") + start.ToString(" HH:mm"), L("msgRepeat") + start.AddMinutes(5).ToString(" HH:mm") },
+            Assert.Equal(new[] { "Night show", "http://radio.example:8000/thames", Lng("msgRepeat") + start.ToString(" HH:mm"), Lng("msgRepeat") + start.AddMinutes(5).ToString(" HH:mm") },
                          new[] { s["title"], s["url"], s["start"], s["end"] });
             Assert.True(Ui.Run(() => p.Visible));
             // the countdown runs to 20 s before the start
             var due = DateTime.ParseExact(start.ToString("dd.MM.yyyy HH:mm"), "dd.MM.yyyy HH:mm", null).AddSeconds(-20);
-            Assert.True(Ui.WaitFor(() => p.Text.StartsWith(L("msgRecStartTime") + ": ")
+            Assert.True(Ui.WaitFor(() => p.Text.StartsWith(Lng("msgRecStartTime") + ": ")
                 && Math.Abs((TimeSpan.Parse(p.Text.Substring(p.Text.Length - 8)) - (due - DateTime.Now)).TotalSeconds) < 2, 5), Text(p));
 
             Ui.Click(p, "menuRectimestop");
             s = App.ReadSettings();
-            Assert.All(new[] { "title", "url", "start", "end" }, k => Assert.True(s[k] == "" && Mem[k] == "", k));
+            Assert.All(new[] { "title", "url", "start", "end" }, k => Assert.True(s[k] == "" && SettingsInMemory[k] == "", k));
             Thread.Sleep(1500);
             Assert.Equal(netradio.titel, Text(p));
             Assert.False(netradio.isTimedRecording);
@@ -206,7 +206,7 @@ namespace RadioBox.Tests
             Thread.Sleep(at.AddMilliseconds(1500) - DateTime.Now);
             Ui.Run(() => { Ui.Call(p, "recTime_Tick", timer, EventArgs.Empty); timer.Start(); });
             Assert.True(Ui.Get<bool>(p, "Rec"), "not started");
-            Assert.True(Ui.WaitFor(() => p.Text.StartsWith(L("msgRecEndTime") + ": 00:00:")), Text(p));
+            Assert.True(Ui.WaitFor(() => p.Text.StartsWith(Lng("msgRecEndTime") + ": 00:00:")), Text(p));
             Assert.True(Ui.WaitFor(() => !Ui.Get<bool>(p, "Rec") && !netradio.isTimedRecording, 30), "not stopped");
             Assert.InRange((DateTime.Now - at).TotalSeconds, 21, 24);
             Assert.Equal(netradio.titel, Text(p));
@@ -216,7 +216,7 @@ namespace RadioBox.Tests
 
             // the start now lies in the past: the next start clears it
             p = App.Open();
-            Assert.Equal("", Mem["start"]);
+            Assert.Equal("", SettingsInMemory["start"]);
             Assert.False(netradio.isTimedRecording);
         }
 
@@ -225,7 +225,7 @@ namespace RadioBox.Tests
         {
             var p = App.Start("player-ru101");
             var token = App.Http(App.Service + "token").Trim();
-            Play(p, L("lblCommon"), "Radio 101 Retro", "eu7.101.ru:8000/c15");
+            Play(p, Lng("lblCommon"), "Radio 101 Retro", "eu7.101.ru:8000/c15");
             Assert.Equal(token, Ui.Get<string>(typeof(netradio), "token"));
             Assert.True(Ui.Run(() => Ui.Get<System.Windows.Forms.Timer>(p, "statusTimer").Enabled));
             Ui.Click(p, "menuRec");
@@ -234,7 +234,7 @@ namespace RadioBox.Tests
             var file = Assert.Single(Files());
             Assert.Contains("Radio 101 Retro", file);
             Assert.True(new FileInfo(file).Length > 10000);
-            Assert.DoesNotContain(L("msgNoStream"), Ui.Messages);
+            Assert.DoesNotContain(Lng("msgNoStream"), Ui.Messages);
 
             Ui.Set(typeof(netradio), "token", "");
             Ui.Run(() => Ui.Call(p, "ru101_Tick", p, EventArgs.Empty));
@@ -250,7 +250,7 @@ namespace RadioBox.Tests
             OpenUrl(p, "");
             OpenUrl(p, "radio.example:8000/thames");
             OpenUrl(p, "http://stream.example:8001/none");
-            Assert.Equal(new[] { L("msgEmptyField"), L("msgURLFormat"), L("msgNoStream") }, Ui.Messages);
+            Assert.Equal(new[] { Lng("msgEmptyField"), Lng("msgURLFormat"), Lng("msgNoStream") }, Ui.Messages);
             Assert.False(Playing);
             Assert.Equal(netradio.titel, Text(p));
         }

@@ -17,9 +17,9 @@ namespace RadioBox.Tests
     public class SettingsTests
     {
         const string Thames = "http://radio.example:8000/thames", Main = "RadioBox 0.83";
-        static readonly string Mine = L("lblPerson") + "\\" + L("lblUnsorted") + "\\Mine";
+        static readonly string Mine = Lng("lblPerson") + "\\" + Lng("lblUnsorted") + "\\Mine";
 
-        static string L(string key) =>
+        static string Lng(string key) =>
             File.ReadAllLines(Path.Combine(App.Bin, "language", "en.lng")).First(l => l.StartsWith(key + "=")).Substring(key.Length + 1);
 
         static void Own(string dir)
@@ -30,15 +30,15 @@ namespace RadioBox.Tests
 
         static Dictionary<string, string> Settings() => Ui.Get<Dictionary<string, string>>(typeof(netradio), "einstellungen");
 
-        static T C<T>(object form, string name) => Ui.Get<T>(form, name);
+        static T Field<T>(object form, string name) => Ui.Get<T>(form, name);
 
         static IEnumerable<TreeNode> All(TreeNodeCollection nodes) => nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(All(n.Nodes)));
 
         static void Select(netradio p, string path) =>
-            Ui.Run(() => { var t = C<TreeView>(p, "RadioBaum"); t.SelectedNode = All(t.Nodes).First(n => n.FullPath == path); });
+            Ui.Run(() => { var t = Field<TreeView>(p, "RadioBaum"); t.SelectedNode = All(t.Nodes).First(n => n.FullPath == path); });
 
         // Waits on the test thread: the player's async WebClient calls finish on the UI thread, so a service read there would deadlock.
-        static bool Service(string list, string text)
+        static bool ServiceHas(string list, string text)
         {
             for (int i = 0; i < 100; i++, Thread.Sleep(200)) if (App.Http(App.Service + list).Contains(text)) return true;
             return false;
@@ -56,8 +56,8 @@ namespace RadioBox.Tests
 
         static Func<Form, bool> SaveAs(string file) => FileDialog(d =>
         {
-            C<ComboBox>(d, "fileNameComboBox").Text = file;
-            C<Button>(d, "openSaveButton").PerformClick();
+            Field<ComboBox>(d, "fileNameComboBox").Text = file;
+            Field<Button>(d, "openSaveButton").PerformClick();
         });
 
         [Fact]
@@ -66,7 +66,7 @@ namespace RadioBox.Tests
             var log = Environment.GetEnvironmentVariable("BROWSER_LOG") ?? "/tmp/radiobox-browser.log";
             File.Delete(log);
             var p = App.Start("set-showurl", null, dir => { Own(dir); File.WriteAllText(Path.Combine(dir, "fav.rb"), App.Encrypt("Fav One|" + Thames + "|fav\\int") + "\n"); });
-            var text = C<TextBox>(p, "metaText");
+            var text = Field<TextBox>(p, "metaText");
             Select(p, Mine);
             foreach (var item in new[] { "urlshowLabel", "menuUrlshow" })
             {
@@ -76,18 +76,18 @@ namespace RadioBox.Tests
             }
             var file = Path.GetFullPath("saved.m3u");
             Ui.OnDialog = SaveAs(file);
-            Ui.Run(() => C<Button>(p, "btnAdd").PerformClick());
+            Ui.Run(() => Field<Button>(p, "btnAdd").PerformClick());
             Assert.Equal(new[] { "#EXTM3U", "#EXTINF:-1,Mine", Thames }, File.ReadAllLines(file));
 
-            Select(p, L("lblFav") + "\\Fav One");
+            Select(p, Lng("lblFav") + "\\Fav One");
             Ui.Click(p, "urlshowLabel");
-            Assert.Equal("Code:", C<Label>(p, "lblText").Text);
-            Ui.Run(() => { text.Text = "TEST-" + Guid.NewGuid().ToString("N") + "-L2"; C<Button>(p, "btnExit").PerformClick(); });
-            Assert.Contains(L("msgPW"), Ui.Messages);
-            Assert.Equal("Code:", C<Label>(p, "lblText").Text);
+            Assert.Equal("Code:", Field<Label>(p, "lblText").Text);
+            Ui.Run(() => { text.Text = "TEST-" + Guid.NewGuid().ToString("N") + "-L2"; Field<Button>(p, "btnExit").PerformClick(); });
+            Assert.Contains(Lng("msgPW"), Ui.Messages);
+            Assert.Equal("Code:", Field<Label>(p, "lblText").Text);
 
-            Ui.Run(() => C<Button>(p, "btnPublic").PerformClick());
-            Ui.Run(() => { C<ListBox>(p, "lstBuy").SelectedItem = "20"; C<Button>(p, "btnPublic").PerformClick(); });
+            Ui.Run(() => Field<Button>(p, "btnPublic").PerformClick());
+            Ui.Run(() => { Field<ListBox>(p, "lstBuy").SelectedItem = "20"; Field<Button>(p, "btnPublic").PerformClick(); });
             Assert.True(Ui.WaitFor(() => File.Exists(log) && File.ReadAllText(log).Contains("http://www.paypal.me/EXAMPLE_ACCOUNT/20")));
         }
 
@@ -100,9 +100,9 @@ namespace RadioBox.Tests
         // Gives the selected function Control+F (not global), which function 7 already has.
         static void ClashingKey(Form s) => Ui.Run(() =>
         {
-            C<CheckBox>(s, "chkGBL").Checked = false;
-            C<CheckBox>(s, "chkCtrl").Checked = true;
-            Ui.Call(s, "txtKey_KeyDown", C<TextBox>(s, "txtKey"), new KeyEventArgs(Keys.F));
+            Field<CheckBox>(s, "chkGBL").Checked = false;
+            Field<CheckBox>(s, "chkCtrl").Checked = true;
+            Ui.Call(s, "txtKey_KeyDown", Field<TextBox>(s, "txtKey"), new KeyEventArgs(Keys.F));
         });
 
         [Fact]
@@ -111,19 +111,19 @@ namespace RadioBox.Tests
             var p = App.Start("set-settingsdialog", s => s["sound"] = "Gone card");
             var folder = Directory.CreateDirectory(Path.GetFullPath("saved records")).FullName;
             var s = OpenSettings(p);
-            Ui.OnDialog = FileDialog(d => { Ui.Set(d, "SelectedPath", folder); C<Button>(d, "okButton").PerformClick(); });
-            Ui.Run(() => { var b = C<Button>(s, "btnSavepath"); C<TabControl>(s, "tbSettings").SelectedTab = (TabPage)b.Parent; b.PerformClick(); });
+            Ui.OnDialog = FileDialog(d => { Ui.Set(d, "SelectedPath", folder); Field<Button>(d, "okButton").PerformClick(); });
+            Ui.Run(() => { var b = Field<Button>(s, "btnSavepath"); Field<TabControl>(s, "tbSettings").SelectedTab = (TabPage)b.Parent; b.PerformClick(); });
             Ui.Run(() =>
             {
-                C<ListBox>(s, "lstVolume").Text = "80";
-                C<ListBox>(s, "lstBitrate").Text = "64";
-                C<CheckBox>(s, "chkSort").Checked = false;
-                foreach (var c in new[] { "chkSound", "chkLast", "chkTracks", "chkTray" }) C<CheckBox>(s, c).Checked = true;
+                Field<ListBox>(s, "lstVolume").Text = "80";
+                Field<ListBox>(s, "lstBitrate").Text = "64";
+                Field<CheckBox>(s, "chkSort").Checked = false;
+                foreach (var c in new[] { "chkSound", "chkLast", "chkTracks", "chkTray" }) Field<CheckBox>(s, c).Checked = true;
             });
             ClashingKey(s);
             Ui.Answers.Enqueue(DialogResult.Yes);
-            Ui.Run(() => C<Button>(s, "btnOk").PerformClick());
-            Assert.Contains(L("msgKey"), Ui.Messages);
+            Ui.Run(() => Field<Button>(s, "btnOk").PerformClick());
+            Assert.Contains(Lng("msgKey"), Ui.Messages);
             Assert.True(Ui.Run(() => !s.Visible && p.Visible));
 
             var expected = new Dictionary<string, string>
@@ -150,7 +150,7 @@ namespace RadioBox.Tests
             var (child, main) = Child();
             Key(main, "F10");
             NewWindow("RadioBox-settings", old);
-            X("mousemove --window " + NewWindow("&Reset", old) + " 3 3 click 1");
+            Xdo("mousemove --window " + NewWindow("&Reset", old) + " 3 3 click 1");
             Assert.True(child.WaitForExit(20000));
             var restarted = Process.GetProcesses().Where(x => x.Id != child.Id && File.Exists("/proc/" + x.Id + "/cwd/reset.mark")
                 && File.ReadAllText("/proc/" + x.Id + "/cmdline").Contains("RadioBox.exe")).ToList();
@@ -170,15 +170,15 @@ namespace RadioBox.Tests
             var a = Ui.Get<Form>(p, "frmUseragent");
             Ui.Run(() =>
             {
-                C<CheckBox>(a, "chkUseragent").Checked = true;
-                C<TextBox>(a, "txtUseragent").Text = added;
-                C<Button>(a, "btnAdd").PerformClick();
-                C<ListBox>(a, "lstUseragent").Text = "WinampMPEG/5.66";
-                C<Button>(a, "btnOk").PerformClick();
+                Field<CheckBox>(a, "chkUseragent").Checked = true;
+                Field<TextBox>(a, "txtUseragent").Text = added;
+                Field<Button>(a, "btnAdd").PerformClick();
+                Field<ListBox>(a, "lstUseragent").Text = "WinampMPEG/5.66";
+                Field<Button>(a, "btnOk").PerformClick();
             });
             Assert.True(Ui.Run(() => !a.Visible && p.Visible));
             Assert.Equal("WinampMPEG/5.66", Settings()["useragent"]);
-            Assert.True(Service("ualist", added));
+            Assert.True(ServiceHas("ualist", added));
 
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -187,7 +187,7 @@ namespace RadioBox.Tests
                 using (var c = t.Result) { var b = new byte[4096]; return Encoding.ASCII.GetString(b, 0, c.GetStream().Read(b, 0, b.Length)); }
             });
             Ui.Click(p, "urlopenLabel");
-            Ui.Run(() => { C<TextBox>(p, "metaText").Text = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/s"; C<Button>(p, "btnExit").PerformClick(); });
+            Ui.Run(() => { Field<TextBox>(p, "metaText").Text = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/s"; Field<Button>(p, "btnExit").PerformClick(); });
             listener.Stop();
             Assert.Contains("User-Agent: WinampMPEG/5.66\r\n", request.Result);
         }
@@ -202,8 +202,8 @@ namespace RadioBox.Tests
             var (child, box) = Child("y");
             old.Add(box);
             Key(NewWindow("Update", old), "ctrl+a");
-            X("type '" + zip + "'");
-            X("key Return");
+            Xdo("type '" + zip + "'");
+            Xdo("key Return");
             Assert.True(child.WaitForExit(20000));
             Assert.Contains("RadioBox/readme.txt", File.ReadAllText(zip));
             Assert.Contains("RadioBox 0.84 (en)", File.ReadAllText(zip));
@@ -220,13 +220,13 @@ namespace RadioBox.Tests
                 App.WriteSettings(settings);
                 Own(dir);
                 var (child, main) = Child();
-                if (way == "menu") { Key(main, "alt+f"); Thread.Sleep(500); X("key x"); }
+                if (way == "menu") { Key(main, "alt+f"); Thread.Sleep(500); Xdo("key x"); }
                 else if (way == "close") CloseWindow(main);
                 else
                 {
                     Key(main, "Right Down Return");
-                    for (int i = 0; i < 50 && X("getwindowname " + main).Trim() == Main; i++) Thread.Sleep(200);
-                    X("key alt+F4");
+                    for (int i = 0; i < 50 && Xdo("getwindowname " + main).Trim() == Main; i++) Thread.Sleep(200);
+                    Xdo("key alt+F4");
                 }
                 Assert.True(child.WaitForExit(20000), way);
                 Assert.Equal(way == "alt+F4" ? Thames : "", App.ReadSettings()["radio"]);
@@ -238,7 +238,7 @@ namespace RadioBox.Tests
         {
             var p = App.Start("set-tray", x => x["tray"] = "yes", Own);
             Func<bool> shown = () => p.Visible && p.WindowState == FormWindowState.Normal;
-            Func<bool> inTray = () => !p.Visible && C<NotifyIcon>(p, "trayIcon").Visible;
+            Func<bool> inTray = () => !p.Visible && Field<NotifyIcon>(p, "trayIcon").Visible;
             Assert.True(Ui.WaitFor(inTray, 5));
             Ui.Run(() => Ui.Call(p, "trayIcon_DoubleClick", null, EventArgs.Empty));
             Assert.True(Ui.WaitFor(shown, 5));
@@ -258,7 +258,7 @@ namespace RadioBox.Tests
             Ui.Click(p, "mnuSet");
             var s = Ui.Get<Form>(p, "frmSet");
             Assert.True(Ui.Run(() => s.Visible && !p.Visible));
-            Ui.Run(() => C<Button>(s, "btnCancel").PerformClick());
+            Ui.Run(() => Field<Button>(s, "btnCancel").PerformClick());
             Assert.True(Ui.WaitFor(shown, 5));
 
             p = App.Open();
@@ -276,18 +276,18 @@ namespace RadioBox.Tests
                 new[] { "Fav One|" + Thames, "Fav Two|http://radio.example:8000/danube" }.Select(l => App.Encrypt(l + "|fav\\int"))));
             Func<string, string> ask = station =>
             {
-                Select(p, L("lblFav") + "\\" + station);
+                Select(p, Lng("lblFav") + "\\" + station);
                 Ui.Click(p, "menuUrlshow");
-                Ui.Run(() => { C<TextBox>(p, "metaText").Text = code; C<Button>(p, "btnExit").PerformClick(); });
-                return Ui.Run(() => C<Label>(p, "lblText").Text + " " + C<TextBox>(p, "metaText").Text);
+                Ui.Run(() => { Field<TextBox>(p, "metaText").Text = code; Field<Button>(p, "btnExit").PerformClick(); });
+                return Ui.Run(() => Field<Label>(p, "lblText").Text + " " + Field<TextBox>(p, "metaText").Text);
             };
             Ui.Messages.Clear();
             Assert.Equal("URL (0): " + Thames, ask("Fav One"));
-            Assert.True(Service("pp/" + code + "/" + code, Thames));
+            Assert.True(ServiceHas("pp/" + code + "/" + code, Thames));
             Assert.Empty(Ui.Messages);
             Ui.Answers.Enqueue(DialogResult.No);
             ask("Fav Two");
-            Assert.Equal(new[] { L("msgBuy") }, Ui.Messages);
+            Assert.Equal(new[] { Lng("msgBuy") }, Ui.Messages);
         }
 
         [Fact]
@@ -296,14 +296,14 @@ namespace RadioBox.Tests
             var p = App.Start("set-settingsrules");
             var before = File.ReadAllText("settings.ini");
             var s = OpenSettings(p);
-            Ui.Run(() => { C<ListBox>(s, "lstVolume").Text = "90"; C<Button>(s, "btnCancel").PerformClick(); });
+            Ui.Run(() => { Field<ListBox>(s, "lstVolume").Text = "90"; Field<Button>(s, "btnCancel").PerformClick(); });
             Assert.Equal(before, File.ReadAllText("settings.ini"));
 
             s = OpenSettings(p);
             ClashingKey(s);
-            Ui.Run(() => C<ListBox>(s, "lstBitrate").SelectedIndex = 0);
+            Ui.Run(() => Field<ListBox>(s, "lstBitrate").SelectedIndex = 0);
             Ui.Answers.Enqueue(DialogResult.No);
-            Ui.Run(() => C<Button>(s, "btnOk").PerformClick());
+            Ui.Run(() => Field<Button>(s, "btnOk").PerformClick());
             var file = App.ReadSettings();
             Assert.Equal(new[] { "50", "1010083", "0010070", "0" }, new[] { file["vol"], file["1"], file["7"], file["bitrate"] });
             Assert.True(netradio.direct);
@@ -311,9 +311,9 @@ namespace RadioBox.Tests
             // the same keys made global clash with the local entry too: Yes moves them over
             s = OpenSettings(p);
             ClashingKey(s);
-            Ui.Run(() => C<CheckBox>(s, "chkGBL").Checked = true);
+            Ui.Run(() => Field<CheckBox>(s, "chkGBL").Checked = true);
             Ui.Answers.Enqueue(DialogResult.Yes);
-            Ui.Run(() => C<Button>(s, "btnOk").PerformClick());
+            Ui.Run(() => Field<Button>(s, "btnOk").PerformClick());
             file = App.ReadSettings();
             Assert.Equal(new[] { "1010070", "000000" }, new[] { file["1"], file["7"] });
         }
@@ -322,7 +322,7 @@ namespace RadioBox.Tests
         public void UpdateCheck_OffersOnlyANewerVersion_DecliningKeepsThePlayer()
         {
             var p = App.Start("set-updatecheck");
-            Assert.Equal(new[] { L("msgUpd") + " 0.84?" }, Ui.Messages);
+            Assert.Equal(new[] { Lng("msgUpd") + " 0.84?" }, Ui.Messages);
             Assert.Equal("0.84", Settings()["version"]);
             Assert.True(Ui.Run(() => p.Visible));
             try
@@ -334,7 +334,7 @@ namespace RadioBox.Tests
             finally { netradio.titel = Main; }
         }
 
-        static string X(string args)
+        static string Xdo(string args)
         {
             var x = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true });
             var output = x.StandardOutput.ReadToEnd();
@@ -343,7 +343,7 @@ namespace RadioBox.Tests
         }
 
         static List<string> Windows(string name) =>
-            X("search --onlyvisible --name '^" + name + "$'").Split('\n').Where(w => w.Length > 0).ToList();
+            Xdo("search --onlyvisible --name '^" + name + "$'").Split('\n').Where(w => w.Length > 0).ToList();
 
         static string NewWindow(string name, ICollection<string> old)
         {
@@ -357,18 +357,18 @@ namespace RadioBox.Tests
 
         static void Key(string window, string keys)
         {
-            X("windowfocus --sync " + window);
+            Xdo("windowfocus --sync " + window);
             Thread.Sleep(300);
-            X("key " + keys);
+            Xdo("key " + keys);
         }
 
         // The player as its own process in the current folder, the update question answered; returns it and its window (the question's on "y").
         static (Process, string) Child(string update = "n")
         {
-            var old = Windows(Main).Concat(Windows(L("lblUpd"))).ToList();
+            var old = Windows(Main).Concat(Windows(Lng("lblUpd"))).ToList();
             var child = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(App.Bin, "RadioBox.exe") + "\"")
                 { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = Directory.GetCurrentDirectory() });
-            var box = NewWindow(L("lblUpd"), old);
+            var box = NewWindow(Lng("lblUpd"), old);
             Key(box, update);
             return (child, update == "n" ? NewWindow(Main, old) : box);
         }
