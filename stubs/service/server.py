@@ -8,8 +8,8 @@ from urllib.parse import parse_qsl, unquote, urlsplit
 
 HERE = os.path.dirname(os.path.abspath(__file__))
 STATE = os.environ.get('RADIOBOX_SERVICE_STATE') or os.path.join(HERE, 'state')
-SECS = float(os.environ.get('RADIOBOX_TITLE_SECONDS', 4))
-UNK = 'яяяunknownareal'
+TITLE_SECONDS = float(os.environ.get('RADIOBOX_TITLE_SECONDS', 4))
+UNKNOWN_AREAL = 'яяяunknownareal'
 FRAME = b'\xff\xfb\x90\x44' + bytes(413)
 lock = threading.Lock()
 
@@ -46,7 +46,7 @@ def top_line(v):
     if m: f = [m[2], m[3], m[1], f[1]]
     if len(f) == 4:
         c, _, a = f[0].partition(' - ')
-        f = [f[1], a or UNK, c, f[2], f[3]]
+        f = [f[1], a or UNKNOWN_AREAL, c, f[2], f[3]]
     return '|'.join(f)
 
 
@@ -143,7 +143,7 @@ class Stream(Handler):
                 data = FRAME * (due - sent)
                 sent = max(sent, due)
                 while meta and len(data) >= left:
-                    song = songs[int((time.time() - t0) / SECS) % len(songs)]
+                    song = songs[int((time.time() - t0) / TITLE_SECONDS) % len(songs)]
                     b = ("StreamTitle='%s';" % song).encode() if song != last else b''
                     n = -(-len(b) // 16)
                     self.wfile.write(data[:left] + bytes([n]) + b.ljust(n * 16, b'\0'))
