@@ -109,8 +109,6 @@ namespace RadioBox
 		// Rückschreiben der alten Lautstärke wenn Form einen bestimmten Zustand hat
 		private void useragent_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			float f = 0;
-			Bass.BASS_ChannelGetAttribute(stream, BASSAttribute.BASS_ATTRIB_VOL, ref f);
 			if(mute)
                 volume_mute();
 			Visible = true;
@@ -187,7 +185,7 @@ namespace RadioBox
 		{
 			// Sharing needs at least one subfolder or one playlist file of the listed types in the
 			// station folder.
-			if(Directory.GetDirectories(pfad).Length == 0 && Directory.GetFiles(pfad).Where(s => s.EndsWith(".asx") || s.EndsWith(".m3u") || s.EndsWith(".wax") || s.EndsWith(".pls") || s.EndsWith(".ram") || s.EndsWith(".txt")).ToArray().Length == 0)
+			if(Directory.GetDirectories(basePath).Length == 0 && Directory.GetFiles(basePath).Where(s => s.EndsWith(".asx") || s.EndsWith(".m3u") || s.EndsWith(".wax") || s.EndsWith(".pls") || s.EndsWith(".ram") || s.EndsWith(".txt")).ToArray().Length == 0)
 			{
 				MessageBox.Show(sprache["msgPlaylist"], "Playlist");
 	            return;

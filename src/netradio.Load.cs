@@ -260,29 +260,29 @@ namespace RadioBox {
             }
             
             if (RadioBaum.SelectedNode.GetNodeCount(false) == 0) {
-                int StationsIndex = IndexOfSender(1);
+                int row = IndexOfSender(1);
                 // 7777777 is the value IndexOfSender returns for a leaf with no station entry;
                 // such a node is removed from the tree.
-                if (StationsIndex == 7777777 && RadioBaum.SelectedNode.GetNodeCount(false) == 0) {
+                if (row == 7777777 && RadioBaum.SelectedNode.GetNodeCount(false) == 0) {
                     RadioBaum.SelectedNode.Remove();
                 } else {
-                    Link = station[StationsIndex, 1];
+                    Link = station[row, 1];
                     // Tags ending in ".mp3" are recordings, so recording actions are hidden for
                     // them.
-                    if (station[StationsIndex, 2].EndsWith(".mp3")) {
+                    if (station[row, 2].EndsWith(".mp3")) {
                         recLabel.Visible = false; menuRec.Visible = false; frmSearch.cmRec.Visible = false;
                         timerecLabel.Visible = false; menuTimerec.Visible = false; frmSearch.cmRectime.Visible = false;
                     }
                     // A tag starting with "fav\\" marks a favourite, which can be renamed or
                     // published but not added again.
-                    if (station[StationsIndex, 2].StartsWith("fav\\")) {
+                    if (station[row, 2].StartsWith("fav\\")) {
                         favoritesLabel.Visible = false; menuAdd.Visible = false; frmSearch.cmAdd.Visible = false;
                         favrenameLabel.Visible = true; menuFavrename.Visible = true;
                         favpublicLabel.Visible = true; menuFavpublic.Visible = true;
                     }
                     // Online common and chart entries cannot be deleted locally, only reported as
                     // not working.
-                    if (station[StationsIndex, 2].ToLower().Equals("int") || station[StationsIndex, 2].Equals("charts")) { deleteLabel.Visible = false; menuDelete.Visible = false; frmSearch.cmDel.Visible = false;
+                    if (station[row, 2].ToLower().Equals("int") || station[row, 2].Equals("charts")) { deleteLabel.Visible = false; menuDelete.Visible = false; frmSearch.cmDel.Visible = false;
                         menuUrlshow.Visible = false; noworkurlLabel.Visible = true; menuNoworkurl.Visible = true; frmSearch.cmNowork.Visible = true;
                     } else { deleteLabel.Visible = true; menuDelete.Visible = true; frmSearch.cmDel.Visible = true; menuUrlshow.Visible = true;
                         noworkurlLabel.Visible = false; menuNoworkurl.Visible = false; frmSearch.cmNowork.Visible = false;

@@ -70,32 +70,32 @@ namespace RadioBox
         /// </summary>
         private int IndexOfSender(int leer)
         {           
-            String near = string.Empty;
+            String wanted = string.Empty;
             int l = 0, i = 0;
 
             if (leer == 0)
             {
-                near = null; l = StationIndex;
+                wanted = null; l = StationIndex;
             }
             else
             {
-                near = RadioBaum.SelectedNode.FullPath;
+                wanted = RadioBaum.SelectedNode.FullPath;
 
                 // The unsorted folder is left out of stored names, except under the common and
                 // unchecked roots. For example "A\Unsorted\B" is looked up as "A\B".
-                if (near.Contains(sprache["lblUnsorted"]) && (!near.Split('\\')[0].Equals(sprache["lblCommon"]) && !near.Split('\\')[0].Equals(sprache["lblUnchecked"])))
+                if (wanted.Contains(sprache["lblUnsorted"]) && (!wanted.Split('\\')[0].Equals(sprache["lblCommon"]) && !wanted.Split('\\')[0].Equals(sprache["lblUnchecked"])))
                 {
-                    near = near.Replace(sprache["lblUnsorted"] + "\\", "");
+                    wanted = wanted.Replace(sprache["lblUnsorted"] + "\\", "");
                 }
             }
 
             for (int n = l; n < station.GetLength(0); n++)
             {
-                if (station[n, 0] == near)
+                if (station[n, 0] == wanted)
                 {
                     i = n; break;
                 }
-                else if (station[n, 0] != near && n == station.GetLength(0) - 1) i = 7777777;
+                else if (station[n, 0] != wanted && n == station.GetLength(0) - 1) i = 7777777;
             }
 
             return i;

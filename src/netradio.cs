@@ -97,8 +97,7 @@ namespace RadioBox
         /// Standardeinstellung für Sender-Liste - Speicherort für empfangene temporäre Playlists
         /// Default for station list - Location for recieved temporary playlists
         /// </summary>
-        private string pfad = "playlist";
-        private string basePath => pfad;
+        private string basePath = "playlist";
 
         /// <summary>
         /// Lautstärke der Soundkarte
@@ -255,14 +254,14 @@ namespace RadioBox
 
             // gibt es das ausgewählte Verzeichnis?
             // if the selected directory exists?
-            if (!Directory.Exists(pfad))
+            if (!Directory.Exists(basePath))
             {
-                Directory.CreateDirectory(pfad);
+                Directory.CreateDirectory(basePath);
             }
 
             //Alle Unterverzeichnisse (direkte Unterordner) abrufen und als einen String REturn-Typ-Array zurückgeben
             //Get all subdirectories (direct subfolders) and return as an array
-            String[] dirs = Directory.GetDirectories(pfad);
+            String[] dirs = Directory.GetDirectories(basePath);
 
             // netradio.Load.cs --> Funktion Settings_Load -> Einstellungen aus Datei laden
             Settings_Load();
